@@ -134,6 +134,49 @@ namespace brabefen
             return true;
         }
 
+        /// <summary>
+        /// Inserts the plane when it has no plane_number_id yet, reading the new id back, and
+        /// updates it otherwise. Either way the row is flagged isUpdated for the web-log sync.
+        /// </summary>
+        public bool storePlane()
+        {
+            string[] columns = { "kit_reg_num", "kit_manufacturer", "kit_model", "kit_serial_number", "owner_name",
+                "owner_address", "owner_city", "owner_state", "country", "owner_zip", "engine_type", "engine_model",
+                "horse_power", "engine_serial_number", "prop_manufacturer", "prop_model_number", "prop_serial_number", "prop_type" };
+            string[] values = { kit_reg_num, kit_manufacturer, kit_model, kit_serial_number, owner_name,
+                owner_address, owner_city, owner_state, country, owner_zip, engine_type, engine_model,
+                horse_power, engine_serial_number, prop_manufacturer, prop_model_number, prop_serial_number, prop_type };
+
+            string query;
+            string markers = "";
+            foreach (string column in columns)
+                markers += "?,";
+            if (plane_number_id < 0)
+                query = "INSERT INTO projects (" + string.Join(", ", columns) + ", isUpdated) VALUES (" + markers + "?)";
+            else
+                query = "UPDATE projects SET " + string.Join("=?, ", columns) + "=?, isUpdated=? WHERE plane_number_id=?";
+
+            dcon.set_non_qry(query);
+            for (int i = 0; i < columns.Length; i++)
+                dcon.add_param("@" + columns[i], OleDbType.VarChar, 50, values[i]);
+            dcon.add_param("@isUpdated", OleDbType.Boolean, true);
+            if (plane_number_id >= 0)
+                dcon.add_param("@plane_number_id", OleDbType.Integer, plane_number_id);
+
+            try
+            {
+                dcon.execute_non_qry();
+                if (plane_number_id < 0)
+                    plane_number_id = dcon.getRowID();
+            }
+            catch (Exception e)
+            {
+                dcon.close_db();
+                throw e;
+            }
+            return true;
+        }
+
         public bool deletePlane(string kit_reg_num)
         {
             //delete from database

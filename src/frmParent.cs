@@ -527,7 +527,7 @@ namespace brabefen
 				MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 			if (dr == DialogResult.OK)
 			{
-				var freg = new frmUpgReg();
+				var freg = new frmRegistration();
 				freg.ShowDialog();
 			}
 			else

@@ -5,11 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Collections;
 using Microsoft.Win32;
-using aero.bus;
-using aero.dao;
 using OLEDBHelper;
-using aero.model;
-using aero.util;
 using CrystalDecisions.CrystalReports.Engine;
 
 namespace brabefen.Upgrade

@@ -415,6 +415,8 @@ namespace brabefen
 					else
 					{
 						Application.Exit();
+						this.Close();
+						return;
 					}
 				} //if time left == 0
 						

@@ -79,9 +79,9 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(360, 150);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.lblAppName,
-																		  this.lblRegistered,
-																		  this.btnOk});
+					this.lblAppName,
+					this.lblRegistered,
+					this.btnOk});
 			this.Name = "frmAbout";
 			this.Text = "About";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

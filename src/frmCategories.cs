@@ -105,11 +105,11 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(300, 300);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.lstCategories,
-																		  this.label1,
-																		  this.txtCategory,
-																		  this.btnAdd,
-																		  this.btnClose});
+					this.lstCategories,
+					this.label1,
+					this.txtCategory,
+					this.btnAdd,
+					this.btnClose});
 			this.Name = "frmCategories";
 			this.Text = "Expense Categories";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -82,9 +82,9 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(400, 110);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.label1,
-																		  this.btnYes,
-																		  this.btnNo});
+					this.label1,
+					this.btnYes,
+					this.btnNo});
 			this.Name = "frmConvert";
 			this.Text = "Convert Previous Version";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

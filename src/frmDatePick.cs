@@ -71,8 +71,8 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(200, 200);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.monthCalendar1,
-																		  this.btnOk});
+					this.monthCalendar1,
+					this.btnOk});
 			this.Name = "frmDatePick";
 			this.Text = "Pick a Date";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;

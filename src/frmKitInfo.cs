@@ -160,7 +160,7 @@ namespace brabefen
 			// tabKit
 			// 
 			this.tabKit.Controls.AddRange(new System.Windows.Forms.Control[] {
-																						  this.tabSummary});
+					this.tabSummary});
 			this.tabKit.Location = new System.Drawing.Point(12, 40);
 			this.tabKit.Name = "tabKit";
 			this.tabKit.Size = new System.Drawing.Size(836, 548);
@@ -169,45 +169,45 @@ namespace brabefen
 			// tabSummary
 			// 
 			this.tabSummary.Controls.AddRange(new System.Windows.Forms.Control[] {
-																						  this.label2,
-																						  this.txtKitRegNum,
-																						  this.label3,
-																						  this.txtKitManufacturer,
-																						  this.label4,
-																						  this.txtKitModel,
-																						  this.label5,
-																						  this.txtKitSerialNumber,
-																						  this.label6,
-																						  this.txtOwnerName,
-																						  this.label7,
-																						  this.txtOwnerAddress,
-																						  this.label8,
-																						  this.txtOwnerCity,
-																						  this.label9,
-																						  this.txtOwnerState,
-																						  this.label10,
-																						  this.txtCountry,
-																						  this.label11,
-																						  this.txtOwnerZip,
-																						  this.label12,
-																						  this.txtEngineType,
-																						  this.label13,
-																						  this.txtEngineModel,
-																						  this.label14,
-																						  this.txtHorsePower,
-																						  this.label15,
-																						  this.txtEngineSerialNumber,
-																						  this.label16,
-																						  this.txtPropManufacturer,
-																						  this.label17,
-																						  this.txtPropModelNumber,
-																						  this.label18,
-																						  this.txtPropSerialNumber,
-																						  this.label19,
-																						  this.txtPropType,
-																						  this.btnNew,
-																						  this.btnSave,
-																						  this.btnDelete});
+					this.label2,
+					this.txtKitRegNum,
+					this.label3,
+					this.txtKitManufacturer,
+					this.label4,
+					this.txtKitModel,
+					this.label5,
+					this.txtKitSerialNumber,
+					this.label6,
+					this.txtOwnerName,
+					this.label7,
+					this.txtOwnerAddress,
+					this.label8,
+					this.txtOwnerCity,
+					this.label9,
+					this.txtOwnerState,
+					this.label10,
+					this.txtCountry,
+					this.label11,
+					this.txtOwnerZip,
+					this.label12,
+					this.txtEngineType,
+					this.label13,
+					this.txtEngineModel,
+					this.label14,
+					this.txtHorsePower,
+					this.label15,
+					this.txtEngineSerialNumber,
+					this.label16,
+					this.txtPropManufacturer,
+					this.label17,
+					this.txtPropModelNumber,
+					this.label18,
+					this.txtPropSerialNumber,
+					this.label19,
+					this.txtPropType,
+					this.btnNew,
+					this.btnSave,
+					this.btnDelete});
 			this.tabSummary.Name = "tabSummary";
 			this.tabSummary.Size = new System.Drawing.Size(828, 522);
 			this.tabSummary.TabIndex = 3;
@@ -551,9 +551,9 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(860, 600);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.label1,
-																		  this.cboKits,
-																		  this.tabKit});
+					this.label1,
+					this.cboKits,
+					this.tabKit});
 			this.Name = "frmKitInfo";
 			this.Text = "Aircraft Summary";
 			this.Load += new System.EventHandler(this.frmKitInfo_Load);

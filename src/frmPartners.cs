@@ -116,12 +116,12 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(300, 300);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.label2,
-																		  this.lstPartners,
-																		  this.label1,
-																		  this.txtPartner,
-																		  this.btnAdd,
-																		  this.btnClose});
+					this.label2,
+					this.lstPartners,
+					this.label1,
+					this.txtPartner,
+					this.btnAdd,
+					this.btnClose});
 			this.Name = "frmPartners";
 			this.Text = "Partners";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -133,14 +133,14 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(360, 150);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.label1,
-																		  this.txtFirstName,
-																		  this.label2,
-																		  this.txtLastName,
-																		  this.label3,
-																		  this.txtUnlockKey,
-																		  this.btnOk,
-																		  this.btnCancel});
+					this.label1,
+					this.txtFirstName,
+					this.label2,
+					this.txtLastName,
+					this.label3,
+					this.txtUnlockKey,
+					this.btnOk,
+					this.btnCancel});
 			this.Name = "frmRegistration";
 			this.Text = "Register BrabeFen";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

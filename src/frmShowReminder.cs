@@ -85,9 +85,9 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(520, 260);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.label1,
-																		  this.lvReminders,
-																		  this.btnOk});
+					this.label1,
+					this.lvReminders,
+					this.btnOk});
 			this.Name = "frmShowReminder";
 			this.Text = "Reminders";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -59,7 +59,7 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(360, 60);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.lblMessage});
+					this.lblMessage});
 			this.Name = "frmStatus";
 			this.Text = "Status";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

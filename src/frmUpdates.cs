@@ -113,12 +113,12 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(480, 330);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.label1,
-																		  this.lstUpdates,
-																		  this.txtStatus,
-																		  this.pbDownload,
-																		  this.btnInstall,
-																		  this.btnClose});
+					this.label1,
+					this.lstUpdates,
+					this.txtStatus,
+					this.pbDownload,
+					this.btnInstall,
+					this.btnClose});
 			this.Name = "frmUpdates";
 			this.Text = "Online Updates";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

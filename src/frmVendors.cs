@@ -192,22 +192,22 @@ namespace brabefen
 			// grpVendor
 			// 
 			this.grpVendor.Controls.AddRange(new System.Windows.Forms.Control[] {
-																						  this.label2,
-																						  this.txtVendorName,
-																						  this.label3,
-																						  this.txtAddress,
-																						  this.label4,
-																						  this.txtCity,
-																						  this.label5,
-																						  this.txtUrl,
-																						  this.label6,
-																						  this.txtState,
-																						  this.label7,
-																						  this.txtZip,
-																						  this.label8,
-																						  this.txtCountry,
-																						  this.btnSaveVendor,
-																						  this.btnCancelVendor});
+					this.label2,
+					this.txtVendorName,
+					this.label3,
+					this.txtAddress,
+					this.label4,
+					this.txtCity,
+					this.label5,
+					this.txtUrl,
+					this.label6,
+					this.txtState,
+					this.label7,
+					this.txtZip,
+					this.label8,
+					this.txtCountry,
+					this.btnSaveVendor,
+					this.btnCancelVendor});
 			this.grpVendor.Location = new System.Drawing.Point(224, 8);
 			this.grpVendor.Name = "grpVendor";
 			this.grpVendor.Size = new System.Drawing.Size(520, 150);
@@ -354,20 +354,20 @@ namespace brabefen
 			// grpContacts
 			// 
 			this.grpContacts.Controls.AddRange(new System.Windows.Forms.Control[] {
-																						  this.lstContacts,
-																						  this.label9,
-																						  this.txtContactName,
-																						  this.label10,
-																						  this.txtEmail,
-																						  this.label11,
-																						  this.txtPhone,
-																						  this.label12,
-																						  this.txtExtension,
-																						  this.label13,
-																						  this.txtPhoneType,
-																						  this.btnNewContact,
-																						  this.btnSaveContact,
-																						  this.btnDeleteContact});
+					this.lstContacts,
+					this.label9,
+					this.txtContactName,
+					this.label10,
+					this.txtEmail,
+					this.label11,
+					this.txtPhone,
+					this.label12,
+					this.txtExtension,
+					this.label13,
+					this.txtPhoneType,
+					this.btnNewContact,
+					this.btnSaveContact,
+					this.btnDeleteContact});
 			this.grpContacts.Location = new System.Drawing.Point(224, 164);
 			this.grpContacts.Name = "grpContacts";
 			this.grpContacts.Size = new System.Drawing.Size(520, 140);
@@ -497,16 +497,16 @@ namespace brabefen
 			// grpItems
 			// 
 			this.grpItems.Controls.AddRange(new System.Windows.Forms.Control[] {
-																						  this.lstItems,
-																						  this.label14,
-																						  this.txtItemNumber,
-																						  this.label15,
-																						  this.txtItemDescription,
-																						  this.label16,
-																						  this.txtItemNotes,
-																						  this.btnNewItem,
-																						  this.btnSaveItem,
-																						  this.btnDeleteItem});
+					this.lstItems,
+					this.label14,
+					this.txtItemNumber,
+					this.label15,
+					this.txtItemDescription,
+					this.label16,
+					this.txtItemNotes,
+					this.btnNewItem,
+					this.btnSaveItem,
+					this.btnDeleteItem});
 			this.grpItems.Location = new System.Drawing.Point(224, 310);
 			this.grpItems.Name = "grpItems";
 			this.grpItems.Size = new System.Drawing.Size(520, 130);
@@ -613,14 +613,14 @@ namespace brabefen
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(756, 482);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																		  this.label1,
-																		  this.lstVendors,
-																		  this.btnNewVendor,
-																		  this.btnDeleteVendor,
-																		  this.grpVendor,
-																		  this.grpContacts,
-																		  this.grpItems,
-																		  this.btnClose});
+					this.label1,
+					this.lstVendors,
+					this.btnNewVendor,
+					this.btnDeleteVendor,
+					this.grpVendor,
+					this.grpContacts,
+					this.grpItems,
+					this.btnClose});
 			this.Name = "frmVendors";
 			this.Text = "Vendors";
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -62,6 +62,7 @@ namespace brabefen.Tests
 		public void MissingDatabaseFileDoesNotOpen()
 		{
 			dbconnection db = TestDb.Open();
+			new Registration(db).load();
 			db.close_db();
 			dbconnection missing = new dbconnection(Path.Combine(Path.GetTempPath(), "no-such-kitlog.mdb"));
 			Assert.False(missing.connect());

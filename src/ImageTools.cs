@@ -113,8 +113,10 @@ namespace brabefen
 			int destHeight = (int)(iHeight * ratio);
 
 			System.Drawing.Bitmap newBitmap31 = new System.Drawing.Bitmap(Width,Height,System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-			// Copying the source resolution keeps the printed size consistent with the source.
-			newBitmap31.SetResolution(ib.HorizontalResolution,ib.VerticalResolution);
+			// Copying the source resolution keeps the printed size consistent with the source; a
+			// source that records none (0 dpi, which SetResolution refuses) keeps the default.
+			if (ib.HorizontalResolution > 0 && ib.VerticalResolution > 0)
+				newBitmap31.SetResolution(ib.HorizontalResolution,ib.VerticalResolution);
 
 			System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(newBitmap31);
 			g.Clear(System.Drawing.Color.White);

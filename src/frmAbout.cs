@@ -76,6 +76,7 @@ namespace brabefen
 			// 
 			// frmAbout
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(360, 150);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
@@ -88,6 +89,7 @@ namespace brabefen
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
+			this.AcceptButton = this.btnOk;
 			this.ResumeLayout(false);
 
 		}

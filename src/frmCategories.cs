@@ -102,6 +102,7 @@ namespace brabefen
 			// 
 			// frmCategories
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(300, 300);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {

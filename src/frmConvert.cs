@@ -79,6 +79,7 @@ namespace brabefen
 			// 
 			// frmConvert
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(400, 110);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {

@@ -52,14 +52,14 @@ namespace brabefen
 			// 
 			this.monthCalendar1.Location = new System.Drawing.Point(8, 8);
 			this.monthCalendar1.Name = "monthCalendar1";
-			this.monthCalendar1.Size = new System.Drawing.Size(0, 0);
+			this.monthCalendar1.Size = new System.Drawing.Size(228, 162);
 			this.monthCalendar1.TabIndex = 0;
 			this.monthCalendar1.MaxSelectionCount = 1;
 			this.monthCalendar1.DateSelected += new System.Windows.Forms.DateRangeEventHandler(this.monthCalendar1_DateSelected);
 			// 
 			// btnOk
 			// 
-			this.btnOk.Location = new System.Drawing.Point(8, 170);
+			this.btnOk.Location = new System.Drawing.Point(156, 180);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(80, 24);
 			this.btnOk.TabIndex = 1;
@@ -68,8 +68,9 @@ namespace brabefen
 			// 
 			// frmDatePick
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.ClientSize = new System.Drawing.Size(200, 200);
+			this.ClientSize = new System.Drawing.Size(244, 212);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 					this.monthCalendar1,
 					this.btnOk});

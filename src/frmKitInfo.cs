@@ -54,6 +54,14 @@ namespace brabefen
 		private System.Windows.Forms.Button btnNew;
 		private System.Windows.Forms.Button btnSave;
 		private System.Windows.Forms.Button btnDelete;
+		private System.Windows.Forms.TabPage tabConLog;
+		private System.Windows.Forms.DataGridView dgConLog;
+		private System.Windows.Forms.Button btnAddLog;
+		private System.Windows.Forms.Button btnEditLog;
+		private System.Windows.Forms.Button btnDeleteLog;
+		private System.Windows.Forms.Button btnWebReport;
+		private System.Windows.Forms.Button btnDayReport;
+		private System.Windows.Forms.Label lblTotalHours;
 		private System.ComponentModel.Container components = null;
 		/// <summary>
 		/// True while a kit form is open; frmParent opens no second one.
@@ -136,8 +144,17 @@ namespace brabefen
 			this.btnNew = new System.Windows.Forms.Button();
 			this.btnSave = new System.Windows.Forms.Button();
 			this.btnDelete = new System.Windows.Forms.Button();
+			this.tabConLog = new System.Windows.Forms.TabPage();
+			this.dgConLog = new System.Windows.Forms.DataGridView();
+			this.btnAddLog = new System.Windows.Forms.Button();
+			this.btnEditLog = new System.Windows.Forms.Button();
+			this.btnDeleteLog = new System.Windows.Forms.Button();
+			this.btnWebReport = new System.Windows.Forms.Button();
+			this.btnDayReport = new System.Windows.Forms.Button();
+			this.lblTotalHours = new System.Windows.Forms.Label();
 			this.tabKit.SuspendLayout();
 			this.tabSummary.SuspendLayout();
+			this.tabConLog.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// label1
@@ -160,7 +177,8 @@ namespace brabefen
 			// tabKit
 			// 
 			this.tabKit.Controls.AddRange(new System.Windows.Forms.Control[] {
-					this.tabSummary});
+					this.tabSummary,
+					this.tabConLog});
 			this.tabKit.Location = new System.Drawing.Point(12, 40);
 			this.tabKit.Name = "tabKit";
 			this.tabKit.Size = new System.Drawing.Size(836, 548);
@@ -546,8 +564,101 @@ namespace brabefen
 			this.btnDelete.Text = "Delete";
 			this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
 			// 
+			// tabConLog
+			// 
+			this.tabConLog.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.dgConLog,
+					this.btnAddLog,
+					this.btnEditLog,
+					this.btnDeleteLog,
+					this.btnWebReport,
+					this.btnDayReport,
+					this.lblTotalHours});
+			this.tabConLog.Name = "tabConLog";
+			this.tabConLog.Size = new System.Drawing.Size(828, 522);
+			this.tabConLog.TabIndex = 43;
+			this.tabConLog.Text = "Construction Log";
+			// 
+			// dgConLog
+			// 
+			this.dgConLog.Location = new System.Drawing.Point(8, 8);
+			this.dgConLog.Name = "dgConLog";
+			this.dgConLog.Size = new System.Drawing.Size(812, 440);
+			this.dgConLog.TabIndex = 44;
+			this.dgConLog.AllowUserToAddRows = false;
+			this.dgConLog.AllowUserToDeleteRows = false;
+			this.dgConLog.ReadOnly = true;
+			this.dgConLog.MultiSelect = false;
+			this.dgConLog.RowHeadersVisible = false;
+			this.dgConLog.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			this.dgConLog.Columns.Add("work_log_id", "Id");
+			this.dgConLog.Columns.Add("date_of_work", "Date");
+			this.dgConLog.Columns.Add("picture_status", "Pictures");
+			this.dgConLog.Columns.Add("short_description", "Brief Description");
+			this.dgConLog.Columns.Add("expense_category_name", "Category");
+			this.dgConLog.Columns.Add("manual_ref_number", "Manual Ref #");
+			this.dgConLog.Columns.Add("partner_name", "Partner");
+			this.dgConLog.Columns.Add("number_of_hours", "Hours");
+			this.dgConLog.Columns[0].Visible = false;
+			this.dgConLog.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgConLog_CellDoubleClick);
+			// 
+			// btnAddLog
+			// 
+			this.btnAddLog.Location = new System.Drawing.Point(8, 456);
+			this.btnAddLog.Name = "btnAddLog";
+			this.btnAddLog.Size = new System.Drawing.Size(80, 24);
+			this.btnAddLog.TabIndex = 45;
+			this.btnAddLog.Text = "Add";
+			this.btnAddLog.Click += new System.EventHandler(this.btnAddLog_Click);
+			// 
+			// btnEditLog
+			// 
+			this.btnEditLog.Location = new System.Drawing.Point(96, 456);
+			this.btnEditLog.Name = "btnEditLog";
+			this.btnEditLog.Size = new System.Drawing.Size(80, 24);
+			this.btnEditLog.TabIndex = 46;
+			this.btnEditLog.Text = "Edit";
+			this.btnEditLog.Click += new System.EventHandler(this.btnEditLog_Click);
+			// 
+			// btnDeleteLog
+			// 
+			this.btnDeleteLog.Location = new System.Drawing.Point(184, 456);
+			this.btnDeleteLog.Name = "btnDeleteLog";
+			this.btnDeleteLog.Size = new System.Drawing.Size(80, 24);
+			this.btnDeleteLog.TabIndex = 47;
+			this.btnDeleteLog.Text = "Delete";
+			this.btnDeleteLog.Click += new System.EventHandler(this.btnDeleteLog_Click);
+			// 
+			// btnWebReport
+			// 
+			this.btnWebReport.Location = new System.Drawing.Point(8, 488);
+			this.btnWebReport.Name = "btnWebReport";
+			this.btnWebReport.Size = new System.Drawing.Size(96, 24);
+			this.btnWebReport.TabIndex = 48;
+			this.btnWebReport.Text = "Web Report";
+			this.btnWebReport.Click += new System.EventHandler(this.btnWebReport_Click);
+			// 
+			// btnDayReport
+			// 
+			this.btnDayReport.Location = new System.Drawing.Point(112, 488);
+			this.btnDayReport.Name = "btnDayReport";
+			this.btnDayReport.Size = new System.Drawing.Size(96, 24);
+			this.btnDayReport.TabIndex = 49;
+			this.btnDayReport.Text = "Day Report";
+			this.btnDayReport.Click += new System.EventHandler(this.btnDayReport_Click);
+			// 
+			// lblTotalHours
+			// 
+			this.lblTotalHours.Location = new System.Drawing.Point(560, 460);
+			this.lblTotalHours.Name = "lblTotalHours";
+			this.lblTotalHours.Size = new System.Drawing.Size(260, 20);
+			this.lblTotalHours.TabIndex = 50;
+			this.lblTotalHours.Text = "";
+			this.lblTotalHours.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			// 
 			// frmKitInfo
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(860, 600);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
@@ -560,6 +671,7 @@ namespace brabefen
 			this.Closed += new System.EventHandler(this.frmKitInfo_Closed);
 			this.tabKit.ResumeLayout(false);
 			this.tabSummary.ResumeLayout(false);
+			this.tabConLog.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}
@@ -633,6 +745,7 @@ namespace brabefen
 			txtPropModelNumber.Text = project.prop_model_number;
 			txtPropSerialNumber.Text = project.prop_serial_number;
 			txtPropType.Text = project.prop_type;
+			loadConLog();
 		}
 
 		private void newKit()
@@ -697,6 +810,131 @@ namespace brabefen
 				return;
 			project.deletePlane(project.kit_reg_num);
 			updateKits();
+		}
+
+		/// <summary>
+		/// The log is listed in the order frmConlogedit walks it, so a row's index in the grid is
+		/// its place there.
+		/// </summary>
+		private const string LOG_ORDER = "work_logs.date_of_work DESC, work_logs.work_log_id DESC";
+
+		private void loadConLog()
+		{
+			dgConLog.Rows.Clear();
+			dbcon.set_non_qry("SELECT work_logs.work_log_id, work_logs.date_of_work, work_logs.picture_status, work_logs.short_description, " +
+				"expense_categories.expense_category_name, work_logs.manual_ref_number, partners.partner_name, work_logs.number_of_hours " +
+				"FROM (work_logs INNER JOIN expense_categories ON work_logs.expense_category_id=expense_categories.expense_category_id) " +
+				"LEFT JOIN partners ON work_logs.partner_id=partners.partner_id WHERE work_logs.plane_number_id=? ORDER BY " + LOG_ORDER);
+			dbcon.add_param("@plane_number_id", OleDbType.Integer, project.plane_number_id);
+			OleDbDataReader reader = dbcon.execute_reader();
+			while (reader.Read())
+			{
+				dgConLog.Rows.Add(new object[] { dbcon.setReaderInt(ref reader, 0), dbcon.setReaderDate(ref reader, 1).ToShortDateString(),
+					dbcon.setReaderString(ref reader, 2), dbcon.setReaderString(ref reader, 3), dbcon.setReaderString(ref reader, 4),
+					dbcon.setReaderString(ref reader, 5), dbcon.setReaderString(ref reader, 6), dbcon.setReaderDouble(ref reader, 7).ToString("F") });
+			}
+			reader.Close();
+			lblTotalHours.Text = "Total Hours: " + ConLogEntry.totalHours(ref dbcon, project.plane_number_id, "").ToString("F");
+		}
+
+		/// <summary>
+		/// The work_log_id of the entry selected, or -1 with a message when none is.
+		/// </summary>
+		private int selectedLogId()
+		{
+			if (dgConLog.CurrentRow == null)
+			{
+				MessageBox.Show("Select a construction log entry first.", "Construction Log", MessageBoxButtons.OK);
+				return -1;
+			}
+			return Convert.ToInt32(dgConLog.CurrentRow.Cells[0].Value);
+		}
+
+		private void btnAddLog_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0)
+				return;
+			frmConlogedit edit = new frmConlogedit();
+			edit.Show(ref project, frmConlogedit.ADD_MODE, -1, -1, LOG_ORDER);
+			loadConLog();
+		}
+
+		private void btnEditLog_Click(object sender, System.EventArgs e)
+		{
+			int id = selectedLogId();
+			if (id < 0)
+				return;
+			frmConlogedit edit = new frmConlogedit();
+			edit.Show(ref project, frmConlogedit.EDIT_MODE, id, dgConLog.CurrentRow.Index, LOG_ORDER);
+			loadConLog();
+		}
+
+		private void dgConLog_CellDoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
+		{
+			if (e.RowIndex >= 0)
+				btnEditLog_Click(sender, e);
+		}
+
+		private void btnDeleteLog_Click(object sender, System.EventArgs e)
+		{
+			int id = selectedLogId();
+			if (id < 0)
+				return;
+			if (MessageBox.Show("Are you sure you want to delete this construction log entry?", "Confirm Delete", MessageBoxButtons.YesNo) != DialogResult.Yes)
+				return;
+			ConLogEntry.deleteRecord(ref dbcon, id);
+			loadConLog();
+		}
+
+		/// <summary>
+		/// Opens a report page the way the shell opens a document.
+		/// </summary>
+		private void openPage(string page)
+		{
+			page = page.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+			try
+			{
+				System.Diagnostics.Process.Start(page);
+			}
+			catch (Exception)
+			{
+				MessageBox.Show("The report was written to " + page, "Report", MessageBoxButtons.OK);
+			}
+		}
+
+		private void btnWebReport_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0)
+				return;
+			try
+			{
+				HtmlConLog report = new HtmlConLog(ref dbcon, ConfigInfo.HTML_RPT_DIR, project.plane_number_id);
+				report.report2();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Unable to write the report: " + ex.Message, "Application Error", MessageBoxButtons.OK);
+				return;
+			}
+			openPage(ConfigInfo.HTML_RPT_DIR + "\\detail.html");
+		}
+
+		private void btnDayReport_Click(object sender, System.EventArgs e)
+		{
+			int id = selectedLogId();
+			if (id < 0)
+				return;
+			try
+			{
+				SingleDayReport report = new SingleDayReport(ref dbcon, ref project);
+				report.dumpReport(id);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Unable to write the report: " + ex.Message, "Application Error", MessageBoxButtons.OK);
+				return;
+			}
+			openPage("\\Quavifen Internet Files\\single.html");
 		}
 	}
 }

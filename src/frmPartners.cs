@@ -113,6 +113,7 @@ namespace brabefen
 			// 
 			// frmPartners
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(300, 300);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {

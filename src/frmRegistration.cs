@@ -130,6 +130,7 @@ namespace brabefen
 			// 
 			// frmRegistration
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(360, 150);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {

@@ -82,6 +82,7 @@ namespace brabefen
 			// 
 			// frmShowReminder
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(520, 260);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
@@ -94,6 +95,7 @@ namespace brabefen
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
+			this.AcceptButton = this.btnOk;
 			this.ResumeLayout(false);
 
 		}

@@ -56,6 +56,7 @@ namespace brabefen
 			// 
 			// frmStatus
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(360, 60);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {

@@ -110,6 +110,7 @@ namespace brabefen
 			// 
 			// frmUpdates
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(480, 330);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {

@@ -610,6 +610,7 @@ namespace brabefen
 			// 
 			// frmVendors
 			// 
+			this.AutoScale = false;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(756, 482);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {

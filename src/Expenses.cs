@@ -186,6 +186,62 @@ namespace brabefen
 		}
 
 		/// <summary>
+		/// Stores one line item of this expense: inserted when line_item_id is below 0, otherwise
+		/// updated. updateExpenseTotals sums them.
+		/// </summary>
+		public void storeLineItem(int line_item_id, double quantity, string name, double cost, double tax)
+		{
+			string qry;
+			if (line_item_id < 0)
+				qry = "INSERT INTO expense_line_item (item_quantity, item_name, item_cost, item_tax, expense_id) VALUES (?,?,?,?,?)";
+			else
+				qry = "UPDATE expense_line_item SET item_quantity=?, item_name=?, item_cost=?, item_tax=? WHERE exp_line_item_id=?";
+			con.set_non_qry(qry);
+			con.add_param("@item_quantity",OleDbType.Double, quantity);
+			con.add_param("@item_name",OleDbType.VarChar,50, name);
+			con.add_param("@item_cost",OleDbType.Double, cost);
+			con.add_param("@item_tax",OleDbType.Double, tax);
+			con.add_param("@id",OleDbType.Integer, line_item_id < 0 ? expense_id : line_item_id);
+			con.execute_non_qry();
+		}
+
+		/// <summary>
+		/// Deletes one line item, or with a line_item_id below 0 every line item of this expense.
+		/// </summary>
+		public void deleteLineItem(int line_item_id)
+		{
+			if (line_item_id < 0)
+			{
+				con.set_non_qry("DELETE FROM expense_line_item WHERE expense_id = ?");
+				con.add_param("@expense_id",OleDbType.Integer, expense_id);
+			}
+			else
+			{
+				con.set_non_qry("DELETE FROM expense_line_item WHERE exp_line_item_id = ?");
+				con.add_param("@exp_line_item_id",OleDbType.Integer, line_item_id);
+			}
+			con.execute_non_qry();
+		}
+
+		/// <summary>
+		/// Lists a plane's expenses, newest first: id, date, category, vendor, description,
+		/// shipping, total cost and total tax. _exp_filter is appended to the WHERE text as
+		/// frmExpFilter builds it, e.g. " and ( [expenses.vendor_id] = 3) "; "" lists them all.
+		/// </summary>
+		public static OleDbDataReader listExpenses(ref dbconnection dbcon, int plane_number_id, string _exp_filter)
+		{
+			string qry = "SELECT expenses.expense_id, expenses.expense_date, expense_categories.expense_category_name, " +
+				"vendors.vendor_name, expenses.expense_description, expenses.expense_shipping, expenses.expense_total_cost, " +
+				"expenses.expense_total_tax FROM (expenses LEFT JOIN expense_categories ON " +
+				"expenses.expense_category_id = expense_categories.expense_category_id) LEFT JOIN vendors ON " +
+				"expenses.vendor_id = vendors.vendor_id WHERE expenses.plane_number_id = ?" + _exp_filter +
+				" ORDER BY expenses.expense_date DESC, expenses.expense_id DESC";
+			dbcon.set_non_qry(qry);
+			dbcon.add_param("@plane_number_id",OleDbType.Integer, plane_number_id);
+			return dbcon.execute_reader();
+		}
+
+		/// <summary>
 		/// Deletes only the expenses row; nothing here removes its expense_line_item rows.
 		/// </summary>
 		public bool deleteExpense(int exp_id)

@@ -60,6 +60,7 @@ namespace brabefen
 		private System.Windows.Forms.TextBox txtEndDate;
 
 		private System.Windows.Forms.Button btnPickDate;
+		private System.Windows.Forms.Button button8;
 
 		/// <summary>
 		/// Required designer variable.
@@ -98,6 +99,7 @@ namespace brabefen
 		{
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(frmExpFilter));
             this.dsLineItems = new System.Data.DataSet();
+            this.button8 = new System.Windows.Forms.Button();
             this.tblLineItem = new System.Data.DataTable();
             this.exp_line_item_id = new System.Data.DataColumn();
             this.expense_id = new System.Data.DataColumn();
@@ -320,6 +322,15 @@ namespace brabefen
             this.cboVendorID.Size = new System.Drawing.Size(152, 21);
             this.cboVendorID.TabIndex = 6;
             // 
+            // button8
+            // 
+            this.button8.Location = new System.Drawing.Point(240, 89);
+            this.button8.Name = "button8";
+            this.button8.Size = new System.Drawing.Size(72, 24);
+            this.button8.TabIndex = 7;
+            this.button8.Text = "Vendors...";
+            this.button8.Click += new System.EventHandler(this.button8_Click);
+            // 
             // label3
             // 
             this.label3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
@@ -434,6 +445,7 @@ namespace brabefen
             this.groupBox1.Controls.Add(this.btnPickDate);
             this.groupBox1.Controls.Add(this.label3);
             this.groupBox1.Controls.Add(this.cboVendorID);
+            this.groupBox1.Controls.Add(this.button8);
             this.groupBox1.Controls.Add(this.cboExpCat);
             this.groupBox1.Controls.Add(this.label2);
             this.groupBox1.Controls.Add(this.txtDate);

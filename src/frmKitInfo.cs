@@ -62,6 +62,30 @@ namespace brabefen
 		private System.Windows.Forms.Button btnWebReport;
 		private System.Windows.Forms.Button btnDayReport;
 		private System.Windows.Forms.Label lblTotalHours;
+		private System.Windows.Forms.TabPage tabExpenses;
+		private System.Windows.Forms.DataGridView dgExpenses;
+		private System.Windows.Forms.Button btnFilter;
+		private System.Windows.Forms.Button btnClearFilter;
+		private System.Windows.Forms.Button btnVendors;
+		private System.Windows.Forms.Label lblFilter;
+		private System.Windows.Forms.GroupBox grpExpense;
+		private System.Windows.Forms.Label label100;
+		private System.Windows.Forms.TextBox txtExpDate;
+		private System.Windows.Forms.Label label101;
+		private System.Windows.Forms.ComboBox cboExpVendor;
+		private System.Windows.Forms.Label label102;
+		private System.Windows.Forms.ComboBox cboExpCategory;
+		private System.Windows.Forms.Label label103;
+		private System.Windows.Forms.TextBox txtExpDescription;
+		private System.Windows.Forms.Label label104;
+		private System.Windows.Forms.TextBox txtExpShipping;
+		private System.Windows.Forms.Label label105;
+		private System.Windows.Forms.TextBox txtExpNotes;
+		private System.Windows.Forms.Label label106;
+		private System.Windows.Forms.DataGridView dgLineItems;
+		private System.Windows.Forms.Button btnNewExpense;
+		private System.Windows.Forms.Button btnSaveExpense;
+		private System.Windows.Forms.Button btnDeleteExpense;
 		private System.ComponentModel.Container components = null;
 		/// <summary>
 		/// True while a kit form is open; frmParent opens no second one.
@@ -70,6 +94,9 @@ namespace brabefen
 		private dbconnection dbcon = new dbconnection();
 		private ProjectInfo project;
 		private bool loading = false;
+		private Expenses expense;
+		private string expFilter = "";
+		private System.Collections.ArrayList removedLineItems = new System.Collections.ArrayList();
 
 		public frmKitInfo()
 		{
@@ -152,9 +179,35 @@ namespace brabefen
 			this.btnWebReport = new System.Windows.Forms.Button();
 			this.btnDayReport = new System.Windows.Forms.Button();
 			this.lblTotalHours = new System.Windows.Forms.Label();
+			this.tabExpenses = new System.Windows.Forms.TabPage();
+			this.dgExpenses = new System.Windows.Forms.DataGridView();
+			this.btnFilter = new System.Windows.Forms.Button();
+			this.btnClearFilter = new System.Windows.Forms.Button();
+			this.btnVendors = new System.Windows.Forms.Button();
+			this.lblFilter = new System.Windows.Forms.Label();
+			this.grpExpense = new System.Windows.Forms.GroupBox();
+			this.label100 = new System.Windows.Forms.Label();
+			this.txtExpDate = new System.Windows.Forms.TextBox();
+			this.label101 = new System.Windows.Forms.Label();
+			this.cboExpVendor = new System.Windows.Forms.ComboBox();
+			this.label102 = new System.Windows.Forms.Label();
+			this.cboExpCategory = new System.Windows.Forms.ComboBox();
+			this.label103 = new System.Windows.Forms.Label();
+			this.txtExpDescription = new System.Windows.Forms.TextBox();
+			this.label104 = new System.Windows.Forms.Label();
+			this.txtExpShipping = new System.Windows.Forms.TextBox();
+			this.label105 = new System.Windows.Forms.Label();
+			this.txtExpNotes = new System.Windows.Forms.TextBox();
+			this.label106 = new System.Windows.Forms.Label();
+			this.dgLineItems = new System.Windows.Forms.DataGridView();
+			this.btnNewExpense = new System.Windows.Forms.Button();
+			this.btnSaveExpense = new System.Windows.Forms.Button();
+			this.btnDeleteExpense = new System.Windows.Forms.Button();
 			this.tabKit.SuspendLayout();
 			this.tabSummary.SuspendLayout();
 			this.tabConLog.SuspendLayout();
+			this.tabExpenses.SuspendLayout();
+			this.grpExpense.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// label1
@@ -178,7 +231,8 @@ namespace brabefen
 			// 
 			this.tabKit.Controls.AddRange(new System.Windows.Forms.Control[] {
 					this.tabSummary,
-					this.tabConLog});
+					this.tabConLog,
+					this.tabExpenses});
 			this.tabKit.Location = new System.Drawing.Point(12, 40);
 			this.tabKit.Name = "tabKit";
 			this.tabKit.Size = new System.Drawing.Size(836, 548);
@@ -656,6 +710,255 @@ namespace brabefen
 			this.lblTotalHours.Text = "";
 			this.lblTotalHours.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			// 
+			// tabExpenses
+			// 
+			this.tabExpenses.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.dgExpenses,
+					this.btnFilter,
+					this.btnClearFilter,
+					this.btnVendors,
+					this.lblFilter,
+					this.grpExpense});
+			this.tabExpenses.Name = "tabExpenses";
+			this.tabExpenses.Size = new System.Drawing.Size(828, 522);
+			this.tabExpenses.TabIndex = 51;
+			this.tabExpenses.Text = "Expenses";
+			// 
+			// dgExpenses
+			// 
+			this.dgExpenses.Location = new System.Drawing.Point(8, 8);
+			this.dgExpenses.Name = "dgExpenses";
+			this.dgExpenses.Size = new System.Drawing.Size(812, 196);
+			this.dgExpenses.TabIndex = 52;
+			this.dgExpenses.AllowUserToAddRows = false;
+			this.dgExpenses.AllowUserToDeleteRows = false;
+			this.dgExpenses.ReadOnly = true;
+			this.dgExpenses.MultiSelect = false;
+			this.dgExpenses.RowHeadersVisible = false;
+			this.dgExpenses.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			this.dgExpenses.Columns.Add("expense_id", "Id");
+			this.dgExpenses.Columns.Add("expense_date", "Date");
+			this.dgExpenses.Columns.Add("expense_category_name", "Category");
+			this.dgExpenses.Columns.Add("vendor_name", "Vendor");
+			this.dgExpenses.Columns.Add("expense_description", "Description");
+			this.dgExpenses.Columns.Add("expense_shipping", "Shipping");
+			this.dgExpenses.Columns.Add("expense_total_cost", "Total Cost");
+			this.dgExpenses.Columns.Add("expense_total_tax", "Total Tax");
+			this.dgExpenses.Columns[0].Visible = false;
+			this.dgExpenses.SelectionChanged += new System.EventHandler(this.dgExpenses_SelectionChanged);
+			// 
+			// btnFilter
+			// 
+			this.btnFilter.Location = new System.Drawing.Point(8, 212);
+			this.btnFilter.Name = "btnFilter";
+			this.btnFilter.Size = new System.Drawing.Size(80, 24);
+			this.btnFilter.TabIndex = 53;
+			this.btnFilter.Text = "Filter...";
+			this.btnFilter.Click += new System.EventHandler(this.btnFilter_Click);
+			// 
+			// btnClearFilter
+			// 
+			this.btnClearFilter.Location = new System.Drawing.Point(96, 212);
+			this.btnClearFilter.Name = "btnClearFilter";
+			this.btnClearFilter.Size = new System.Drawing.Size(80, 24);
+			this.btnClearFilter.TabIndex = 54;
+			this.btnClearFilter.Text = "Clear";
+			this.btnClearFilter.Click += new System.EventHandler(this.btnClearFilter_Click);
+			// 
+			// btnVendors
+			// 
+			this.btnVendors.Location = new System.Drawing.Point(184, 212);
+			this.btnVendors.Name = "btnVendors";
+			this.btnVendors.Size = new System.Drawing.Size(80, 24);
+			this.btnVendors.TabIndex = 55;
+			this.btnVendors.Text = "Vendors...";
+			this.btnVendors.Click += new System.EventHandler(this.btnVendors_Click);
+			// 
+			// lblFilter
+			// 
+			this.lblFilter.Location = new System.Drawing.Point(272, 216);
+			this.lblFilter.Name = "lblFilter";
+			this.lblFilter.Size = new System.Drawing.Size(300, 20);
+			this.lblFilter.TabIndex = 56;
+			this.lblFilter.Text = "";
+			// 
+			// grpExpense
+			// 
+			this.grpExpense.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.label100,
+					this.txtExpDate,
+					this.label101,
+					this.cboExpVendor,
+					this.label102,
+					this.cboExpCategory,
+					this.label103,
+					this.txtExpDescription,
+					this.label104,
+					this.txtExpShipping,
+					this.label105,
+					this.txtExpNotes,
+					this.label106,
+					this.dgLineItems,
+					this.btnNewExpense,
+					this.btnSaveExpense,
+					this.btnDeleteExpense});
+			this.grpExpense.Location = new System.Drawing.Point(8, 242);
+			this.grpExpense.Name = "grpExpense";
+			this.grpExpense.Size = new System.Drawing.Size(812, 272);
+			this.grpExpense.TabIndex = 57;
+			this.grpExpense.Text = "Expense";
+			// 
+			// label100
+			// 
+			this.label100.Location = new System.Drawing.Point(8, 24);
+			this.label100.Name = "label100";
+			this.label100.Size = new System.Drawing.Size(72, 20);
+			this.label100.TabIndex = 58;
+			this.label100.Text = "Date";
+			// 
+			// txtExpDate
+			// 
+			this.txtExpDate.Location = new System.Drawing.Point(84, 20);
+			this.txtExpDate.Name = "txtExpDate";
+			this.txtExpDate.Size = new System.Drawing.Size(220, 20);
+			this.txtExpDate.TabIndex = 59;
+			this.txtExpDate.Text = "";
+			this.txtExpDate.MaxLength = 30;
+			// 
+			// label101
+			// 
+			this.label101.Location = new System.Drawing.Point(8, 50);
+			this.label101.Name = "label101";
+			this.label101.Size = new System.Drawing.Size(72, 20);
+			this.label101.TabIndex = 60;
+			this.label101.Text = "Vendor";
+			// 
+			// cboExpVendor
+			// 
+			this.cboExpVendor.Location = new System.Drawing.Point(84, 46);
+			this.cboExpVendor.Name = "cboExpVendor";
+			this.cboExpVendor.Size = new System.Drawing.Size(220, 21);
+			this.cboExpVendor.TabIndex = 61;
+			this.cboExpVendor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			// 
+			// label102
+			// 
+			this.label102.Location = new System.Drawing.Point(8, 76);
+			this.label102.Name = "label102";
+			this.label102.Size = new System.Drawing.Size(72, 20);
+			this.label102.TabIndex = 62;
+			this.label102.Text = "Category";
+			// 
+			// cboExpCategory
+			// 
+			this.cboExpCategory.Location = new System.Drawing.Point(84, 72);
+			this.cboExpCategory.Name = "cboExpCategory";
+			this.cboExpCategory.Size = new System.Drawing.Size(220, 21);
+			this.cboExpCategory.TabIndex = 63;
+			this.cboExpCategory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			// 
+			// label103
+			// 
+			this.label103.Location = new System.Drawing.Point(8, 102);
+			this.label103.Name = "label103";
+			this.label103.Size = new System.Drawing.Size(72, 20);
+			this.label103.TabIndex = 64;
+			this.label103.Text = "Description";
+			// 
+			// txtExpDescription
+			// 
+			this.txtExpDescription.Location = new System.Drawing.Point(84, 98);
+			this.txtExpDescription.Name = "txtExpDescription";
+			this.txtExpDescription.Size = new System.Drawing.Size(220, 20);
+			this.txtExpDescription.TabIndex = 65;
+			this.txtExpDescription.Text = "";
+			this.txtExpDescription.MaxLength = 30;
+			// 
+			// label104
+			// 
+			this.label104.Location = new System.Drawing.Point(8, 128);
+			this.label104.Name = "label104";
+			this.label104.Size = new System.Drawing.Size(72, 20);
+			this.label104.TabIndex = 66;
+			this.label104.Text = "Shipping";
+			// 
+			// txtExpShipping
+			// 
+			this.txtExpShipping.Location = new System.Drawing.Point(84, 124);
+			this.txtExpShipping.Name = "txtExpShipping";
+			this.txtExpShipping.Size = new System.Drawing.Size(220, 20);
+			this.txtExpShipping.TabIndex = 67;
+			this.txtExpShipping.Text = "";
+			this.txtExpShipping.MaxLength = 30;
+			// 
+			// label105
+			// 
+			this.label105.Location = new System.Drawing.Point(8, 154);
+			this.label105.Name = "label105";
+			this.label105.Size = new System.Drawing.Size(72, 20);
+			this.label105.TabIndex = 68;
+			this.label105.Text = "Notes";
+			// 
+			// txtExpNotes
+			// 
+			this.txtExpNotes.Location = new System.Drawing.Point(84, 150);
+			this.txtExpNotes.Name = "txtExpNotes";
+			this.txtExpNotes.Size = new System.Drawing.Size(220, 80);
+			this.txtExpNotes.TabIndex = 69;
+			this.txtExpNotes.Text = "";
+			this.txtExpNotes.Multiline = true;
+			this.txtExpNotes.MaxLength = 1024;
+			// 
+			// label106
+			// 
+			this.label106.Location = new System.Drawing.Point(320, 20);
+			this.label106.Name = "label106";
+			this.label106.Size = new System.Drawing.Size(300, 16);
+			this.label106.TabIndex = 70;
+			this.label106.Text = "Line items";
+			// 
+			// dgLineItems
+			// 
+			this.dgLineItems.Location = new System.Drawing.Point(320, 38);
+			this.dgLineItems.Name = "dgLineItems";
+			this.dgLineItems.Size = new System.Drawing.Size(484, 192);
+			this.dgLineItems.TabIndex = 71;
+			this.dgLineItems.RowHeadersVisible = false;
+			this.dgLineItems.Columns.Add("exp_line_item_id", "Id");
+			this.dgLineItems.Columns.Add("item_quantity", "Quantity");
+			this.dgLineItems.Columns.Add("item_name", "Item");
+			this.dgLineItems.Columns.Add("item_cost", "Cost");
+			this.dgLineItems.Columns.Add("item_tax", "Tax");
+			this.dgLineItems.Columns[0].Visible = false;
+			this.dgLineItems.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.dgLineItems_UserDeletingRow);
+			// 
+			// btnNewExpense
+			// 
+			this.btnNewExpense.Location = new System.Drawing.Point(320, 240);
+			this.btnNewExpense.Name = "btnNewExpense";
+			this.btnNewExpense.Size = new System.Drawing.Size(80, 24);
+			this.btnNewExpense.TabIndex = 72;
+			this.btnNewExpense.Text = "New";
+			this.btnNewExpense.Click += new System.EventHandler(this.btnNewExpense_Click);
+			// 
+			// btnSaveExpense
+			// 
+			this.btnSaveExpense.Location = new System.Drawing.Point(408, 240);
+			this.btnSaveExpense.Name = "btnSaveExpense";
+			this.btnSaveExpense.Size = new System.Drawing.Size(80, 24);
+			this.btnSaveExpense.TabIndex = 73;
+			this.btnSaveExpense.Text = "Save";
+			this.btnSaveExpense.Click += new System.EventHandler(this.btnSaveExpense_Click);
+			// 
+			// btnDeleteExpense
+			// 
+			this.btnDeleteExpense.Location = new System.Drawing.Point(496, 240);
+			this.btnDeleteExpense.Name = "btnDeleteExpense";
+			this.btnDeleteExpense.Size = new System.Drawing.Size(80, 24);
+			this.btnDeleteExpense.TabIndex = 74;
+			this.btnDeleteExpense.Text = "Delete";
+			this.btnDeleteExpense.Click += new System.EventHandler(this.btnDeleteExpense_Click);
+			// 
 			// frmKitInfo
 			// 
 			this.AutoScale = false;
@@ -672,6 +975,8 @@ namespace brabefen
 			this.tabKit.ResumeLayout(false);
 			this.tabSummary.ResumeLayout(false);
 			this.tabConLog.ResumeLayout(false);
+			this.tabExpenses.ResumeLayout(false);
+			this.grpExpense.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}
@@ -746,6 +1051,8 @@ namespace brabefen
 			txtPropSerialNumber.Text = project.prop_serial_number;
 			txtPropType.Text = project.prop_type;
 			loadConLog();
+			expFilter = "";
+			loadExpenses(-1);
 		}
 
 		private void newKit()
@@ -857,6 +1164,8 @@ namespace brabefen
 			frmConlogedit edit = new frmConlogedit();
 			edit.Show(ref project, frmConlogedit.ADD_MODE, -1, -1, LOG_ORDER);
 			loadConLog();
+			expFilter = "";
+			loadExpenses(-1);
 		}
 
 		private void btnEditLog_Click(object sender, System.EventArgs e)
@@ -867,6 +1176,8 @@ namespace brabefen
 			frmConlogedit edit = new frmConlogedit();
 			edit.Show(ref project, frmConlogedit.EDIT_MODE, id, dgConLog.CurrentRow.Index, LOG_ORDER);
 			loadConLog();
+			expFilter = "";
+			loadExpenses(-1);
 		}
 
 		private void dgConLog_CellDoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -884,6 +1195,8 @@ namespace brabefen
 				return;
 			ConLogEntry.deleteRecord(ref dbcon, id);
 			loadConLog();
+			expFilter = "";
+			loadExpenses(-1);
 		}
 
 		/// <summary>
@@ -935,6 +1248,212 @@ namespace brabefen
 				return;
 			}
 			openPage("\\Quavifen Internet Files\\single.html");
+		}
+
+		/// <summary>
+		/// Fills a drop-down from a reader of id and name, selecting the row whose id is select_id.
+		/// </summary>
+		private void fillCombo(ComboBox cbo, OleDbDataReader reader, int select_id)
+		{
+			cbo.Items.Clear();
+			while (reader.Read())
+			{
+				ComboItems ci = new ComboItems(dbcon.setReaderInt(ref reader, 0).ToString(), dbcon.setReaderString(ref reader, 1));
+				cbo.Items.Add(ci);
+				if (ci.Data == select_id.ToString())
+					cbo.SelectedItem = ci;
+			}
+			reader.Close();
+		}
+
+		private static int comboId(ComboBox cbo)
+		{
+			ComboItems ci = (ComboItems)cbo.SelectedItem;
+			return ci == null ? -1 : Convert.ToInt32(ci.Data);
+		}
+
+		private void loadExpenseCombos()
+		{
+			dbcon.set_non_qry("SELECT vendor_id, vendor_name FROM vendors WHERE plane_number_id = ? ORDER BY vendor_name");
+			dbcon.add_param("@plane_number_id", OleDbType.Integer, project.plane_number_id);
+			fillCombo(cboExpVendor, dbcon.execute_reader(), expense.vendor_id);
+			dbcon.set_non_qry("SELECT expense_category_id, expense_category_name FROM expense_categories ORDER BY expense_category_name");
+			fillCombo(cboExpCategory, dbcon.execute_reader(), expense.expense_category_id);
+		}
+
+		/// <summary>
+		/// Lists the kit's expenses that the filter keeps and shows the one whose id is select_id,
+		/// or a new one.
+		/// </summary>
+		private void loadExpenses(int select_id)
+		{
+			loading = true;
+			dgExpenses.Rows.Clear();
+			OleDbDataReader reader = Expenses.listExpenses(ref dbcon, project.plane_number_id, expFilter);
+			while (reader.Read())
+			{
+				int id = dbcon.setReaderInt(ref reader, 0);
+				int row = dgExpenses.Rows.Add(new object[] { id, dbcon.setReaderDate(ref reader, 1).ToShortDateString(),
+					dbcon.setReaderString(ref reader, 2), dbcon.setReaderString(ref reader, 3), dbcon.setReaderString(ref reader, 4),
+					dbcon.setReaderDouble(ref reader, 5).ToString("F"), dbcon.setReaderDouble(ref reader, 6).ToString("F"),
+					dbcon.setReaderDouble(ref reader, 7).ToString("F") });
+				if (id == select_id)
+					dgExpenses.CurrentCell = dgExpenses.Rows[row].Cells[1];
+			}
+			reader.Close();
+			if (select_id < 0)
+				dgExpenses.ClearSelection();
+			lblFilter.Text = expFilter == "" ? "" : "The list is filtered.";
+			loading = false;
+			showExpense(select_id);
+		}
+
+		private void showExpense(int id)
+		{
+			expense = new Expenses(dbcon);
+			expense.plane_number_id = project.plane_number_id;
+			expense.expense_date = DateTime.Today;
+			if (id < 0 || !expense.loadExpense(id))
+				expense.expense_id = -1;
+			txtExpDate.Text = expense.expense_date.ToShortDateString();
+			txtExpDescription.Text = expense.expense_description;
+			txtExpShipping.Text = expense.expense_shipping.ToString("F");
+			txtExpNotes.Text = expense.expense_notes;
+			loadExpenseCombos();
+			dgLineItems.Rows.Clear();
+			removedLineItems.Clear();
+			dbcon.set_non_qry("SELECT exp_line_item_id, item_quantity, item_name, item_cost, item_tax FROM expense_line_item WHERE expense_id = ? ORDER BY exp_line_item_id");
+			dbcon.add_param("@expense_id", OleDbType.Integer, expense.expense_id);
+			OleDbDataReader reader = dbcon.execute_reader();
+			while (reader.Read())
+			{
+				dgLineItems.Rows.Add(new object[] { dbcon.setReaderInt(ref reader, 0), dbcon.setReaderDouble(ref reader, 1),
+					dbcon.setReaderString(ref reader, 2), dbcon.setReaderDouble(ref reader, 3).ToString("F"), dbcon.setReaderDouble(ref reader, 4).ToString("F") });
+			}
+			reader.Close();
+		}
+
+		private void dgExpenses_SelectionChanged(object sender, System.EventArgs e)
+		{
+			if (loading || dgExpenses.CurrentRow == null)
+				return;
+			showExpense(Convert.ToInt32(dgExpenses.CurrentRow.Cells[0].Value));
+		}
+
+		private void dgLineItems_UserDeletingRow(object sender, System.Windows.Forms.DataGridViewRowCancelEventArgs e)
+		{
+			if (e.Row.Cells[0].Value != null)
+				removedLineItems.Add(Convert.ToInt32(e.Row.Cells[0].Value));
+		}
+
+		private void btnNewExpense_Click(object sender, System.EventArgs e)
+		{
+			loading = true;
+			dgExpenses.ClearSelection();
+			loading = false;
+			showExpense(-1);
+			txtExpDate.Focus();
+		}
+
+		private void btnSaveExpense_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0)
+				return;
+			if (!MiscUtils.isDate(txtExpDate.Text.Trim()))
+			{
+				MessageBox.Show("The date you entered is not a valid date representation.", "Input Error", MessageBoxButtons.OK);
+				return;
+			}
+			if (txtExpShipping.Text.Trim() != "" && !MiscUtils.isFloat(txtExpShipping.Text.Trim()))
+			{
+				MessageBox.Show("The shipping field must be numeric.", "Input Error", MessageBoxButtons.OK);
+				return;
+			}
+			foreach (DataGridViewRow row in dgLineItems.Rows)
+			{
+				for (int c = 1; c <= 4; c++)
+				{
+					string v = Convert.ToString(row.Cells[c].Value).Trim();
+					if (c != 2 && !row.IsNewRow && v != "" && !MiscUtils.isFloat(v))
+					{
+						MessageBox.Show("The quantity, cost and tax of a line item must be numeric.", "Input Error", MessageBoxButtons.OK);
+						return;
+					}
+				}
+			}
+			expense.expense_date = MiscUtils.StringToDate(txtExpDate.Text.Trim());
+			expense.vendor_id = comboId(cboExpVendor);
+			expense.expense_category_id = comboId(cboExpCategory);
+			expense.expense_description = txtExpDescription.Text.Trim();
+			expense.expense_notes = txtExpNotes.Text.Trim();
+			expense.expense_shipping = MiscUtils.StringToDouble(txtExpShipping.Text.Trim());
+			try
+			{
+				expense.storeExpense(expense.expense_id < 0 ? 0 : 1);
+				foreach (int id in removedLineItems)
+					expense.deleteLineItem(id);
+				foreach (DataGridViewRow row in dgLineItems.Rows)
+				{
+					if (row.IsNewRow)
+						continue;
+					expense.storeLineItem(row.Cells[0].Value == null ? -1 : Convert.ToInt32(row.Cells[0].Value),
+						MiscUtils.StringToDouble(Convert.ToString(row.Cells[1].Value).Trim()), Convert.ToString(row.Cells[2].Value).Trim(),
+						MiscUtils.StringToDouble(Convert.ToString(row.Cells[3].Value).Trim()),
+						MiscUtils.StringToDouble(Convert.ToString(row.Cells[4].Value).Trim()));
+				}
+				expense.updateExpenseTotals();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Unable to store the expense: " + ex.Message, "Application Error", MessageBoxButtons.OK);
+				dbcon.connect();
+				return;
+			}
+			loadExpenses(expense.expense_id);
+		}
+
+		private void btnDeleteExpense_Click(object sender, System.EventArgs e)
+		{
+			if (expense.expense_id < 0)
+				return;
+			if (MessageBox.Show("Are you sure you want to delete this expense and its line items?", "Confirm Delete", MessageBoxButtons.YesNo) != DialogResult.Yes)
+				return;
+			expense.deleteExpense(expense.expense_id);
+			expense.deleteLineItem(-1);
+			loadExpenses(-1);
+		}
+
+		/// <summary>
+		/// The filter dialog builds a clause that is appended to the list's own SQL; leaving it
+		/// with nothing chosen keeps the list as it is.
+		/// </summary>
+		private void btnFilter_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0)
+				return;
+			frmExpFilter filter = new frmExpFilter();
+			filter.Show(ref project, frmExpFilter.ADD_MODE, -1, -1, expFilter);
+			if (filter.exp_filter == "")
+				return;
+			expFilter = filter.exp_filter;
+			loadExpenses(-1);
+		}
+
+		private void btnClearFilter_Click(object sender, System.EventArgs e)
+		{
+			expFilter = "";
+			loadExpenses(-1);
+		}
+
+		private void btnVendors_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0)
+				return;
+			frmVendors vendors = new frmVendors();
+			vendors.Show(project.kit_reg_num);
+			expense.vendor_id = comboId(cboExpVendor);
+			expense.expense_category_id = comboId(cboExpCategory);
+			loadExpenseCombos();
 		}
 	}
 }

@@ -86,6 +86,43 @@ namespace brabefen
 		private System.Windows.Forms.Button btnNewExpense;
 		private System.Windows.Forms.Button btnSaveExpense;
 		private System.Windows.Forms.Button btnDeleteExpense;
+		private System.Windows.Forms.TabPage tabMaint;
+		private System.Windows.Forms.DataGridView dgMaint;
+		private System.Windows.Forms.Button btnSaveMaint;
+		private System.Windows.Forms.Button btnMaintReport;
+		private System.Windows.Forms.Label lblMaintReport;
+		private System.Windows.Forms.TabPage tabFlights;
+		private System.Windows.Forms.DataGridView dgFlights;
+		private System.Windows.Forms.Button btnSaveFlights;
+		private System.Windows.Forms.Label lblReadings;
+		private System.Windows.Forms.DataGridView dgReadings;
+		private System.Windows.Forms.Button btnSaveReadings;
+		private System.Windows.Forms.TabPage tabBalance;
+		private System.Windows.Forms.Label label200;
+		private System.Windows.Forms.ListBox lstScenarios;
+		private System.Windows.Forms.TextBox txtScenarioDesc;
+		private System.Windows.Forms.Button btnNewScenario;
+		private System.Windows.Forms.Button btnSaveScenario;
+		private System.Windows.Forms.Button btnDeleteScenario;
+		private System.Windows.Forms.DataGridView dgArms;
+		private System.Windows.Forms.GroupBox grpArm;
+		private System.Windows.Forms.Label label210;
+		private System.Windows.Forms.TextBox txtArmDesc;
+		private System.Windows.Forms.Label label211;
+		private System.Windows.Forms.ComboBox cboFuelType;
+		private System.Windows.Forms.Label label212;
+		private System.Windows.Forms.TextBox txtFuelUnits;
+		private System.Windows.Forms.Label label213;
+		private System.Windows.Forms.TextBox txtArmWeight;
+		private System.Windows.Forms.Label label214;
+		private System.Windows.Forms.TextBox txtArm;
+		private System.Windows.Forms.Button btnNewArm;
+		private System.Windows.Forms.Button btnSaveArm;
+		private System.Windows.Forms.Button btnDeleteArm;
+		private System.Windows.Forms.Label lblTotals;
+		private System.Windows.Forms.TabPage tabReminders;
+		private System.Windows.Forms.DataGridView dgReminders;
+		private System.Windows.Forms.Button btnSaveReminders;
 		private System.ComponentModel.Container components = null;
 		/// <summary>
 		/// True while a kit form is open; frmParent opens no second one.
@@ -96,7 +133,12 @@ namespace brabefen
 		private bool loading = false;
 		private Expenses expense;
 		private string expFilter = "";
-		private System.Collections.ArrayList removedLineItems = new System.Collections.ArrayList();
+		/// <summary>
+		/// The ids (first column) of the rows deleted from each editable grid since its last save.
+		/// </summary>
+		private System.Collections.Hashtable removedRows = new System.Collections.Hashtable();
+		private ScenarioArms scenario;
+		private int armId = -1;
 
 		public frmKitInfo()
 		{
@@ -203,11 +245,53 @@ namespace brabefen
 			this.btnNewExpense = new System.Windows.Forms.Button();
 			this.btnSaveExpense = new System.Windows.Forms.Button();
 			this.btnDeleteExpense = new System.Windows.Forms.Button();
+			this.tabMaint = new System.Windows.Forms.TabPage();
+			this.dgMaint = new System.Windows.Forms.DataGridView();
+			this.btnSaveMaint = new System.Windows.Forms.Button();
+			this.btnMaintReport = new System.Windows.Forms.Button();
+			this.lblMaintReport = new System.Windows.Forms.Label();
+			this.tabFlights = new System.Windows.Forms.TabPage();
+			this.dgFlights = new System.Windows.Forms.DataGridView();
+			this.btnSaveFlights = new System.Windows.Forms.Button();
+			this.lblReadings = new System.Windows.Forms.Label();
+			this.dgReadings = new System.Windows.Forms.DataGridView();
+			this.btnSaveReadings = new System.Windows.Forms.Button();
+			this.tabBalance = new System.Windows.Forms.TabPage();
+			this.label200 = new System.Windows.Forms.Label();
+			this.lstScenarios = new System.Windows.Forms.ListBox();
+			this.txtScenarioDesc = new System.Windows.Forms.TextBox();
+			this.btnNewScenario = new System.Windows.Forms.Button();
+			this.btnSaveScenario = new System.Windows.Forms.Button();
+			this.btnDeleteScenario = new System.Windows.Forms.Button();
+			this.dgArms = new System.Windows.Forms.DataGridView();
+			this.grpArm = new System.Windows.Forms.GroupBox();
+			this.label210 = new System.Windows.Forms.Label();
+			this.txtArmDesc = new System.Windows.Forms.TextBox();
+			this.label211 = new System.Windows.Forms.Label();
+			this.cboFuelType = new System.Windows.Forms.ComboBox();
+			this.label212 = new System.Windows.Forms.Label();
+			this.txtFuelUnits = new System.Windows.Forms.TextBox();
+			this.label213 = new System.Windows.Forms.Label();
+			this.txtArmWeight = new System.Windows.Forms.TextBox();
+			this.label214 = new System.Windows.Forms.Label();
+			this.txtArm = new System.Windows.Forms.TextBox();
+			this.btnNewArm = new System.Windows.Forms.Button();
+			this.btnSaveArm = new System.Windows.Forms.Button();
+			this.btnDeleteArm = new System.Windows.Forms.Button();
+			this.lblTotals = new System.Windows.Forms.Label();
+			this.tabReminders = new System.Windows.Forms.TabPage();
+			this.dgReminders = new System.Windows.Forms.DataGridView();
+			this.btnSaveReminders = new System.Windows.Forms.Button();
 			this.tabKit.SuspendLayout();
 			this.tabSummary.SuspendLayout();
 			this.tabConLog.SuspendLayout();
 			this.tabExpenses.SuspendLayout();
 			this.grpExpense.SuspendLayout();
+			this.tabMaint.SuspendLayout();
+			this.tabFlights.SuspendLayout();
+			this.tabBalance.SuspendLayout();
+			this.grpArm.SuspendLayout();
+			this.tabReminders.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// label1
@@ -232,7 +316,11 @@ namespace brabefen
 			this.tabKit.Controls.AddRange(new System.Windows.Forms.Control[] {
 					this.tabSummary,
 					this.tabConLog,
-					this.tabExpenses});
+					this.tabExpenses,
+					this.tabMaint,
+					this.tabFlights,
+					this.tabBalance,
+					this.tabReminders});
 			this.tabKit.Location = new System.Drawing.Point(12, 40);
 			this.tabKit.Name = "tabKit";
 			this.tabKit.Size = new System.Drawing.Size(836, 548);
@@ -930,7 +1018,7 @@ namespace brabefen
 			this.dgLineItems.Columns.Add("item_cost", "Cost");
 			this.dgLineItems.Columns.Add("item_tax", "Tax");
 			this.dgLineItems.Columns[0].Visible = false;
-			this.dgLineItems.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.dgLineItems_UserDeletingRow);
+			this.dgLineItems.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
 			// 
 			// btnNewExpense
 			// 
@@ -959,6 +1047,419 @@ namespace brabefen
 			this.btnDeleteExpense.Text = "Delete";
 			this.btnDeleteExpense.Click += new System.EventHandler(this.btnDeleteExpense_Click);
 			// 
+			// tabMaint
+			// 
+			this.tabMaint.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.dgMaint,
+					this.btnSaveMaint,
+					this.btnMaintReport,
+					this.lblMaintReport});
+			this.tabMaint.Name = "tabMaint";
+			this.tabMaint.Size = new System.Drawing.Size(828, 522);
+			this.tabMaint.TabIndex = 75;
+			this.tabMaint.Text = "Maintenance";
+			// 
+			// dgMaint
+			// 
+			this.dgMaint.Location = new System.Drawing.Point(8, 8);
+			this.dgMaint.Name = "dgMaint";
+			this.dgMaint.Size = new System.Drawing.Size(812, 470);
+			this.dgMaint.TabIndex = 76;
+			this.dgMaint.AllowUserToAddRows = true;
+			this.dgMaint.AllowUserToDeleteRows = true;
+			this.dgMaint.RowHeadersVisible = true;
+			this.dgMaint.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
+			this.dgMaint.Columns.Add("maintenance_id", "Id");
+			this.dgMaint.Columns.Add("maintenance_date", "Date");
+			this.dgMaint.Columns.Add("maintenance_description", "Description");
+			this.dgMaint.Columns.Add("maintenance_notes", "Notes");
+			this.dgMaint.Columns.Add("time_in_service", "Time in Service");
+			this.dgMaint.Columns.Add("time_since_new", "Time since New");
+			this.dgMaint.Columns.Add("tach_time", "Tach Time");
+			this.dgMaint.Columns.Add("meter_time", "Meter Time");
+			this.dgMaint.Columns[0].Visible = false;
+			// 
+			// btnSaveMaint
+			// 
+			this.btnSaveMaint.Location = new System.Drawing.Point(8, 486);
+			this.btnSaveMaint.Name = "btnSaveMaint";
+			this.btnSaveMaint.Size = new System.Drawing.Size(80, 24);
+			this.btnSaveMaint.TabIndex = 77;
+			this.btnSaveMaint.Text = "Save";
+			this.btnSaveMaint.Click += new System.EventHandler(this.btnSaveMaint_Click);
+			// 
+			// btnMaintReport
+			// 
+			this.btnMaintReport.Location = new System.Drawing.Point(96, 486);
+			this.btnMaintReport.Name = "btnMaintReport";
+			this.btnMaintReport.Size = new System.Drawing.Size(80, 24);
+			this.btnMaintReport.TabIndex = 78;
+			this.btnMaintReport.Text = "Report";
+			this.btnMaintReport.Click += new System.EventHandler(this.btnMaintReport_Click);
+			// 
+			// lblMaintReport
+			// 
+			this.lblMaintReport.Location = new System.Drawing.Point(184, 490);
+			this.lblMaintReport.Name = "lblMaintReport";
+			this.lblMaintReport.Size = new System.Drawing.Size(400, 20);
+			this.lblMaintReport.TabIndex = 79;
+			this.lblMaintReport.Text = "";
+			// 
+			// tabFlights
+			// 
+			this.tabFlights.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.dgFlights,
+					this.btnSaveFlights,
+					this.lblReadings,
+					this.dgReadings,
+					this.btnSaveReadings});
+			this.tabFlights.Name = "tabFlights";
+			this.tabFlights.Size = new System.Drawing.Size(828, 522);
+			this.tabFlights.TabIndex = 80;
+			this.tabFlights.Text = "Test Flights";
+			// 
+			// dgFlights
+			// 
+			this.dgFlights.Location = new System.Drawing.Point(8, 8);
+			this.dgFlights.Name = "dgFlights";
+			this.dgFlights.Size = new System.Drawing.Size(812, 180);
+			this.dgFlights.TabIndex = 81;
+			this.dgFlights.AllowUserToAddRows = true;
+			this.dgFlights.AllowUserToDeleteRows = false;
+			this.dgFlights.MultiSelect = false;
+			this.dgFlights.Columns.Add("test_flight_id", "Id");
+			this.dgFlights.Columns.Add("flight_number", "Flight #");
+			this.dgFlights.Columns.Add("flight_date", "Date");
+			this.dgFlights.Columns.Add("test_area", "Test Area");
+			this.dgFlights.Columns.Add("description", "Description");
+			this.dgFlights.Columns.Add("flight_time", "Flight Time");
+			this.dgFlights.Columns.Add("temperature", "Temperature");
+			this.dgFlights.Columns[0].Visible = false;
+			this.dgFlights.SelectionChanged += new System.EventHandler(this.dgFlights_SelectionChanged);
+			// 
+			// btnSaveFlights
+			// 
+			this.btnSaveFlights.Location = new System.Drawing.Point(8, 194);
+			this.btnSaveFlights.Name = "btnSaveFlights";
+			this.btnSaveFlights.Size = new System.Drawing.Size(96, 24);
+			this.btnSaveFlights.TabIndex = 82;
+			this.btnSaveFlights.Text = "Add Flights";
+			this.btnSaveFlights.Click += new System.EventHandler(this.btnSaveFlights_Click);
+			// 
+			// lblReadings
+			// 
+			this.lblReadings.Location = new System.Drawing.Point(8, 228);
+			this.lblReadings.Name = "lblReadings";
+			this.lblReadings.Size = new System.Drawing.Size(400, 16);
+			this.lblReadings.TabIndex = 83;
+			this.lblReadings.Text = "Readings of the flight selected";
+			// 
+			// dgReadings
+			// 
+			this.dgReadings.Location = new System.Drawing.Point(8, 248);
+			this.dgReadings.Name = "dgReadings";
+			this.dgReadings.Size = new System.Drawing.Size(812, 230);
+			this.dgReadings.TabIndex = 84;
+			this.dgReadings.AllowUserToAddRows = true;
+			this.dgReadings.AllowUserToDeleteRows = true;
+			this.dgReadings.RowHeadersVisible = true;
+			this.dgReadings.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
+			this.dgReadings.Columns.Add("flight_data_id", "Id");
+			this.dgReadings.Columns.Add("altitude", "Altitude");
+			this.dgReadings.Columns.Add("climb_rate", "Climb Rate");
+			this.dgReadings.Columns.Add("manifold_pressure", "MP");
+			this.dgReadings.Columns.Add("rpm", "RPM");
+			this.dgReadings.Columns.Add("fuel_flow", "Fuel Flow");
+			this.dgReadings.Columns.Add("degree_1", "Deg");
+			this.dgReadings.Columns.Add("cht1", "CHT 1");
+			this.dgReadings.Columns.Add("cht2", "CHT 2");
+			this.dgReadings.Columns.Add("cht3", "CHT 3");
+			this.dgReadings.Columns.Add("cht4", "CHT 4");
+			this.dgReadings.Columns.Add("cht5", "CHT 5");
+			this.dgReadings.Columns.Add("cht6", "CHT 6");
+			this.dgReadings.Columns.Add("egt1", "EGT 1");
+			this.dgReadings.Columns.Add("egt2", "EGT 2");
+			this.dgReadings.Columns.Add("egt3", "EGT 3");
+			this.dgReadings.Columns.Add("egt4", "EGT 4");
+			this.dgReadings.Columns.Add("egt5", "EGT 5");
+			this.dgReadings.Columns.Add("egt6", "EGT 6");
+			this.dgReadings.Columns[0].Visible = false;
+			// 
+			// btnSaveReadings
+			// 
+			this.btnSaveReadings.Location = new System.Drawing.Point(8, 486);
+			this.btnSaveReadings.Name = "btnSaveReadings";
+			this.btnSaveReadings.Size = new System.Drawing.Size(96, 24);
+			this.btnSaveReadings.TabIndex = 85;
+			this.btnSaveReadings.Text = "Save Readings";
+			this.btnSaveReadings.Click += new System.EventHandler(this.btnSaveReadings_Click);
+			// 
+			// tabBalance
+			// 
+			this.tabBalance.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.label200,
+					this.lstScenarios,
+					this.txtScenarioDesc,
+					this.btnNewScenario,
+					this.btnSaveScenario,
+					this.btnDeleteScenario,
+					this.dgArms,
+					this.grpArm,
+					this.lblTotals});
+			this.tabBalance.Name = "tabBalance";
+			this.tabBalance.Size = new System.Drawing.Size(828, 522);
+			this.tabBalance.TabIndex = 86;
+			this.tabBalance.Text = "Weight and Balance";
+			// 
+			// label200
+			// 
+			this.label200.Location = new System.Drawing.Point(8, 8);
+			this.label200.Name = "label200";
+			this.label200.Size = new System.Drawing.Size(200, 16);
+			this.label200.TabIndex = 87;
+			this.label200.Text = "Scenarios";
+			// 
+			// lstScenarios
+			// 
+			this.lstScenarios.Location = new System.Drawing.Point(8, 28);
+			this.lstScenarios.Name = "lstScenarios";
+			this.lstScenarios.Size = new System.Drawing.Size(200, 160);
+			this.lstScenarios.TabIndex = 88;
+			this.lstScenarios.SelectedIndexChanged += new System.EventHandler(this.lstScenarios_SelectedIndexChanged);
+			// 
+			// txtScenarioDesc
+			// 
+			this.txtScenarioDesc.Location = new System.Drawing.Point(8, 196);
+			this.txtScenarioDesc.Name = "txtScenarioDesc";
+			this.txtScenarioDesc.Size = new System.Drawing.Size(200, 20);
+			this.txtScenarioDesc.TabIndex = 89;
+			this.txtScenarioDesc.Text = "";
+			this.txtScenarioDesc.MaxLength = 50;
+			// 
+			// btnNewScenario
+			// 
+			this.btnNewScenario.Location = new System.Drawing.Point(8, 224);
+			this.btnNewScenario.Name = "btnNewScenario";
+			this.btnNewScenario.Size = new System.Drawing.Size(64, 24);
+			this.btnNewScenario.TabIndex = 90;
+			this.btnNewScenario.Text = "New";
+			this.btnNewScenario.Click += new System.EventHandler(this.btnNewScenario_Click);
+			// 
+			// btnSaveScenario
+			// 
+			this.btnSaveScenario.Location = new System.Drawing.Point(76, 224);
+			this.btnSaveScenario.Name = "btnSaveScenario";
+			this.btnSaveScenario.Size = new System.Drawing.Size(64, 24);
+			this.btnSaveScenario.TabIndex = 91;
+			this.btnSaveScenario.Text = "Save";
+			this.btnSaveScenario.Click += new System.EventHandler(this.btnSaveScenario_Click);
+			// 
+			// btnDeleteScenario
+			// 
+			this.btnDeleteScenario.Location = new System.Drawing.Point(144, 224);
+			this.btnDeleteScenario.Name = "btnDeleteScenario";
+			this.btnDeleteScenario.Size = new System.Drawing.Size(64, 24);
+			this.btnDeleteScenario.TabIndex = 92;
+			this.btnDeleteScenario.Text = "Delete";
+			this.btnDeleteScenario.Click += new System.EventHandler(this.btnDeleteScenario_Click);
+			// 
+			// dgArms
+			// 
+			this.dgArms.Location = new System.Drawing.Point(220, 8);
+			this.dgArms.Name = "dgArms";
+			this.dgArms.Size = new System.Drawing.Size(600, 220);
+			this.dgArms.TabIndex = 93;
+			this.dgArms.AllowUserToAddRows = false;
+			this.dgArms.AllowUserToDeleteRows = false;
+			this.dgArms.ReadOnly = true;
+			this.dgArms.MultiSelect = false;
+			this.dgArms.RowHeadersVisible = false;
+			this.dgArms.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			this.dgArms.Columns.Add("arms_scenario_id", "Id");
+			this.dgArms.Columns.Add("arm_desc", "Description");
+			this.dgArms.Columns.Add("fuel_type_description", "Fuel");
+			this.dgArms.Columns.Add("fuel_units", "Fuel Units");
+			this.dgArms.Columns.Add("weight", "Weight");
+			this.dgArms.Columns.Add("arm", "Arm");
+			this.dgArms.Columns.Add("moment", "Moment");
+			this.dgArms.Columns[0].Visible = false;
+			this.dgArms.SelectionChanged += new System.EventHandler(this.dgArms_SelectionChanged);
+			// 
+			// grpArm
+			// 
+			this.grpArm.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.label210,
+					this.txtArmDesc,
+					this.label211,
+					this.cboFuelType,
+					this.label212,
+					this.txtFuelUnits,
+					this.label213,
+					this.txtArmWeight,
+					this.label214,
+					this.txtArm,
+					this.btnNewArm,
+					this.btnSaveArm,
+					this.btnDeleteArm});
+			this.grpArm.Location = new System.Drawing.Point(220, 236);
+			this.grpArm.Name = "grpArm";
+			this.grpArm.Size = new System.Drawing.Size(600, 120);
+			this.grpArm.TabIndex = 94;
+			this.grpArm.Text = "Arm";
+			// 
+			// label210
+			// 
+			this.label210.Location = new System.Drawing.Point(8, 24);
+			this.label210.Name = "label210";
+			this.label210.Size = new System.Drawing.Size(80, 20);
+			this.label210.TabIndex = 95;
+			this.label210.Text = "Description";
+			// 
+			// txtArmDesc
+			// 
+			this.txtArmDesc.Location = new System.Drawing.Point(92, 20);
+			this.txtArmDesc.Name = "txtArmDesc";
+			this.txtArmDesc.Size = new System.Drawing.Size(180, 20);
+			this.txtArmDesc.TabIndex = 96;
+			this.txtArmDesc.Text = "";
+			this.txtArmDesc.MaxLength = 50;
+			// 
+			// label211
+			// 
+			this.label211.Location = new System.Drawing.Point(8, 50);
+			this.label211.Name = "label211";
+			this.label211.Size = new System.Drawing.Size(80, 20);
+			this.label211.TabIndex = 97;
+			this.label211.Text = "Fuel Type";
+			// 
+			// cboFuelType
+			// 
+			this.cboFuelType.Location = new System.Drawing.Point(92, 46);
+			this.cboFuelType.Name = "cboFuelType";
+			this.cboFuelType.Size = new System.Drawing.Size(180, 21);
+			this.cboFuelType.TabIndex = 98;
+			this.cboFuelType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			// 
+			// label212
+			// 
+			this.label212.Location = new System.Drawing.Point(8, 76);
+			this.label212.Name = "label212";
+			this.label212.Size = new System.Drawing.Size(80, 20);
+			this.label212.TabIndex = 99;
+			this.label212.Text = "Fuel Units";
+			// 
+			// txtFuelUnits
+			// 
+			this.txtFuelUnits.Location = new System.Drawing.Point(92, 72);
+			this.txtFuelUnits.Name = "txtFuelUnits";
+			this.txtFuelUnits.Size = new System.Drawing.Size(180, 20);
+			this.txtFuelUnits.TabIndex = 100;
+			this.txtFuelUnits.Text = "";
+			this.txtFuelUnits.MaxLength = 50;
+			// 
+			// label213
+			// 
+			this.label213.Location = new System.Drawing.Point(300, 24);
+			this.label213.Name = "label213";
+			this.label213.Size = new System.Drawing.Size(80, 20);
+			this.label213.TabIndex = 101;
+			this.label213.Text = "Weight";
+			// 
+			// txtArmWeight
+			// 
+			this.txtArmWeight.Location = new System.Drawing.Point(384, 20);
+			this.txtArmWeight.Name = "txtArmWeight";
+			this.txtArmWeight.Size = new System.Drawing.Size(180, 20);
+			this.txtArmWeight.TabIndex = 102;
+			this.txtArmWeight.Text = "";
+			this.txtArmWeight.MaxLength = 50;
+			// 
+			// label214
+			// 
+			this.label214.Location = new System.Drawing.Point(300, 50);
+			this.label214.Name = "label214";
+			this.label214.Size = new System.Drawing.Size(80, 20);
+			this.label214.TabIndex = 103;
+			this.label214.Text = "Arm";
+			// 
+			// txtArm
+			// 
+			this.txtArm.Location = new System.Drawing.Point(384, 46);
+			this.txtArm.Name = "txtArm";
+			this.txtArm.Size = new System.Drawing.Size(180, 20);
+			this.txtArm.TabIndex = 104;
+			this.txtArm.Text = "";
+			this.txtArm.MaxLength = 50;
+			// 
+			// btnNewArm
+			// 
+			this.btnNewArm.Location = new System.Drawing.Point(300, 88);
+			this.btnNewArm.Name = "btnNewArm";
+			this.btnNewArm.Size = new System.Drawing.Size(64, 24);
+			this.btnNewArm.TabIndex = 105;
+			this.btnNewArm.Text = "New";
+			this.btnNewArm.Click += new System.EventHandler(this.btnNewArm_Click);
+			// 
+			// btnSaveArm
+			// 
+			this.btnSaveArm.Location = new System.Drawing.Point(372, 88);
+			this.btnSaveArm.Name = "btnSaveArm";
+			this.btnSaveArm.Size = new System.Drawing.Size(64, 24);
+			this.btnSaveArm.TabIndex = 106;
+			this.btnSaveArm.Text = "Save";
+			this.btnSaveArm.Click += new System.EventHandler(this.btnSaveArm_Click);
+			// 
+			// btnDeleteArm
+			// 
+			this.btnDeleteArm.Location = new System.Drawing.Point(444, 88);
+			this.btnDeleteArm.Name = "btnDeleteArm";
+			this.btnDeleteArm.Size = new System.Drawing.Size(64, 24);
+			this.btnDeleteArm.TabIndex = 107;
+			this.btnDeleteArm.Text = "Delete";
+			this.btnDeleteArm.Click += new System.EventHandler(this.btnDeleteArm_Click);
+			// 
+			// lblTotals
+			// 
+			this.lblTotals.Location = new System.Drawing.Point(220, 368);
+			this.lblTotals.Name = "lblTotals";
+			this.lblTotals.Size = new System.Drawing.Size(600, 20);
+			this.lblTotals.TabIndex = 108;
+			this.lblTotals.Text = "";
+			// 
+			// tabReminders
+			// 
+			this.tabReminders.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.dgReminders,
+					this.btnSaveReminders});
+			this.tabReminders.Name = "tabReminders";
+			this.tabReminders.Size = new System.Drawing.Size(828, 522);
+			this.tabReminders.TabIndex = 109;
+			this.tabReminders.Text = "Reminders";
+			// 
+			// dgReminders
+			// 
+			this.dgReminders.Location = new System.Drawing.Point(8, 8);
+			this.dgReminders.Name = "dgReminders";
+			this.dgReminders.Size = new System.Drawing.Size(812, 470);
+			this.dgReminders.TabIndex = 110;
+			this.dgReminders.AllowUserToAddRows = true;
+			this.dgReminders.AllowUserToDeleteRows = true;
+			this.dgReminders.RowHeadersVisible = true;
+			this.dgReminders.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
+			this.dgReminders.Columns.Add("reminder_id", "Id");
+			this.dgReminders.Columns.Add("reminder_date", "Date");
+			this.dgReminders.Columns.Add("reminder_note", "Note");
+			this.dgReminders.Columns[0].Visible = false;
+			// 
+			// btnSaveReminders
+			// 
+			this.btnSaveReminders.Location = new System.Drawing.Point(8, 486);
+			this.btnSaveReminders.Name = "btnSaveReminders";
+			this.btnSaveReminders.Size = new System.Drawing.Size(80, 24);
+			this.btnSaveReminders.TabIndex = 111;
+			this.btnSaveReminders.Text = "Save";
+			this.btnSaveReminders.Click += new System.EventHandler(this.btnSaveReminders_Click);
+			// 
 			// frmKitInfo
 			// 
 			this.AutoScale = false;
@@ -977,6 +1478,11 @@ namespace brabefen
 			this.tabConLog.ResumeLayout(false);
 			this.tabExpenses.ResumeLayout(false);
 			this.grpExpense.ResumeLayout(false);
+			this.tabMaint.ResumeLayout(false);
+			this.tabFlights.ResumeLayout(false);
+			this.tabBalance.ResumeLayout(false);
+			this.grpArm.ResumeLayout(false);
+			this.tabReminders.ResumeLayout(false);
 			this.ResumeLayout(false);
 
 		}
@@ -1053,6 +1559,10 @@ namespace brabefen
 			loadConLog();
 			expFilter = "";
 			loadExpenses(-1);
+			loadMaint();
+			loadFlights();
+			loadScenarios(-1);
+			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
 		}
 
 		private void newKit()
@@ -1101,8 +1611,7 @@ namespace brabefen
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show("Unable to store the kit: " + ex.Message, "Application Error", MessageBoxButtons.OK);
-				dbcon.connect();
+				storeFailed(ex);
 				return;
 			}
 			loadKits(project.kit_reg_num);
@@ -1127,20 +1636,11 @@ namespace brabefen
 
 		private void loadConLog()
 		{
-			dgConLog.Rows.Clear();
-			dbcon.set_non_qry("SELECT work_logs.work_log_id, work_logs.date_of_work, work_logs.picture_status, work_logs.short_description, " +
+			fillGrid(dgConLog, query("SELECT work_logs.work_log_id, work_logs.date_of_work, work_logs.picture_status, work_logs.short_description, " +
 				"expense_categories.expense_category_name, work_logs.manual_ref_number, partners.partner_name, work_logs.number_of_hours " +
 				"FROM (work_logs INNER JOIN expense_categories ON work_logs.expense_category_id=expense_categories.expense_category_id) " +
-				"LEFT JOIN partners ON work_logs.partner_id=partners.partner_id WHERE work_logs.plane_number_id=? ORDER BY " + LOG_ORDER);
-			dbcon.add_param("@plane_number_id", OleDbType.Integer, project.plane_number_id);
-			OleDbDataReader reader = dbcon.execute_reader();
-			while (reader.Read())
-			{
-				dgConLog.Rows.Add(new object[] { dbcon.setReaderInt(ref reader, 0), dbcon.setReaderDate(ref reader, 1).ToShortDateString(),
-					dbcon.setReaderString(ref reader, 2), dbcon.setReaderString(ref reader, 3), dbcon.setReaderString(ref reader, 4),
-					dbcon.setReaderString(ref reader, 5), dbcon.setReaderString(ref reader, 6), dbcon.setReaderDouble(ref reader, 7).ToString("F") });
-			}
-			reader.Close();
+				"LEFT JOIN partners ON work_logs.partner_id=partners.partner_id WHERE work_logs.plane_number_id=? ORDER BY " + LOG_ORDER,
+				project.plane_number_id), "idsssssn");
 			lblTotalHours.Text = "Total Hours: " + ConLogEntry.totalHours(ref dbcon, project.plane_number_id, "").ToString("F");
 		}
 
@@ -1166,6 +1666,10 @@ namespace brabefen
 			loadConLog();
 			expFilter = "";
 			loadExpenses(-1);
+			loadMaint();
+			loadFlights();
+			loadScenarios(-1);
+			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
 		}
 
 		private void btnEditLog_Click(object sender, System.EventArgs e)
@@ -1178,6 +1682,10 @@ namespace brabefen
 			loadConLog();
 			expFilter = "";
 			loadExpenses(-1);
+			loadMaint();
+			loadFlights();
+			loadScenarios(-1);
+			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
 		}
 
 		private void dgConLog_CellDoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -1197,6 +1705,10 @@ namespace brabefen
 			loadConLog();
 			expFilter = "";
 			loadExpenses(-1);
+			loadMaint();
+			loadFlights();
+			loadScenarios(-1);
+			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
 		}
 
 		/// <summary>
@@ -1320,17 +1832,8 @@ namespace brabefen
 			txtExpShipping.Text = expense.expense_shipping.ToString("F");
 			txtExpNotes.Text = expense.expense_notes;
 			loadExpenseCombos();
-			dgLineItems.Rows.Clear();
-			removedLineItems.Clear();
-			dbcon.set_non_qry("SELECT exp_line_item_id, item_quantity, item_name, item_cost, item_tax FROM expense_line_item WHERE expense_id = ? ORDER BY exp_line_item_id");
-			dbcon.add_param("@expense_id", OleDbType.Integer, expense.expense_id);
-			OleDbDataReader reader = dbcon.execute_reader();
-			while (reader.Read())
-			{
-				dgLineItems.Rows.Add(new object[] { dbcon.setReaderInt(ref reader, 0), dbcon.setReaderDouble(ref reader, 1),
-					dbcon.setReaderString(ref reader, 2), dbcon.setReaderDouble(ref reader, 3).ToString("F"), dbcon.setReaderDouble(ref reader, 4).ToString("F") });
-			}
-			reader.Close();
+			fillGrid(dgLineItems, query("SELECT exp_line_item_id, item_quantity, item_name, item_cost, item_tax FROM expense_line_item " +
+				"WHERE expense_id = ? ORDER BY exp_line_item_id", expense.expense_id), "insnn");
 		}
 
 		private void dgExpenses_SelectionChanged(object sender, System.EventArgs e)
@@ -1338,12 +1841,6 @@ namespace brabefen
 			if (loading || dgExpenses.CurrentRow == null)
 				return;
 			showExpense(Convert.ToInt32(dgExpenses.CurrentRow.Cells[0].Value));
-		}
-
-		private void dgLineItems_UserDeletingRow(object sender, System.Windows.Forms.DataGridViewRowCancelEventArgs e)
-		{
-			if (e.Row.Cells[0].Value != null)
-				removedLineItems.Add(Convert.ToInt32(e.Row.Cells[0].Value));
 		}
 
 		private void btnNewExpense_Click(object sender, System.EventArgs e)
@@ -1369,18 +1866,8 @@ namespace brabefen
 				MessageBox.Show("The shipping field must be numeric.", "Input Error", MessageBoxButtons.OK);
 				return;
 			}
-			foreach (DataGridViewRow row in dgLineItems.Rows)
-			{
-				for (int c = 1; c <= 4; c++)
-				{
-					string v = Convert.ToString(row.Cells[c].Value).Trim();
-					if (c != 2 && !row.IsNewRow && v != "" && !MiscUtils.isFloat(v))
-					{
-						MessageBox.Show("The quantity, cost and tax of a line item must be numeric.", "Input Error", MessageBoxButtons.OK);
-						return;
-					}
-				}
-			}
+			if (!checkGrid(dgLineItems, 0, 1, 3, 4))
+				return;
 			expense.expense_date = MiscUtils.StringToDate(txtExpDate.Text.Trim());
 			expense.vendor_id = comboId(cboExpVendor);
 			expense.expense_category_id = comboId(cboExpCategory);
@@ -1390,23 +1877,18 @@ namespace brabefen
 			try
 			{
 				expense.storeExpense(expense.expense_id < 0 ? 0 : 1);
-				foreach (int id in removedLineItems)
+				foreach (int id in removed(dgLineItems))
 					expense.deleteLineItem(id);
 				foreach (DataGridViewRow row in dgLineItems.Rows)
 				{
-					if (row.IsNewRow)
-						continue;
-					expense.storeLineItem(row.Cells[0].Value == null ? -1 : Convert.ToInt32(row.Cells[0].Value),
-						MiscUtils.StringToDouble(Convert.ToString(row.Cells[1].Value).Trim()), Convert.ToString(row.Cells[2].Value).Trim(),
-						MiscUtils.StringToDouble(Convert.ToString(row.Cells[3].Value).Trim()),
-						MiscUtils.StringToDouble(Convert.ToString(row.Cells[4].Value).Trim()));
+					if (!row.IsNewRow)
+						expense.storeLineItem(rowId(row), num(row, 1), cell(row, 2), num(row, 3), num(row, 4));
 				}
 				expense.updateExpenseTotals();
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show("Unable to store the expense: " + ex.Message, "Application Error", MessageBoxButtons.OK);
-				dbcon.connect();
+				storeFailed(ex);
 				return;
 			}
 			loadExpenses(expense.expense_id);
@@ -1443,6 +1925,10 @@ namespace brabefen
 		{
 			expFilter = "";
 			loadExpenses(-1);
+			loadMaint();
+			loadFlights();
+			loadScenarios(-1);
+			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
 		}
 
 		private void btnVendors_Click(object sender, System.EventArgs e)
@@ -1454,6 +1940,473 @@ namespace brabefen
 			expense.vendor_id = comboId(cboExpVendor);
 			expense.expense_category_id = comboId(cboExpCategory);
 			loadExpenseCombos();
+		}
+		/// <summary>
+		/// Runs a query with one integer parameter.
+		/// </summary>
+		private OleDbDataReader query(string sql, int id)
+		{
+			dbcon.set_non_qry(sql);
+			dbcon.add_param("@id", OleDbType.Integer, id);
+			return dbcon.execute_reader();
+		}
+
+		/// <summary>
+		/// Fills a grid from a reader, one letter of kinds a column: i an id or whole number, d a
+		/// date, n a number shown with two decimals, s text.
+		/// </summary>
+		private void fillGrid(DataGridView grid, OleDbDataReader reader, string kinds)
+		{
+			grid.Rows.Clear();
+			removed(grid).Clear();
+			while (reader.Read())
+			{
+				object[] values = new object[kinds.Length];
+				for (int c = 0; c < kinds.Length; c++)
+				{
+					switch (kinds[c])
+					{
+						case 'i': values[c] = dbcon.setReaderInt(ref reader, c); break;
+						case 'd': values[c] = dbcon.setReaderDate(ref reader, c).ToShortDateString(); break;
+						case 'n': values[c] = dbcon.setReaderDouble(ref reader, c).ToString("F"); break;
+						default: values[c] = dbcon.setReaderString(ref reader, c); break;
+					}
+				}
+				grid.Rows.Add(values);
+			}
+			reader.Close();
+		}
+
+		private System.Collections.ArrayList removed(DataGridView grid)
+		{
+			if (!removedRows.ContainsKey(grid))
+				removedRows[grid] = new System.Collections.ArrayList();
+			return (System.Collections.ArrayList)removedRows[grid];
+		}
+
+		private void grid_UserDeletingRow(object sender, System.Windows.Forms.DataGridViewRowCancelEventArgs e)
+		{
+			if (e.Row.Cells[0].Value != null)
+				removed((DataGridView)sender).Add(Convert.ToInt32(e.Row.Cells[0].Value));
+		}
+
+		private static string cell(DataGridViewRow row, int c)
+		{
+			return Convert.ToString(row.Cells[c].Value).Trim();
+		}
+
+		private static double num(DataGridViewRow row, int c)
+		{
+			return MiscUtils.StringToDouble(cell(row, c));
+		}
+
+		/// <summary>
+		/// The row's id, or -1 for a row added in the grid and not stored yet.
+		/// </summary>
+		private static int rowId(DataGridViewRow row)
+		{
+			return row.Cells[0].Value == null ? -1 : Convert.ToInt32(row.Cells[0].Value);
+		}
+
+		/// <summary>
+		/// Checks that every row holds a date in column dateCol (0 for none) and a number, or
+		/// nothing, in each of numberCols; says which field is wrong and returns false otherwise.
+		/// </summary>
+		private static bool checkGrid(DataGridView grid, int dateCol, params int[] numberCols)
+		{
+			foreach (DataGridViewRow row in grid.Rows)
+			{
+				if (row.IsNewRow)
+					continue;
+				if (dateCol > 0 && !MiscUtils.isDate(cell(row, dateCol)))
+				{
+					MessageBox.Show("The date you entered is not a valid date representation.", "Input Error", MessageBoxButtons.OK);
+					return false;
+				}
+				foreach (int c in numberCols)
+				{
+					if (cell(row, c) != "" && !MiscUtils.isFloat(cell(row, c)))
+					{
+						MessageBox.Show("The " + grid.Columns[c].HeaderText + " field must be numeric.", "Input Error", MessageBoxButtons.OK);
+						return false;
+					}
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The classes close the connection when a statement fails; it is opened again here.
+		/// </summary>
+		private void storeFailed(Exception ex)
+		{
+			MessageBox.Show("Unable to store the record: " + ex.Message, "Application Error", MessageBoxButtons.OK);
+			dbcon.connect();
+		}
+
+		private void loadMaint()
+		{
+			fillGrid(dgMaint, query("SELECT maintenance_id, maintenance_date, maintenance_description, maintenance_notes, time_in_service, " +
+				"time_since_new, tach_time, meter_time FROM maintenance WHERE plane_number_id = ? ORDER BY maintenance_date DESC",
+				project.plane_number_id), "idssnnnn");
+		}
+
+		private void btnSaveMaint_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0 || !checkGrid(dgMaint, 1, 4, 5, 6, 7))
+				return;
+			try
+			{
+				foreach (int id in removed(dgMaint))
+					new Maintenance(dbcon).deleteRecord(id);
+				foreach (DataGridViewRow row in dgMaint.Rows)
+				{
+					if (row.IsNewRow)
+						continue;
+					Maintenance m = new Maintenance(dbcon);
+					if (rowId(row) > 0)
+						m.loadRecord(rowId(row));
+					m.plane_number_id = project.plane_number_id;
+					m.maintenance_date = MiscUtils.StringToDate(cell(row, 1));
+					m.maintenance_description = cell(row, 2);
+					m.maintenance_notes = cell(row, 3);
+					m.time_in_service = num(row, 4);
+					m.time_since_new = num(row, 5);
+					m.tach_time = num(row, 6);
+					m.meter_time = num(row, 7);
+					m.storeRecord(rowId(row) > 0 ? 1 : 0);
+				}
+			}
+			catch (Exception ex)
+			{
+				storeFailed(ex);
+			}
+			loadMaint();
+		}
+
+		/// <summary>
+		/// The report reads its kit from report_control. The report engine is not part of this
+		/// machine's build (see stubs/Crystal), so the report renders nothing here.
+		/// </summary>
+		private void btnMaintReport_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0)
+				return;
+			new ReportControl(dbcon).setReportControl(project.plane_number_id, 0);
+			new CachedMaintReport().CreateReport();
+			lblMaintReport.Text = "The maintenance report of " + project.kit_reg_num + " went to the report engine.";
+		}
+
+		private void loadFlights()
+		{
+			fillGrid(dgFlights, query("SELECT test_flight_id, flight_number, flight_date, test_area, description, flight_time, temperature " +
+				"FROM test_flights WHERE plane_number_id = ? ORDER BY flight_date, flight_number", project.plane_number_id), "iidssnn");
+			// stored flights are only listed; new ones are added in the grid's last row
+			foreach (DataGridViewRow row in dgFlights.Rows)
+				row.ReadOnly = !row.IsNewRow;
+			loadReadings();
+		}
+
+		private int flightId()
+		{
+			return dgFlights.CurrentRow == null ? -1 : rowId(dgFlights.CurrentRow);
+		}
+
+		private void dgFlights_SelectionChanged(object sender, System.EventArgs e)
+		{
+			if (project != null)
+				loadReadings();
+		}
+
+		private void loadReadings()
+		{
+			fillGrid(dgReadings, query("SELECT flight_data_id, altitude, climb_rate, manifold_pressure, rpm, fuel_flow, degree_1, " +
+				"cht1, cht2, cht3, cht4, cht5, cht6, egt1, egt2, egt3, egt4, egt5, egt6 FROM flight_data WHERE test_flight_id = ? " +
+				"ORDER BY flight_data_id", flightId()), "innnnnsssssssssssss");
+			dgReadings.Enabled = flightId() > 0;
+		}
+
+		private void btnSaveFlights_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0 || !checkGrid(dgFlights, 2, 1, 5, 6))
+				return;
+			try
+			{
+				foreach (DataGridViewRow row in dgFlights.Rows)
+				{
+					if (row.IsNewRow || rowId(row) > 0)
+						continue;
+					dbcon.set_non_qry("INSERT INTO test_flights (plane_number_id, flight_number, flight_date, test_area, description, " +
+						"flight_time, temperature) VALUES (?,?,?,?,?,?,?)");
+					dbcon.add_param("@plane_number_id", OleDbType.Integer, project.plane_number_id);
+					dbcon.add_param("@flight_number", OleDbType.Integer, (int)num(row, 1));
+					dbcon.add_param("@flight_date", OleDbType.Date, MiscUtils.StringToDate(cell(row, 2)));
+					dbcon.add_param("@test_area", OleDbType.VarChar, 50, cell(row, 3));
+					dbcon.add_param("@description", OleDbType.VarChar, 255, cell(row, 4));
+					dbcon.add_param("@flight_time", OleDbType.Double, num(row, 5));
+					dbcon.add_param("@temperature", OleDbType.Double, num(row, 6));
+					dbcon.execute_non_qry();
+				}
+			}
+			catch (Exception ex)
+			{
+				storeFailed(ex);
+			}
+			loadFlights();
+		}
+
+		private void btnSaveReadings_Click(object sender, System.EventArgs e)
+		{
+			int flight = flightId();
+			if (flight < 0 || !checkGrid(dgReadings, 0, 1, 2, 3, 4, 5))
+				return;
+			try
+			{
+				foreach (int id in removed(dgReadings))
+					AltReading.deleteRecord(ref dbcon, id);
+				foreach (DataGridViewRow row in dgReadings.Rows)
+				{
+					if (row.IsNewRow)
+						continue;
+					AltReading r = new AltReading(dbcon);
+					r.flight_data_id = rowId(row);
+					r.test_flight_id = flight;
+					r.altitude = num(row, 1);
+					r.climb_rate = num(row, 2);
+					r.manifold_pressure = num(row, 3);
+					r.rpm = num(row, 4);
+					r.fuel_flow = num(row, 5);
+					r.degree_1 = cell(row, 6);
+					r.cht1 = cell(row, 7);
+					r.cht2 = cell(row, 8);
+					r.cht3 = cell(row, 9);
+					r.cht4 = cell(row, 10);
+					r.cht5 = cell(row, 11);
+					r.cht6 = cell(row, 12);
+					r.egt1 = cell(row, 13);
+					r.egt2 = cell(row, 14);
+					r.egt3 = cell(row, 15);
+					r.egt4 = cell(row, 16);
+					r.egt5 = cell(row, 17);
+					r.egt6 = cell(row, 18);
+					r.storeRecord(rowId(row) > 0 ? 1 : 0);
+				}
+			}
+			catch (Exception ex)
+			{
+				storeFailed(ex);
+			}
+			loadReadings();
+		}
+
+		/// <summary>
+		/// Lists the kit's weight and balance scenarios (their datum is the kit) and shows the one
+		/// whose id is select_id.
+		/// </summary>
+		private void loadScenarios(int select_id)
+		{
+			loading = true;
+			lstScenarios.Items.Clear();
+			OleDbDataReader reader = query("SELECT scenario_id, scenario_desc FROM scenarios WHERE datum_id = ? ORDER BY scenario_id", project.plane_number_id);
+			while (reader.Read())
+			{
+				ComboItems ci = new ComboItems(dbcon.setReaderInt(ref reader, 0).ToString(), dbcon.setReaderString(ref reader, 1));
+				lstScenarios.Items.Add(ci);
+				if (ci.Data == select_id.ToString())
+					lstScenarios.SelectedItem = ci;
+			}
+			reader.Close();
+			loading = false;
+			showScenario(select_id);
+		}
+
+		private void showScenario(int id)
+		{
+			scenario = null;
+			txtScenarioDesc.Text = "";
+			lblTotals.Text = "";
+			if (id > 0)
+			{
+				scenario = new ScenarioArms(dbcon, project.plane_number_id);
+				scenario.load(id);
+				txtScenarioDesc.Text = scenario.scenario_desc;
+				lblTotals.Text = "Total weight: " + scenario.total_arm_weight.ToString("F") + "    Total arm: " +
+					scenario.total_arm_arm.ToString("F") + "    Total moment: " + scenario.total_arm_moment.ToString("F");
+			}
+			loading = true;
+			fillGrid(dgArms, query("SELECT scenario_arms.arms_scenario_id, scenario_arms.arm_desc, fuel_types.fuel_type_description, " +
+				"scenario_arms.fuel_units, scenario_arms.weight, scenario_arms.arm, scenario_arms.weight * scenario_arms.arm FROM scenario_arms " +
+				"LEFT JOIN fuel_types ON scenario_arms.fuel_type_id = fuel_types.fuel_type_id WHERE scenario_arms.scenario_id = ? " +
+				"ORDER BY scenario_arms.arms_scenario_id", id), "issnnnn");
+			dgArms.ClearSelection();
+			loading = false;
+			showArm(-1);
+		}
+
+		private void lstScenarios_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			ComboItems ci = (ComboItems)lstScenarios.SelectedItem;
+			if (!loading && ci != null)
+				showScenario(Convert.ToInt32(ci.Data));
+		}
+
+		private void btnNewScenario_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0)
+				return;
+			scenario = new ScenarioArms(dbcon, project.plane_number_id);
+			scenario.newScenario();
+			scenario.scenario_desc = txtScenarioDesc.Text.Trim() == "" ? "New scenario" : txtScenarioDesc.Text.Trim();
+			scenario.store();
+			loadScenarios(scenario.getScenarioId());
+		}
+
+		private void btnSaveScenario_Click(object sender, System.EventArgs e)
+		{
+			if (scenario == null)
+				return;
+			scenario.scenario_desc = txtScenarioDesc.Text.Trim();
+			scenario.store();
+			loadScenarios(scenario.getScenarioId());
+		}
+
+		private void btnDeleteScenario_Click(object sender, System.EventArgs e)
+		{
+			if (scenario == null)
+				return;
+			if (MessageBox.Show("Delete the scenario " + scenario.scenario_desc + " and its arms?", "Confirm Delete", MessageBoxButtons.YesNo) != DialogResult.Yes)
+				return;
+			foreach (DataGridViewRow row in dgArms.Rows)
+				Arm.deleteArm(ref dbcon, rowId(row));
+			ScenarioArms.delete(ref dbcon, scenario.getScenarioId());
+			loadScenarios(-1);
+		}
+
+		/// <summary>
+		/// Shows the arm whose id is id in the fields below the grid, or empty fields for a new one.
+		/// </summary>
+		private void showArm(int id)
+		{
+			Arm arm = new Arm(dbcon, -1);
+			armId = id;
+			if (id > 0)
+				arm.loadArm(id);
+			txtArmDesc.Text = arm.arm_desc;
+			txtFuelUnits.Text = arm.fuel_units.ToString("F");
+			txtArmWeight.Text = arm.weight.ToString("F");
+			txtArm.Text = arm.arm.ToString("F");
+			cboFuelType.Items.Clear();
+			cboFuelType.Items.Add(new ComboItems("0", "(none)"));
+			cboFuelType.SelectedIndex = 0;
+			dbcon.set_non_qry("SELECT fuel_type_id, fuel_type_description FROM fuel_types ORDER BY fuel_type_description");
+			OleDbDataReader reader = dbcon.execute_reader();
+			while (reader.Read())
+			{
+				ComboItems ci = new ComboItems(dbcon.setReaderInt(ref reader, 0).ToString(), dbcon.setReaderString(ref reader, 1));
+				cboFuelType.Items.Add(ci);
+				if (ci.Data == arm.fuel_type_id.ToString())
+					cboFuelType.SelectedItem = ci;
+			}
+			reader.Close();
+		}
+
+		private void dgArms_SelectionChanged(object sender, System.EventArgs e)
+		{
+			if (!loading && dgArms.CurrentRow != null)
+				showArm(rowId(dgArms.CurrentRow));
+		}
+
+		private void btnNewArm_Click(object sender, System.EventArgs e)
+		{
+			dgArms.ClearSelection();
+			showArm(-1);
+		}
+
+		/// <summary>
+		/// Stores the arm; one with a fuel type gets its weight from its fuel units. The scenario's
+		/// totals are then summed again and stored on it.
+		/// </summary>
+		private void btnSaveArm_Click(object sender, System.EventArgs e)
+		{
+			if (scenario == null)
+				return;
+			foreach (TextBox t in new TextBox[] { txtFuelUnits, txtArmWeight, txtArm })
+			{
+				if (t.Text.Trim() != "" && !MiscUtils.isFloat(t.Text.Trim()))
+				{
+					MessageBox.Show("The fuel units, weight and arm must be numeric.", "Input Error", MessageBoxButtons.OK);
+					return;
+				}
+			}
+			Arm arm = new Arm(dbcon, scenario.getScenarioId());
+			if (armId > 0)
+				arm.loadArm(armId);
+			arm.arm_desc = txtArmDesc.Text.Trim();
+			arm.fuel_type_id = comboId(cboFuelType);
+			arm.fuel_units = MiscUtils.StringToDouble(txtFuelUnits.Text.Trim());
+			arm.weight = MiscUtils.StringToDouble(txtArmWeight.Text.Trim());
+			arm.arm = MiscUtils.StringToDouble(txtArm.Text.Trim());
+			if (arm.fuel_type_id > 0)
+			{
+				FuelTypes fuel = new FuelTypes(dbcon);
+				fuel.loadTypes();
+				arm.calcFuel(fuel.getFactor(arm.fuel_type_id));
+			}
+			try
+			{
+				arm.storeArm(armId > 0 ? 1 : 0);
+				updateTotals();
+			}
+			catch (Exception ex)
+			{
+				storeFailed(ex);
+			}
+			showScenario(scenario.getScenarioId());
+		}
+
+		private void btnDeleteArm_Click(object sender, System.EventArgs e)
+		{
+			if (scenario == null || armId < 0)
+				return;
+			Arm.deleteArm(ref dbcon, armId);
+			updateTotals();
+			showScenario(scenario.getScenarioId());
+		}
+
+		private void updateTotals()
+		{
+			System.Collections.Hashtable totals = Arm.cals_arms_total(ref dbcon, scenario.getScenarioId());
+			scenario.total_arm_weight = (double)totals["tot_weight"];
+			scenario.total_arm_arm = (double)totals["tot_arm"];
+			scenario.total_arm_moment = (double)totals["tot_moment"];
+			scenario.store();
+		}
+
+		private void btnSaveReminders_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0 || !checkGrid(dgReminders, 1))
+				return;
+			try
+			{
+				foreach (int id in removed(dgReminders))
+					Reminder.delete(id);
+				foreach (DataGridViewRow row in dgReminders.Rows)
+				{
+					if (row.IsNewRow)
+						continue;
+					Reminder r = new Reminder(dbcon, project.plane_number_id);
+					if (rowId(row) > 0)
+						r.load(rowId(row));
+					r.reminder_date = MiscUtils.StringToDate(cell(row, 1));
+					r.reminder_note = cell(row, 2);
+					r.store();
+				}
+			}
+			catch (Exception ex)
+			{
+				storeFailed(ex);
+			}
+			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
 		}
 	}
 }

@@ -595,6 +595,7 @@ namespace brabefen {
 
             StreamReader sr = new StreamReader(istrm);
             string resp = sr.ReadToEnd();
+            sr.Close();
             string ires = resp.ToLower();
             string[] stat = new string[2];
             char[] split_chars = new char[1];
@@ -701,6 +702,7 @@ namespace brabefen {
                 Stream s = responce.GetResponseStream();
                 StreamReader sr = new StreamReader(s);
                 string upstatus = sr.ReadToEnd();
+                sr.Close();
                 requestStream.Close();
                 return upstatus;
             } catch (WebException we) {

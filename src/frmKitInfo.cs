@@ -13,6 +13,8 @@ namespace brabefen
 	{
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.ComboBox cboKits;
+		private System.Windows.Forms.Label lblSync;
+		private System.Windows.Forms.ProgressBar pbSync;
 		private System.Windows.Forms.TabControl tabKit;
 		private System.Windows.Forms.TabPage tabSummary;
 		private System.Windows.Forms.Label label2;
@@ -54,6 +56,12 @@ namespace brabefen
 		private System.Windows.Forms.Button btnNew;
 		private System.Windows.Forms.Button btnSave;
 		private System.Windows.Forms.Button btnDelete;
+		private System.Windows.Forms.GroupBox grpSync;
+		private System.Windows.Forms.Label label90;
+		private System.Windows.Forms.TextBox txtSyncUser;
+		private System.Windows.Forms.Label label91;
+		private System.Windows.Forms.TextBox txtSyncPassword;
+		private System.Windows.Forms.Button btnSync;
 		private System.Windows.Forms.TabPage tabConLog;
 		private System.Windows.Forms.DataGridView dgConLog;
 		private System.Windows.Forms.Button btnAddLog;
@@ -61,12 +69,14 @@ namespace brabefen
 		private System.Windows.Forms.Button btnDeleteLog;
 		private System.Windows.Forms.Button btnWebReport;
 		private System.Windows.Forms.Button btnDayReport;
+		private System.Windows.Forms.Button btnPublishLog;
 		private System.Windows.Forms.Label lblTotalHours;
 		private System.Windows.Forms.TabPage tabExpenses;
 		private System.Windows.Forms.DataGridView dgExpenses;
 		private System.Windows.Forms.Button btnFilter;
 		private System.Windows.Forms.Button btnClearFilter;
 		private System.Windows.Forms.Button btnVendors;
+		private System.Windows.Forms.Button btnPublishExp;
 		private System.Windows.Forms.Label lblFilter;
 		private System.Windows.Forms.GroupBox grpExpense;
 		private System.Windows.Forms.Label label100;
@@ -91,9 +101,11 @@ namespace brabefen
 		private System.Windows.Forms.Button btnSaveMaint;
 		private System.Windows.Forms.Button btnMaintReport;
 		private System.Windows.Forms.Label lblMaintReport;
+		private System.Windows.Forms.Button btnPublishMaint;
 		private System.Windows.Forms.TabPage tabFlights;
 		private System.Windows.Forms.DataGridView dgFlights;
 		private System.Windows.Forms.Button btnSaveFlights;
+		private System.Windows.Forms.Button btnPublishFlights;
 		private System.Windows.Forms.Label lblReadings;
 		private System.Windows.Forms.DataGridView dgReadings;
 		private System.Windows.Forms.Button btnSaveReadings;
@@ -172,6 +184,8 @@ namespace brabefen
 		{
 			this.label1 = new System.Windows.Forms.Label();
 			this.cboKits = new System.Windows.Forms.ComboBox();
+			this.lblSync = new System.Windows.Forms.Label();
+			this.pbSync = new System.Windows.Forms.ProgressBar();
 			this.tabKit = new System.Windows.Forms.TabControl();
 			this.tabSummary = new System.Windows.Forms.TabPage();
 			this.label2 = new System.Windows.Forms.Label();
@@ -213,6 +227,12 @@ namespace brabefen
 			this.btnNew = new System.Windows.Forms.Button();
 			this.btnSave = new System.Windows.Forms.Button();
 			this.btnDelete = new System.Windows.Forms.Button();
+			this.grpSync = new System.Windows.Forms.GroupBox();
+			this.label90 = new System.Windows.Forms.Label();
+			this.txtSyncUser = new System.Windows.Forms.TextBox();
+			this.label91 = new System.Windows.Forms.Label();
+			this.txtSyncPassword = new System.Windows.Forms.TextBox();
+			this.btnSync = new System.Windows.Forms.Button();
 			this.tabConLog = new System.Windows.Forms.TabPage();
 			this.dgConLog = new System.Windows.Forms.DataGridView();
 			this.btnAddLog = new System.Windows.Forms.Button();
@@ -220,12 +240,14 @@ namespace brabefen
 			this.btnDeleteLog = new System.Windows.Forms.Button();
 			this.btnWebReport = new System.Windows.Forms.Button();
 			this.btnDayReport = new System.Windows.Forms.Button();
+			this.btnPublishLog = new System.Windows.Forms.Button();
 			this.lblTotalHours = new System.Windows.Forms.Label();
 			this.tabExpenses = new System.Windows.Forms.TabPage();
 			this.dgExpenses = new System.Windows.Forms.DataGridView();
 			this.btnFilter = new System.Windows.Forms.Button();
 			this.btnClearFilter = new System.Windows.Forms.Button();
 			this.btnVendors = new System.Windows.Forms.Button();
+			this.btnPublishExp = new System.Windows.Forms.Button();
 			this.lblFilter = new System.Windows.Forms.Label();
 			this.grpExpense = new System.Windows.Forms.GroupBox();
 			this.label100 = new System.Windows.Forms.Label();
@@ -250,9 +272,11 @@ namespace brabefen
 			this.btnSaveMaint = new System.Windows.Forms.Button();
 			this.btnMaintReport = new System.Windows.Forms.Button();
 			this.lblMaintReport = new System.Windows.Forms.Label();
+			this.btnPublishMaint = new System.Windows.Forms.Button();
 			this.tabFlights = new System.Windows.Forms.TabPage();
 			this.dgFlights = new System.Windows.Forms.DataGridView();
 			this.btnSaveFlights = new System.Windows.Forms.Button();
+			this.btnPublishFlights = new System.Windows.Forms.Button();
 			this.lblReadings = new System.Windows.Forms.Label();
 			this.dgReadings = new System.Windows.Forms.DataGridView();
 			this.btnSaveReadings = new System.Windows.Forms.Button();
@@ -284,6 +308,7 @@ namespace brabefen
 			this.btnSaveReminders = new System.Windows.Forms.Button();
 			this.tabKit.SuspendLayout();
 			this.tabSummary.SuspendLayout();
+			this.grpSync.SuspendLayout();
 			this.tabConLog.SuspendLayout();
 			this.tabExpenses.SuspendLayout();
 			this.grpExpense.SuspendLayout();
@@ -311,6 +336,22 @@ namespace brabefen
 			this.cboKits.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cboKits.SelectedIndexChanged += new System.EventHandler(this.cboKits_SelectedIndexChanged);
 			// 
+			// lblSync
+			// 
+			this.lblSync.Location = new System.Drawing.Point(440, 14);
+			this.lblSync.Name = "lblSync";
+			this.lblSync.Size = new System.Drawing.Size(120, 20);
+			this.lblSync.TabIndex = 2;
+			this.lblSync.Text = "Web log";
+			this.lblSync.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			// 
+			// pbSync
+			// 
+			this.pbSync.Location = new System.Drawing.Point(564, 12);
+			this.pbSync.Name = "pbSync";
+			this.pbSync.Size = new System.Drawing.Size(284, 20);
+			this.pbSync.TabIndex = 3;
+			// 
 			// tabKit
 			// 
 			this.tabKit.Controls.AddRange(new System.Windows.Forms.Control[] {
@@ -324,7 +365,7 @@ namespace brabefen
 			this.tabKit.Location = new System.Drawing.Point(12, 40);
 			this.tabKit.Name = "tabKit";
 			this.tabKit.Size = new System.Drawing.Size(836, 548);
-			this.tabKit.TabIndex = 2;
+			this.tabKit.TabIndex = 4;
 			// 
 			// tabSummary
 			// 
@@ -367,10 +408,11 @@ namespace brabefen
 					this.txtPropType,
 					this.btnNew,
 					this.btnSave,
-					this.btnDelete});
+					this.btnDelete,
+					this.grpSync});
 			this.tabSummary.Name = "tabSummary";
 			this.tabSummary.Size = new System.Drawing.Size(828, 522);
-			this.tabSummary.TabIndex = 3;
+			this.tabSummary.TabIndex = 5;
 			this.tabSummary.Text = "Summary";
 			// 
 			// label2
@@ -378,7 +420,7 @@ namespace brabefen
 			this.label2.Location = new System.Drawing.Point(16, 20);
 			this.label2.Name = "label2";
 			this.label2.Size = new System.Drawing.Size(120, 20);
-			this.label2.TabIndex = 4;
+			this.label2.TabIndex = 6;
 			this.label2.Text = "Registration #";
 			// 
 			// txtKitRegNum
@@ -386,7 +428,7 @@ namespace brabefen
 			this.txtKitRegNum.Location = new System.Drawing.Point(140, 16);
 			this.txtKitRegNum.Name = "txtKitRegNum";
 			this.txtKitRegNum.Size = new System.Drawing.Size(240, 20);
-			this.txtKitRegNum.TabIndex = 5;
+			this.txtKitRegNum.TabIndex = 7;
 			this.txtKitRegNum.Text = "";
 			this.txtKitRegNum.MaxLength = 50;
 			// 
@@ -395,7 +437,7 @@ namespace brabefen
 			this.label3.Location = new System.Drawing.Point(16, 50);
 			this.label3.Name = "label3";
 			this.label3.Size = new System.Drawing.Size(120, 20);
-			this.label3.TabIndex = 6;
+			this.label3.TabIndex = 8;
 			this.label3.Text = "Kit Manufacturer";
 			// 
 			// txtKitManufacturer
@@ -403,7 +445,7 @@ namespace brabefen
 			this.txtKitManufacturer.Location = new System.Drawing.Point(140, 46);
 			this.txtKitManufacturer.Name = "txtKitManufacturer";
 			this.txtKitManufacturer.Size = new System.Drawing.Size(240, 20);
-			this.txtKitManufacturer.TabIndex = 7;
+			this.txtKitManufacturer.TabIndex = 9;
 			this.txtKitManufacturer.Text = "";
 			this.txtKitManufacturer.MaxLength = 50;
 			// 
@@ -412,7 +454,7 @@ namespace brabefen
 			this.label4.Location = new System.Drawing.Point(16, 80);
 			this.label4.Name = "label4";
 			this.label4.Size = new System.Drawing.Size(120, 20);
-			this.label4.TabIndex = 8;
+			this.label4.TabIndex = 10;
 			this.label4.Text = "Kit Model";
 			// 
 			// txtKitModel
@@ -420,7 +462,7 @@ namespace brabefen
 			this.txtKitModel.Location = new System.Drawing.Point(140, 76);
 			this.txtKitModel.Name = "txtKitModel";
 			this.txtKitModel.Size = new System.Drawing.Size(240, 20);
-			this.txtKitModel.TabIndex = 9;
+			this.txtKitModel.TabIndex = 11;
 			this.txtKitModel.Text = "";
 			this.txtKitModel.MaxLength = 50;
 			// 
@@ -429,7 +471,7 @@ namespace brabefen
 			this.label5.Location = new System.Drawing.Point(16, 110);
 			this.label5.Name = "label5";
 			this.label5.Size = new System.Drawing.Size(120, 20);
-			this.label5.TabIndex = 10;
+			this.label5.TabIndex = 12;
 			this.label5.Text = "Kit Serial #";
 			// 
 			// txtKitSerialNumber
@@ -437,7 +479,7 @@ namespace brabefen
 			this.txtKitSerialNumber.Location = new System.Drawing.Point(140, 106);
 			this.txtKitSerialNumber.Name = "txtKitSerialNumber";
 			this.txtKitSerialNumber.Size = new System.Drawing.Size(240, 20);
-			this.txtKitSerialNumber.TabIndex = 11;
+			this.txtKitSerialNumber.TabIndex = 13;
 			this.txtKitSerialNumber.Text = "";
 			this.txtKitSerialNumber.MaxLength = 50;
 			// 
@@ -446,7 +488,7 @@ namespace brabefen
 			this.label6.Location = new System.Drawing.Point(16, 140);
 			this.label6.Name = "label6";
 			this.label6.Size = new System.Drawing.Size(120, 20);
-			this.label6.TabIndex = 12;
+			this.label6.TabIndex = 14;
 			this.label6.Text = "Owner Name";
 			// 
 			// txtOwnerName
@@ -454,7 +496,7 @@ namespace brabefen
 			this.txtOwnerName.Location = new System.Drawing.Point(140, 136);
 			this.txtOwnerName.Name = "txtOwnerName";
 			this.txtOwnerName.Size = new System.Drawing.Size(240, 20);
-			this.txtOwnerName.TabIndex = 13;
+			this.txtOwnerName.TabIndex = 15;
 			this.txtOwnerName.Text = "";
 			this.txtOwnerName.MaxLength = 50;
 			// 
@@ -463,7 +505,7 @@ namespace brabefen
 			this.label7.Location = new System.Drawing.Point(16, 170);
 			this.label7.Name = "label7";
 			this.label7.Size = new System.Drawing.Size(120, 20);
-			this.label7.TabIndex = 14;
+			this.label7.TabIndex = 16;
 			this.label7.Text = "Owner Address";
 			// 
 			// txtOwnerAddress
@@ -471,7 +513,7 @@ namespace brabefen
 			this.txtOwnerAddress.Location = new System.Drawing.Point(140, 166);
 			this.txtOwnerAddress.Name = "txtOwnerAddress";
 			this.txtOwnerAddress.Size = new System.Drawing.Size(240, 20);
-			this.txtOwnerAddress.TabIndex = 15;
+			this.txtOwnerAddress.TabIndex = 17;
 			this.txtOwnerAddress.Text = "";
 			this.txtOwnerAddress.MaxLength = 50;
 			// 
@@ -480,7 +522,7 @@ namespace brabefen
 			this.label8.Location = new System.Drawing.Point(16, 200);
 			this.label8.Name = "label8";
 			this.label8.Size = new System.Drawing.Size(120, 20);
-			this.label8.TabIndex = 16;
+			this.label8.TabIndex = 18;
 			this.label8.Text = "City";
 			// 
 			// txtOwnerCity
@@ -488,7 +530,7 @@ namespace brabefen
 			this.txtOwnerCity.Location = new System.Drawing.Point(140, 196);
 			this.txtOwnerCity.Name = "txtOwnerCity";
 			this.txtOwnerCity.Size = new System.Drawing.Size(240, 20);
-			this.txtOwnerCity.TabIndex = 17;
+			this.txtOwnerCity.TabIndex = 19;
 			this.txtOwnerCity.Text = "";
 			this.txtOwnerCity.MaxLength = 50;
 			// 
@@ -497,7 +539,7 @@ namespace brabefen
 			this.label9.Location = new System.Drawing.Point(16, 230);
 			this.label9.Name = "label9";
 			this.label9.Size = new System.Drawing.Size(120, 20);
-			this.label9.TabIndex = 18;
+			this.label9.TabIndex = 20;
 			this.label9.Text = "State";
 			// 
 			// txtOwnerState
@@ -505,7 +547,7 @@ namespace brabefen
 			this.txtOwnerState.Location = new System.Drawing.Point(140, 226);
 			this.txtOwnerState.Name = "txtOwnerState";
 			this.txtOwnerState.Size = new System.Drawing.Size(240, 20);
-			this.txtOwnerState.TabIndex = 19;
+			this.txtOwnerState.TabIndex = 21;
 			this.txtOwnerState.Text = "";
 			this.txtOwnerState.MaxLength = 50;
 			// 
@@ -514,7 +556,7 @@ namespace brabefen
 			this.label10.Location = new System.Drawing.Point(16, 260);
 			this.label10.Name = "label10";
 			this.label10.Size = new System.Drawing.Size(120, 20);
-			this.label10.TabIndex = 20;
+			this.label10.TabIndex = 22;
 			this.label10.Text = "Country";
 			// 
 			// txtCountry
@@ -522,7 +564,7 @@ namespace brabefen
 			this.txtCountry.Location = new System.Drawing.Point(140, 256);
 			this.txtCountry.Name = "txtCountry";
 			this.txtCountry.Size = new System.Drawing.Size(240, 20);
-			this.txtCountry.TabIndex = 21;
+			this.txtCountry.TabIndex = 23;
 			this.txtCountry.Text = "";
 			this.txtCountry.MaxLength = 50;
 			// 
@@ -531,7 +573,7 @@ namespace brabefen
 			this.label11.Location = new System.Drawing.Point(16, 290);
 			this.label11.Name = "label11";
 			this.label11.Size = new System.Drawing.Size(120, 20);
-			this.label11.TabIndex = 22;
+			this.label11.TabIndex = 24;
 			this.label11.Text = "Zip";
 			// 
 			// txtOwnerZip
@@ -539,7 +581,7 @@ namespace brabefen
 			this.txtOwnerZip.Location = new System.Drawing.Point(140, 286);
 			this.txtOwnerZip.Name = "txtOwnerZip";
 			this.txtOwnerZip.Size = new System.Drawing.Size(240, 20);
-			this.txtOwnerZip.TabIndex = 23;
+			this.txtOwnerZip.TabIndex = 25;
 			this.txtOwnerZip.Text = "";
 			this.txtOwnerZip.MaxLength = 50;
 			// 
@@ -548,7 +590,7 @@ namespace brabefen
 			this.label12.Location = new System.Drawing.Point(416, 20);
 			this.label12.Name = "label12";
 			this.label12.Size = new System.Drawing.Size(120, 20);
-			this.label12.TabIndex = 24;
+			this.label12.TabIndex = 26;
 			this.label12.Text = "Engine Type";
 			// 
 			// txtEngineType
@@ -556,7 +598,7 @@ namespace brabefen
 			this.txtEngineType.Location = new System.Drawing.Point(540, 16);
 			this.txtEngineType.Name = "txtEngineType";
 			this.txtEngineType.Size = new System.Drawing.Size(240, 20);
-			this.txtEngineType.TabIndex = 25;
+			this.txtEngineType.TabIndex = 27;
 			this.txtEngineType.Text = "";
 			this.txtEngineType.MaxLength = 50;
 			// 
@@ -565,7 +607,7 @@ namespace brabefen
 			this.label13.Location = new System.Drawing.Point(416, 50);
 			this.label13.Name = "label13";
 			this.label13.Size = new System.Drawing.Size(120, 20);
-			this.label13.TabIndex = 26;
+			this.label13.TabIndex = 28;
 			this.label13.Text = "Engine Model";
 			// 
 			// txtEngineModel
@@ -573,7 +615,7 @@ namespace brabefen
 			this.txtEngineModel.Location = new System.Drawing.Point(540, 46);
 			this.txtEngineModel.Name = "txtEngineModel";
 			this.txtEngineModel.Size = new System.Drawing.Size(240, 20);
-			this.txtEngineModel.TabIndex = 27;
+			this.txtEngineModel.TabIndex = 29;
 			this.txtEngineModel.Text = "";
 			this.txtEngineModel.MaxLength = 50;
 			// 
@@ -582,7 +624,7 @@ namespace brabefen
 			this.label14.Location = new System.Drawing.Point(416, 80);
 			this.label14.Name = "label14";
 			this.label14.Size = new System.Drawing.Size(120, 20);
-			this.label14.TabIndex = 28;
+			this.label14.TabIndex = 30;
 			this.label14.Text = "Horse Power";
 			// 
 			// txtHorsePower
@@ -590,7 +632,7 @@ namespace brabefen
 			this.txtHorsePower.Location = new System.Drawing.Point(540, 76);
 			this.txtHorsePower.Name = "txtHorsePower";
 			this.txtHorsePower.Size = new System.Drawing.Size(240, 20);
-			this.txtHorsePower.TabIndex = 29;
+			this.txtHorsePower.TabIndex = 31;
 			this.txtHorsePower.Text = "";
 			this.txtHorsePower.MaxLength = 50;
 			// 
@@ -599,7 +641,7 @@ namespace brabefen
 			this.label15.Location = new System.Drawing.Point(416, 110);
 			this.label15.Name = "label15";
 			this.label15.Size = new System.Drawing.Size(120, 20);
-			this.label15.TabIndex = 30;
+			this.label15.TabIndex = 32;
 			this.label15.Text = "Engine Serial #";
 			// 
 			// txtEngineSerialNumber
@@ -607,7 +649,7 @@ namespace brabefen
 			this.txtEngineSerialNumber.Location = new System.Drawing.Point(540, 106);
 			this.txtEngineSerialNumber.Name = "txtEngineSerialNumber";
 			this.txtEngineSerialNumber.Size = new System.Drawing.Size(240, 20);
-			this.txtEngineSerialNumber.TabIndex = 31;
+			this.txtEngineSerialNumber.TabIndex = 33;
 			this.txtEngineSerialNumber.Text = "";
 			this.txtEngineSerialNumber.MaxLength = 50;
 			// 
@@ -616,7 +658,7 @@ namespace brabefen
 			this.label16.Location = new System.Drawing.Point(416, 140);
 			this.label16.Name = "label16";
 			this.label16.Size = new System.Drawing.Size(120, 20);
-			this.label16.TabIndex = 32;
+			this.label16.TabIndex = 34;
 			this.label16.Text = "Prop Manufacturer";
 			// 
 			// txtPropManufacturer
@@ -624,7 +666,7 @@ namespace brabefen
 			this.txtPropManufacturer.Location = new System.Drawing.Point(540, 136);
 			this.txtPropManufacturer.Name = "txtPropManufacturer";
 			this.txtPropManufacturer.Size = new System.Drawing.Size(240, 20);
-			this.txtPropManufacturer.TabIndex = 33;
+			this.txtPropManufacturer.TabIndex = 35;
 			this.txtPropManufacturer.Text = "";
 			this.txtPropManufacturer.MaxLength = 50;
 			// 
@@ -633,7 +675,7 @@ namespace brabefen
 			this.label17.Location = new System.Drawing.Point(416, 170);
 			this.label17.Name = "label17";
 			this.label17.Size = new System.Drawing.Size(120, 20);
-			this.label17.TabIndex = 34;
+			this.label17.TabIndex = 36;
 			this.label17.Text = "Prop Model #";
 			// 
 			// txtPropModelNumber
@@ -641,7 +683,7 @@ namespace brabefen
 			this.txtPropModelNumber.Location = new System.Drawing.Point(540, 166);
 			this.txtPropModelNumber.Name = "txtPropModelNumber";
 			this.txtPropModelNumber.Size = new System.Drawing.Size(240, 20);
-			this.txtPropModelNumber.TabIndex = 35;
+			this.txtPropModelNumber.TabIndex = 37;
 			this.txtPropModelNumber.Text = "";
 			this.txtPropModelNumber.MaxLength = 50;
 			// 
@@ -650,7 +692,7 @@ namespace brabefen
 			this.label18.Location = new System.Drawing.Point(416, 200);
 			this.label18.Name = "label18";
 			this.label18.Size = new System.Drawing.Size(120, 20);
-			this.label18.TabIndex = 36;
+			this.label18.TabIndex = 38;
 			this.label18.Text = "Prop Serial #";
 			// 
 			// txtPropSerialNumber
@@ -658,7 +700,7 @@ namespace brabefen
 			this.txtPropSerialNumber.Location = new System.Drawing.Point(540, 196);
 			this.txtPropSerialNumber.Name = "txtPropSerialNumber";
 			this.txtPropSerialNumber.Size = new System.Drawing.Size(240, 20);
-			this.txtPropSerialNumber.TabIndex = 37;
+			this.txtPropSerialNumber.TabIndex = 39;
 			this.txtPropSerialNumber.Text = "";
 			this.txtPropSerialNumber.MaxLength = 50;
 			// 
@@ -667,7 +709,7 @@ namespace brabefen
 			this.label19.Location = new System.Drawing.Point(416, 230);
 			this.label19.Name = "label19";
 			this.label19.Size = new System.Drawing.Size(120, 20);
-			this.label19.TabIndex = 38;
+			this.label19.TabIndex = 40;
 			this.label19.Text = "Prop Type";
 			// 
 			// txtPropType
@@ -675,7 +717,7 @@ namespace brabefen
 			this.txtPropType.Location = new System.Drawing.Point(540, 226);
 			this.txtPropType.Name = "txtPropType";
 			this.txtPropType.Size = new System.Drawing.Size(240, 20);
-			this.txtPropType.TabIndex = 39;
+			this.txtPropType.TabIndex = 41;
 			this.txtPropType.Text = "";
 			this.txtPropType.MaxLength = 50;
 			// 
@@ -684,7 +726,7 @@ namespace brabefen
 			this.btnNew.Location = new System.Drawing.Point(16, 320);
 			this.btnNew.Name = "btnNew";
 			this.btnNew.Size = new System.Drawing.Size(80, 24);
-			this.btnNew.TabIndex = 40;
+			this.btnNew.TabIndex = 42;
 			this.btnNew.Text = "New";
 			this.btnNew.Click += new System.EventHandler(this.btnNew_Click);
 			// 
@@ -693,7 +735,7 @@ namespace brabefen
 			this.btnSave.Location = new System.Drawing.Point(104, 320);
 			this.btnSave.Name = "btnSave";
 			this.btnSave.Size = new System.Drawing.Size(80, 24);
-			this.btnSave.TabIndex = 41;
+			this.btnSave.TabIndex = 43;
 			this.btnSave.Text = "Save";
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
 			// 
@@ -702,9 +744,65 @@ namespace brabefen
 			this.btnDelete.Location = new System.Drawing.Point(192, 320);
 			this.btnDelete.Name = "btnDelete";
 			this.btnDelete.Size = new System.Drawing.Size(80, 24);
-			this.btnDelete.TabIndex = 42;
+			this.btnDelete.TabIndex = 44;
 			this.btnDelete.Text = "Delete";
 			this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
+			// 
+			// grpSync
+			// 
+			this.grpSync.Controls.AddRange(new System.Windows.Forms.Control[] {
+					this.label90,
+					this.txtSyncUser,
+					this.label91,
+					this.txtSyncPassword,
+					this.btnSync});
+			this.grpSync.Location = new System.Drawing.Point(16, 368);
+			this.grpSync.Name = "grpSync";
+			this.grpSync.Size = new System.Drawing.Size(384, 112);
+			this.grpSync.TabIndex = 45;
+			this.grpSync.Text = "Sync with the web log";
+			// 
+			// label90
+			// 
+			this.label90.Location = new System.Drawing.Point(8, 24);
+			this.label90.Name = "label90";
+			this.label90.Size = new System.Drawing.Size(100, 20);
+			this.label90.TabIndex = 46;
+			this.label90.Text = "User name";
+			// 
+			// txtSyncUser
+			// 
+			this.txtSyncUser.Location = new System.Drawing.Point(112, 20);
+			this.txtSyncUser.Name = "txtSyncUser";
+			this.txtSyncUser.Size = new System.Drawing.Size(200, 20);
+			this.txtSyncUser.TabIndex = 47;
+			this.txtSyncUser.Text = "";
+			// 
+			// label91
+			// 
+			this.label91.Location = new System.Drawing.Point(8, 50);
+			this.label91.Name = "label91";
+			this.label91.Size = new System.Drawing.Size(100, 20);
+			this.label91.TabIndex = 48;
+			this.label91.Text = "Password";
+			// 
+			// txtSyncPassword
+			// 
+			this.txtSyncPassword.Location = new System.Drawing.Point(112, 46);
+			this.txtSyncPassword.Name = "txtSyncPassword";
+			this.txtSyncPassword.Size = new System.Drawing.Size(200, 20);
+			this.txtSyncPassword.TabIndex = 49;
+			this.txtSyncPassword.Text = "";
+			this.txtSyncPassword.PasswordChar = '*';
+			// 
+			// btnSync
+			// 
+			this.btnSync.Location = new System.Drawing.Point(112, 76);
+			this.btnSync.Name = "btnSync";
+			this.btnSync.Size = new System.Drawing.Size(80, 24);
+			this.btnSync.TabIndex = 50;
+			this.btnSync.Text = "Sync";
+			this.btnSync.Click += new System.EventHandler(this.btnSync_Click);
 			// 
 			// tabConLog
 			// 
@@ -715,10 +813,11 @@ namespace brabefen
 					this.btnDeleteLog,
 					this.btnWebReport,
 					this.btnDayReport,
+					this.btnPublishLog,
 					this.lblTotalHours});
 			this.tabConLog.Name = "tabConLog";
 			this.tabConLog.Size = new System.Drawing.Size(828, 522);
-			this.tabConLog.TabIndex = 43;
+			this.tabConLog.TabIndex = 51;
 			this.tabConLog.Text = "Construction Log";
 			// 
 			// dgConLog
@@ -726,7 +825,7 @@ namespace brabefen
 			this.dgConLog.Location = new System.Drawing.Point(8, 8);
 			this.dgConLog.Name = "dgConLog";
 			this.dgConLog.Size = new System.Drawing.Size(812, 440);
-			this.dgConLog.TabIndex = 44;
+			this.dgConLog.TabIndex = 52;
 			this.dgConLog.AllowUserToAddRows = false;
 			this.dgConLog.AllowUserToDeleteRows = false;
 			this.dgConLog.ReadOnly = true;
@@ -749,7 +848,7 @@ namespace brabefen
 			this.btnAddLog.Location = new System.Drawing.Point(8, 456);
 			this.btnAddLog.Name = "btnAddLog";
 			this.btnAddLog.Size = new System.Drawing.Size(80, 24);
-			this.btnAddLog.TabIndex = 45;
+			this.btnAddLog.TabIndex = 53;
 			this.btnAddLog.Text = "Add";
 			this.btnAddLog.Click += new System.EventHandler(this.btnAddLog_Click);
 			// 
@@ -758,7 +857,7 @@ namespace brabefen
 			this.btnEditLog.Location = new System.Drawing.Point(96, 456);
 			this.btnEditLog.Name = "btnEditLog";
 			this.btnEditLog.Size = new System.Drawing.Size(80, 24);
-			this.btnEditLog.TabIndex = 46;
+			this.btnEditLog.TabIndex = 54;
 			this.btnEditLog.Text = "Edit";
 			this.btnEditLog.Click += new System.EventHandler(this.btnEditLog_Click);
 			// 
@@ -767,7 +866,7 @@ namespace brabefen
 			this.btnDeleteLog.Location = new System.Drawing.Point(184, 456);
 			this.btnDeleteLog.Name = "btnDeleteLog";
 			this.btnDeleteLog.Size = new System.Drawing.Size(80, 24);
-			this.btnDeleteLog.TabIndex = 47;
+			this.btnDeleteLog.TabIndex = 55;
 			this.btnDeleteLog.Text = "Delete";
 			this.btnDeleteLog.Click += new System.EventHandler(this.btnDeleteLog_Click);
 			// 
@@ -776,7 +875,7 @@ namespace brabefen
 			this.btnWebReport.Location = new System.Drawing.Point(8, 488);
 			this.btnWebReport.Name = "btnWebReport";
 			this.btnWebReport.Size = new System.Drawing.Size(96, 24);
-			this.btnWebReport.TabIndex = 48;
+			this.btnWebReport.TabIndex = 56;
 			this.btnWebReport.Text = "Web Report";
 			this.btnWebReport.Click += new System.EventHandler(this.btnWebReport_Click);
 			// 
@@ -785,16 +884,26 @@ namespace brabefen
 			this.btnDayReport.Location = new System.Drawing.Point(112, 488);
 			this.btnDayReport.Name = "btnDayReport";
 			this.btnDayReport.Size = new System.Drawing.Size(96, 24);
-			this.btnDayReport.TabIndex = 49;
+			this.btnDayReport.TabIndex = 57;
 			this.btnDayReport.Text = "Day Report";
 			this.btnDayReport.Click += new System.EventHandler(this.btnDayReport_Click);
+			// 
+			// btnPublishLog
+			// 
+			this.btnPublishLog.Location = new System.Drawing.Point(216, 488);
+			this.btnPublishLog.Name = "btnPublishLog";
+			this.btnPublishLog.Size = new System.Drawing.Size(96, 24);
+			this.btnPublishLog.TabIndex = 58;
+			this.btnPublishLog.Text = "Publish";
+			this.btnPublishLog.Tag = WebSync.TBL_CONLOG;
+			this.btnPublishLog.Click += new System.EventHandler(this.btnPublish_Click);
 			// 
 			// lblTotalHours
 			// 
 			this.lblTotalHours.Location = new System.Drawing.Point(560, 460);
 			this.lblTotalHours.Name = "lblTotalHours";
 			this.lblTotalHours.Size = new System.Drawing.Size(260, 20);
-			this.lblTotalHours.TabIndex = 50;
+			this.lblTotalHours.TabIndex = 59;
 			this.lblTotalHours.Text = "";
 			this.lblTotalHours.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			// 
@@ -805,11 +914,12 @@ namespace brabefen
 					this.btnFilter,
 					this.btnClearFilter,
 					this.btnVendors,
+					this.btnPublishExp,
 					this.lblFilter,
 					this.grpExpense});
 			this.tabExpenses.Name = "tabExpenses";
 			this.tabExpenses.Size = new System.Drawing.Size(828, 522);
-			this.tabExpenses.TabIndex = 51;
+			this.tabExpenses.TabIndex = 60;
 			this.tabExpenses.Text = "Expenses";
 			// 
 			// dgExpenses
@@ -817,7 +927,7 @@ namespace brabefen
 			this.dgExpenses.Location = new System.Drawing.Point(8, 8);
 			this.dgExpenses.Name = "dgExpenses";
 			this.dgExpenses.Size = new System.Drawing.Size(812, 196);
-			this.dgExpenses.TabIndex = 52;
+			this.dgExpenses.TabIndex = 61;
 			this.dgExpenses.AllowUserToAddRows = false;
 			this.dgExpenses.AllowUserToDeleteRows = false;
 			this.dgExpenses.ReadOnly = true;
@@ -840,7 +950,7 @@ namespace brabefen
 			this.btnFilter.Location = new System.Drawing.Point(8, 212);
 			this.btnFilter.Name = "btnFilter";
 			this.btnFilter.Size = new System.Drawing.Size(80, 24);
-			this.btnFilter.TabIndex = 53;
+			this.btnFilter.TabIndex = 62;
 			this.btnFilter.Text = "Filter...";
 			this.btnFilter.Click += new System.EventHandler(this.btnFilter_Click);
 			// 
@@ -849,7 +959,7 @@ namespace brabefen
 			this.btnClearFilter.Location = new System.Drawing.Point(96, 212);
 			this.btnClearFilter.Name = "btnClearFilter";
 			this.btnClearFilter.Size = new System.Drawing.Size(80, 24);
-			this.btnClearFilter.TabIndex = 54;
+			this.btnClearFilter.TabIndex = 63;
 			this.btnClearFilter.Text = "Clear";
 			this.btnClearFilter.Click += new System.EventHandler(this.btnClearFilter_Click);
 			// 
@@ -858,16 +968,26 @@ namespace brabefen
 			this.btnVendors.Location = new System.Drawing.Point(184, 212);
 			this.btnVendors.Name = "btnVendors";
 			this.btnVendors.Size = new System.Drawing.Size(80, 24);
-			this.btnVendors.TabIndex = 55;
+			this.btnVendors.TabIndex = 64;
 			this.btnVendors.Text = "Vendors...";
 			this.btnVendors.Click += new System.EventHandler(this.btnVendors_Click);
+			// 
+			// btnPublishExp
+			// 
+			this.btnPublishExp.Location = new System.Drawing.Point(740, 212);
+			this.btnPublishExp.Name = "btnPublishExp";
+			this.btnPublishExp.Size = new System.Drawing.Size(80, 24);
+			this.btnPublishExp.TabIndex = 65;
+			this.btnPublishExp.Text = "Publish";
+			this.btnPublishExp.Tag = WebSync.TBL_EXPENSE;
+			this.btnPublishExp.Click += new System.EventHandler(this.btnPublish_Click);
 			// 
 			// lblFilter
 			// 
 			this.lblFilter.Location = new System.Drawing.Point(272, 216);
 			this.lblFilter.Name = "lblFilter";
 			this.lblFilter.Size = new System.Drawing.Size(300, 20);
-			this.lblFilter.TabIndex = 56;
+			this.lblFilter.TabIndex = 66;
 			this.lblFilter.Text = "";
 			// 
 			// grpExpense
@@ -893,7 +1013,7 @@ namespace brabefen
 			this.grpExpense.Location = new System.Drawing.Point(8, 242);
 			this.grpExpense.Name = "grpExpense";
 			this.grpExpense.Size = new System.Drawing.Size(812, 272);
-			this.grpExpense.TabIndex = 57;
+			this.grpExpense.TabIndex = 67;
 			this.grpExpense.Text = "Expense";
 			// 
 			// label100
@@ -901,7 +1021,7 @@ namespace brabefen
 			this.label100.Location = new System.Drawing.Point(8, 24);
 			this.label100.Name = "label100";
 			this.label100.Size = new System.Drawing.Size(72, 20);
-			this.label100.TabIndex = 58;
+			this.label100.TabIndex = 68;
 			this.label100.Text = "Date";
 			// 
 			// txtExpDate
@@ -909,7 +1029,7 @@ namespace brabefen
 			this.txtExpDate.Location = new System.Drawing.Point(84, 20);
 			this.txtExpDate.Name = "txtExpDate";
 			this.txtExpDate.Size = new System.Drawing.Size(220, 20);
-			this.txtExpDate.TabIndex = 59;
+			this.txtExpDate.TabIndex = 69;
 			this.txtExpDate.Text = "";
 			this.txtExpDate.MaxLength = 30;
 			// 
@@ -918,7 +1038,7 @@ namespace brabefen
 			this.label101.Location = new System.Drawing.Point(8, 50);
 			this.label101.Name = "label101";
 			this.label101.Size = new System.Drawing.Size(72, 20);
-			this.label101.TabIndex = 60;
+			this.label101.TabIndex = 70;
 			this.label101.Text = "Vendor";
 			// 
 			// cboExpVendor
@@ -926,7 +1046,7 @@ namespace brabefen
 			this.cboExpVendor.Location = new System.Drawing.Point(84, 46);
 			this.cboExpVendor.Name = "cboExpVendor";
 			this.cboExpVendor.Size = new System.Drawing.Size(220, 21);
-			this.cboExpVendor.TabIndex = 61;
+			this.cboExpVendor.TabIndex = 71;
 			this.cboExpVendor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			// 
 			// label102
@@ -934,7 +1054,7 @@ namespace brabefen
 			this.label102.Location = new System.Drawing.Point(8, 76);
 			this.label102.Name = "label102";
 			this.label102.Size = new System.Drawing.Size(72, 20);
-			this.label102.TabIndex = 62;
+			this.label102.TabIndex = 72;
 			this.label102.Text = "Category";
 			// 
 			// cboExpCategory
@@ -942,7 +1062,7 @@ namespace brabefen
 			this.cboExpCategory.Location = new System.Drawing.Point(84, 72);
 			this.cboExpCategory.Name = "cboExpCategory";
 			this.cboExpCategory.Size = new System.Drawing.Size(220, 21);
-			this.cboExpCategory.TabIndex = 63;
+			this.cboExpCategory.TabIndex = 73;
 			this.cboExpCategory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			// 
 			// label103
@@ -950,7 +1070,7 @@ namespace brabefen
 			this.label103.Location = new System.Drawing.Point(8, 102);
 			this.label103.Name = "label103";
 			this.label103.Size = new System.Drawing.Size(72, 20);
-			this.label103.TabIndex = 64;
+			this.label103.TabIndex = 74;
 			this.label103.Text = "Description";
 			// 
 			// txtExpDescription
@@ -958,7 +1078,7 @@ namespace brabefen
 			this.txtExpDescription.Location = new System.Drawing.Point(84, 98);
 			this.txtExpDescription.Name = "txtExpDescription";
 			this.txtExpDescription.Size = new System.Drawing.Size(220, 20);
-			this.txtExpDescription.TabIndex = 65;
+			this.txtExpDescription.TabIndex = 75;
 			this.txtExpDescription.Text = "";
 			this.txtExpDescription.MaxLength = 30;
 			// 
@@ -967,7 +1087,7 @@ namespace brabefen
 			this.label104.Location = new System.Drawing.Point(8, 128);
 			this.label104.Name = "label104";
 			this.label104.Size = new System.Drawing.Size(72, 20);
-			this.label104.TabIndex = 66;
+			this.label104.TabIndex = 76;
 			this.label104.Text = "Shipping";
 			// 
 			// txtExpShipping
@@ -975,7 +1095,7 @@ namespace brabefen
 			this.txtExpShipping.Location = new System.Drawing.Point(84, 124);
 			this.txtExpShipping.Name = "txtExpShipping";
 			this.txtExpShipping.Size = new System.Drawing.Size(220, 20);
-			this.txtExpShipping.TabIndex = 67;
+			this.txtExpShipping.TabIndex = 77;
 			this.txtExpShipping.Text = "";
 			this.txtExpShipping.MaxLength = 30;
 			// 
@@ -984,7 +1104,7 @@ namespace brabefen
 			this.label105.Location = new System.Drawing.Point(8, 154);
 			this.label105.Name = "label105";
 			this.label105.Size = new System.Drawing.Size(72, 20);
-			this.label105.TabIndex = 68;
+			this.label105.TabIndex = 78;
 			this.label105.Text = "Notes";
 			// 
 			// txtExpNotes
@@ -992,7 +1112,7 @@ namespace brabefen
 			this.txtExpNotes.Location = new System.Drawing.Point(84, 150);
 			this.txtExpNotes.Name = "txtExpNotes";
 			this.txtExpNotes.Size = new System.Drawing.Size(220, 80);
-			this.txtExpNotes.TabIndex = 69;
+			this.txtExpNotes.TabIndex = 79;
 			this.txtExpNotes.Text = "";
 			this.txtExpNotes.Multiline = true;
 			this.txtExpNotes.MaxLength = 1024;
@@ -1002,7 +1122,7 @@ namespace brabefen
 			this.label106.Location = new System.Drawing.Point(320, 20);
 			this.label106.Name = "label106";
 			this.label106.Size = new System.Drawing.Size(300, 16);
-			this.label106.TabIndex = 70;
+			this.label106.TabIndex = 80;
 			this.label106.Text = "Line items";
 			// 
 			// dgLineItems
@@ -1010,7 +1130,7 @@ namespace brabefen
 			this.dgLineItems.Location = new System.Drawing.Point(320, 38);
 			this.dgLineItems.Name = "dgLineItems";
 			this.dgLineItems.Size = new System.Drawing.Size(484, 192);
-			this.dgLineItems.TabIndex = 71;
+			this.dgLineItems.TabIndex = 81;
 			this.dgLineItems.RowHeadersVisible = false;
 			this.dgLineItems.Columns.Add("exp_line_item_id", "Id");
 			this.dgLineItems.Columns.Add("item_quantity", "Quantity");
@@ -1025,7 +1145,7 @@ namespace brabefen
 			this.btnNewExpense.Location = new System.Drawing.Point(320, 240);
 			this.btnNewExpense.Name = "btnNewExpense";
 			this.btnNewExpense.Size = new System.Drawing.Size(80, 24);
-			this.btnNewExpense.TabIndex = 72;
+			this.btnNewExpense.TabIndex = 82;
 			this.btnNewExpense.Text = "New";
 			this.btnNewExpense.Click += new System.EventHandler(this.btnNewExpense_Click);
 			// 
@@ -1034,7 +1154,7 @@ namespace brabefen
 			this.btnSaveExpense.Location = new System.Drawing.Point(408, 240);
 			this.btnSaveExpense.Name = "btnSaveExpense";
 			this.btnSaveExpense.Size = new System.Drawing.Size(80, 24);
-			this.btnSaveExpense.TabIndex = 73;
+			this.btnSaveExpense.TabIndex = 83;
 			this.btnSaveExpense.Text = "Save";
 			this.btnSaveExpense.Click += new System.EventHandler(this.btnSaveExpense_Click);
 			// 
@@ -1043,7 +1163,7 @@ namespace brabefen
 			this.btnDeleteExpense.Location = new System.Drawing.Point(496, 240);
 			this.btnDeleteExpense.Name = "btnDeleteExpense";
 			this.btnDeleteExpense.Size = new System.Drawing.Size(80, 24);
-			this.btnDeleteExpense.TabIndex = 74;
+			this.btnDeleteExpense.TabIndex = 84;
 			this.btnDeleteExpense.Text = "Delete";
 			this.btnDeleteExpense.Click += new System.EventHandler(this.btnDeleteExpense_Click);
 			// 
@@ -1053,10 +1173,11 @@ namespace brabefen
 					this.dgMaint,
 					this.btnSaveMaint,
 					this.btnMaintReport,
-					this.lblMaintReport});
+					this.lblMaintReport,
+					this.btnPublishMaint});
 			this.tabMaint.Name = "tabMaint";
 			this.tabMaint.Size = new System.Drawing.Size(828, 522);
-			this.tabMaint.TabIndex = 75;
+			this.tabMaint.TabIndex = 85;
 			this.tabMaint.Text = "Maintenance";
 			// 
 			// dgMaint
@@ -1064,7 +1185,7 @@ namespace brabefen
 			this.dgMaint.Location = new System.Drawing.Point(8, 8);
 			this.dgMaint.Name = "dgMaint";
 			this.dgMaint.Size = new System.Drawing.Size(812, 470);
-			this.dgMaint.TabIndex = 76;
+			this.dgMaint.TabIndex = 86;
 			this.dgMaint.AllowUserToAddRows = true;
 			this.dgMaint.AllowUserToDeleteRows = true;
 			this.dgMaint.RowHeadersVisible = true;
@@ -1084,7 +1205,7 @@ namespace brabefen
 			this.btnSaveMaint.Location = new System.Drawing.Point(8, 486);
 			this.btnSaveMaint.Name = "btnSaveMaint";
 			this.btnSaveMaint.Size = new System.Drawing.Size(80, 24);
-			this.btnSaveMaint.TabIndex = 77;
+			this.btnSaveMaint.TabIndex = 87;
 			this.btnSaveMaint.Text = "Save";
 			this.btnSaveMaint.Click += new System.EventHandler(this.btnSaveMaint_Click);
 			// 
@@ -1093,7 +1214,7 @@ namespace brabefen
 			this.btnMaintReport.Location = new System.Drawing.Point(96, 486);
 			this.btnMaintReport.Name = "btnMaintReport";
 			this.btnMaintReport.Size = new System.Drawing.Size(80, 24);
-			this.btnMaintReport.TabIndex = 78;
+			this.btnMaintReport.TabIndex = 88;
 			this.btnMaintReport.Text = "Report";
 			this.btnMaintReport.Click += new System.EventHandler(this.btnMaintReport_Click);
 			// 
@@ -1102,20 +1223,31 @@ namespace brabefen
 			this.lblMaintReport.Location = new System.Drawing.Point(184, 490);
 			this.lblMaintReport.Name = "lblMaintReport";
 			this.lblMaintReport.Size = new System.Drawing.Size(400, 20);
-			this.lblMaintReport.TabIndex = 79;
+			this.lblMaintReport.TabIndex = 89;
 			this.lblMaintReport.Text = "";
+			// 
+			// btnPublishMaint
+			// 
+			this.btnPublishMaint.Location = new System.Drawing.Point(740, 486);
+			this.btnPublishMaint.Name = "btnPublishMaint";
+			this.btnPublishMaint.Size = new System.Drawing.Size(80, 24);
+			this.btnPublishMaint.TabIndex = 90;
+			this.btnPublishMaint.Text = "Publish";
+			this.btnPublishMaint.Tag = WebSync.TBL_MAINTENANCE;
+			this.btnPublishMaint.Click += new System.EventHandler(this.btnPublish_Click);
 			// 
 			// tabFlights
 			// 
 			this.tabFlights.Controls.AddRange(new System.Windows.Forms.Control[] {
 					this.dgFlights,
 					this.btnSaveFlights,
+					this.btnPublishFlights,
 					this.lblReadings,
 					this.dgReadings,
 					this.btnSaveReadings});
 			this.tabFlights.Name = "tabFlights";
 			this.tabFlights.Size = new System.Drawing.Size(828, 522);
-			this.tabFlights.TabIndex = 80;
+			this.tabFlights.TabIndex = 91;
 			this.tabFlights.Text = "Test Flights";
 			// 
 			// dgFlights
@@ -1123,7 +1255,7 @@ namespace brabefen
 			this.dgFlights.Location = new System.Drawing.Point(8, 8);
 			this.dgFlights.Name = "dgFlights";
 			this.dgFlights.Size = new System.Drawing.Size(812, 180);
-			this.dgFlights.TabIndex = 81;
+			this.dgFlights.TabIndex = 92;
 			this.dgFlights.AllowUserToAddRows = true;
 			this.dgFlights.AllowUserToDeleteRows = false;
 			this.dgFlights.MultiSelect = false;
@@ -1142,16 +1274,26 @@ namespace brabefen
 			this.btnSaveFlights.Location = new System.Drawing.Point(8, 194);
 			this.btnSaveFlights.Name = "btnSaveFlights";
 			this.btnSaveFlights.Size = new System.Drawing.Size(96, 24);
-			this.btnSaveFlights.TabIndex = 82;
+			this.btnSaveFlights.TabIndex = 93;
 			this.btnSaveFlights.Text = "Add Flights";
 			this.btnSaveFlights.Click += new System.EventHandler(this.btnSaveFlights_Click);
+			// 
+			// btnPublishFlights
+			// 
+			this.btnPublishFlights.Location = new System.Drawing.Point(740, 194);
+			this.btnPublishFlights.Name = "btnPublishFlights";
+			this.btnPublishFlights.Size = new System.Drawing.Size(80, 24);
+			this.btnPublishFlights.TabIndex = 94;
+			this.btnPublishFlights.Text = "Publish";
+			this.btnPublishFlights.Tag = WebSync.TBL_TESTFLIGHT;
+			this.btnPublishFlights.Click += new System.EventHandler(this.btnPublish_Click);
 			// 
 			// lblReadings
 			// 
 			this.lblReadings.Location = new System.Drawing.Point(8, 228);
 			this.lblReadings.Name = "lblReadings";
 			this.lblReadings.Size = new System.Drawing.Size(400, 16);
-			this.lblReadings.TabIndex = 83;
+			this.lblReadings.TabIndex = 95;
 			this.lblReadings.Text = "Readings of the flight selected";
 			// 
 			// dgReadings
@@ -1159,7 +1301,7 @@ namespace brabefen
 			this.dgReadings.Location = new System.Drawing.Point(8, 248);
 			this.dgReadings.Name = "dgReadings";
 			this.dgReadings.Size = new System.Drawing.Size(812, 230);
-			this.dgReadings.TabIndex = 84;
+			this.dgReadings.TabIndex = 96;
 			this.dgReadings.AllowUserToAddRows = true;
 			this.dgReadings.AllowUserToDeleteRows = true;
 			this.dgReadings.RowHeadersVisible = true;
@@ -1190,7 +1332,7 @@ namespace brabefen
 			this.btnSaveReadings.Location = new System.Drawing.Point(8, 486);
 			this.btnSaveReadings.Name = "btnSaveReadings";
 			this.btnSaveReadings.Size = new System.Drawing.Size(96, 24);
-			this.btnSaveReadings.TabIndex = 85;
+			this.btnSaveReadings.TabIndex = 97;
 			this.btnSaveReadings.Text = "Save Readings";
 			this.btnSaveReadings.Click += new System.EventHandler(this.btnSaveReadings_Click);
 			// 
@@ -1208,7 +1350,7 @@ namespace brabefen
 					this.lblTotals});
 			this.tabBalance.Name = "tabBalance";
 			this.tabBalance.Size = new System.Drawing.Size(828, 522);
-			this.tabBalance.TabIndex = 86;
+			this.tabBalance.TabIndex = 98;
 			this.tabBalance.Text = "Weight and Balance";
 			// 
 			// label200
@@ -1216,7 +1358,7 @@ namespace brabefen
 			this.label200.Location = new System.Drawing.Point(8, 8);
 			this.label200.Name = "label200";
 			this.label200.Size = new System.Drawing.Size(200, 16);
-			this.label200.TabIndex = 87;
+			this.label200.TabIndex = 99;
 			this.label200.Text = "Scenarios";
 			// 
 			// lstScenarios
@@ -1224,7 +1366,7 @@ namespace brabefen
 			this.lstScenarios.Location = new System.Drawing.Point(8, 28);
 			this.lstScenarios.Name = "lstScenarios";
 			this.lstScenarios.Size = new System.Drawing.Size(200, 160);
-			this.lstScenarios.TabIndex = 88;
+			this.lstScenarios.TabIndex = 100;
 			this.lstScenarios.SelectedIndexChanged += new System.EventHandler(this.lstScenarios_SelectedIndexChanged);
 			// 
 			// txtScenarioDesc
@@ -1232,7 +1374,7 @@ namespace brabefen
 			this.txtScenarioDesc.Location = new System.Drawing.Point(8, 196);
 			this.txtScenarioDesc.Name = "txtScenarioDesc";
 			this.txtScenarioDesc.Size = new System.Drawing.Size(200, 20);
-			this.txtScenarioDesc.TabIndex = 89;
+			this.txtScenarioDesc.TabIndex = 101;
 			this.txtScenarioDesc.Text = "";
 			this.txtScenarioDesc.MaxLength = 50;
 			// 
@@ -1241,7 +1383,7 @@ namespace brabefen
 			this.btnNewScenario.Location = new System.Drawing.Point(8, 224);
 			this.btnNewScenario.Name = "btnNewScenario";
 			this.btnNewScenario.Size = new System.Drawing.Size(64, 24);
-			this.btnNewScenario.TabIndex = 90;
+			this.btnNewScenario.TabIndex = 102;
 			this.btnNewScenario.Text = "New";
 			this.btnNewScenario.Click += new System.EventHandler(this.btnNewScenario_Click);
 			// 
@@ -1250,7 +1392,7 @@ namespace brabefen
 			this.btnSaveScenario.Location = new System.Drawing.Point(76, 224);
 			this.btnSaveScenario.Name = "btnSaveScenario";
 			this.btnSaveScenario.Size = new System.Drawing.Size(64, 24);
-			this.btnSaveScenario.TabIndex = 91;
+			this.btnSaveScenario.TabIndex = 103;
 			this.btnSaveScenario.Text = "Save";
 			this.btnSaveScenario.Click += new System.EventHandler(this.btnSaveScenario_Click);
 			// 
@@ -1259,7 +1401,7 @@ namespace brabefen
 			this.btnDeleteScenario.Location = new System.Drawing.Point(144, 224);
 			this.btnDeleteScenario.Name = "btnDeleteScenario";
 			this.btnDeleteScenario.Size = new System.Drawing.Size(64, 24);
-			this.btnDeleteScenario.TabIndex = 92;
+			this.btnDeleteScenario.TabIndex = 104;
 			this.btnDeleteScenario.Text = "Delete";
 			this.btnDeleteScenario.Click += new System.EventHandler(this.btnDeleteScenario_Click);
 			// 
@@ -1268,7 +1410,7 @@ namespace brabefen
 			this.dgArms.Location = new System.Drawing.Point(220, 8);
 			this.dgArms.Name = "dgArms";
 			this.dgArms.Size = new System.Drawing.Size(600, 220);
-			this.dgArms.TabIndex = 93;
+			this.dgArms.TabIndex = 105;
 			this.dgArms.AllowUserToAddRows = false;
 			this.dgArms.AllowUserToDeleteRows = false;
 			this.dgArms.ReadOnly = true;
@@ -1304,7 +1446,7 @@ namespace brabefen
 			this.grpArm.Location = new System.Drawing.Point(220, 236);
 			this.grpArm.Name = "grpArm";
 			this.grpArm.Size = new System.Drawing.Size(600, 120);
-			this.grpArm.TabIndex = 94;
+			this.grpArm.TabIndex = 106;
 			this.grpArm.Text = "Arm";
 			// 
 			// label210
@@ -1312,7 +1454,7 @@ namespace brabefen
 			this.label210.Location = new System.Drawing.Point(8, 24);
 			this.label210.Name = "label210";
 			this.label210.Size = new System.Drawing.Size(80, 20);
-			this.label210.TabIndex = 95;
+			this.label210.TabIndex = 107;
 			this.label210.Text = "Description";
 			// 
 			// txtArmDesc
@@ -1320,7 +1462,7 @@ namespace brabefen
 			this.txtArmDesc.Location = new System.Drawing.Point(92, 20);
 			this.txtArmDesc.Name = "txtArmDesc";
 			this.txtArmDesc.Size = new System.Drawing.Size(180, 20);
-			this.txtArmDesc.TabIndex = 96;
+			this.txtArmDesc.TabIndex = 108;
 			this.txtArmDesc.Text = "";
 			this.txtArmDesc.MaxLength = 50;
 			// 
@@ -1329,7 +1471,7 @@ namespace brabefen
 			this.label211.Location = new System.Drawing.Point(8, 50);
 			this.label211.Name = "label211";
 			this.label211.Size = new System.Drawing.Size(80, 20);
-			this.label211.TabIndex = 97;
+			this.label211.TabIndex = 109;
 			this.label211.Text = "Fuel Type";
 			// 
 			// cboFuelType
@@ -1337,7 +1479,7 @@ namespace brabefen
 			this.cboFuelType.Location = new System.Drawing.Point(92, 46);
 			this.cboFuelType.Name = "cboFuelType";
 			this.cboFuelType.Size = new System.Drawing.Size(180, 21);
-			this.cboFuelType.TabIndex = 98;
+			this.cboFuelType.TabIndex = 110;
 			this.cboFuelType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			// 
 			// label212
@@ -1345,7 +1487,7 @@ namespace brabefen
 			this.label212.Location = new System.Drawing.Point(8, 76);
 			this.label212.Name = "label212";
 			this.label212.Size = new System.Drawing.Size(80, 20);
-			this.label212.TabIndex = 99;
+			this.label212.TabIndex = 111;
 			this.label212.Text = "Fuel Units";
 			// 
 			// txtFuelUnits
@@ -1353,7 +1495,7 @@ namespace brabefen
 			this.txtFuelUnits.Location = new System.Drawing.Point(92, 72);
 			this.txtFuelUnits.Name = "txtFuelUnits";
 			this.txtFuelUnits.Size = new System.Drawing.Size(180, 20);
-			this.txtFuelUnits.TabIndex = 100;
+			this.txtFuelUnits.TabIndex = 112;
 			this.txtFuelUnits.Text = "";
 			this.txtFuelUnits.MaxLength = 50;
 			// 
@@ -1362,7 +1504,7 @@ namespace brabefen
 			this.label213.Location = new System.Drawing.Point(300, 24);
 			this.label213.Name = "label213";
 			this.label213.Size = new System.Drawing.Size(80, 20);
-			this.label213.TabIndex = 101;
+			this.label213.TabIndex = 113;
 			this.label213.Text = "Weight";
 			// 
 			// txtArmWeight
@@ -1370,7 +1512,7 @@ namespace brabefen
 			this.txtArmWeight.Location = new System.Drawing.Point(384, 20);
 			this.txtArmWeight.Name = "txtArmWeight";
 			this.txtArmWeight.Size = new System.Drawing.Size(180, 20);
-			this.txtArmWeight.TabIndex = 102;
+			this.txtArmWeight.TabIndex = 114;
 			this.txtArmWeight.Text = "";
 			this.txtArmWeight.MaxLength = 50;
 			// 
@@ -1379,7 +1521,7 @@ namespace brabefen
 			this.label214.Location = new System.Drawing.Point(300, 50);
 			this.label214.Name = "label214";
 			this.label214.Size = new System.Drawing.Size(80, 20);
-			this.label214.TabIndex = 103;
+			this.label214.TabIndex = 115;
 			this.label214.Text = "Arm";
 			// 
 			// txtArm
@@ -1387,7 +1529,7 @@ namespace brabefen
 			this.txtArm.Location = new System.Drawing.Point(384, 46);
 			this.txtArm.Name = "txtArm";
 			this.txtArm.Size = new System.Drawing.Size(180, 20);
-			this.txtArm.TabIndex = 104;
+			this.txtArm.TabIndex = 116;
 			this.txtArm.Text = "";
 			this.txtArm.MaxLength = 50;
 			// 
@@ -1396,7 +1538,7 @@ namespace brabefen
 			this.btnNewArm.Location = new System.Drawing.Point(300, 88);
 			this.btnNewArm.Name = "btnNewArm";
 			this.btnNewArm.Size = new System.Drawing.Size(64, 24);
-			this.btnNewArm.TabIndex = 105;
+			this.btnNewArm.TabIndex = 117;
 			this.btnNewArm.Text = "New";
 			this.btnNewArm.Click += new System.EventHandler(this.btnNewArm_Click);
 			// 
@@ -1405,7 +1547,7 @@ namespace brabefen
 			this.btnSaveArm.Location = new System.Drawing.Point(372, 88);
 			this.btnSaveArm.Name = "btnSaveArm";
 			this.btnSaveArm.Size = new System.Drawing.Size(64, 24);
-			this.btnSaveArm.TabIndex = 106;
+			this.btnSaveArm.TabIndex = 118;
 			this.btnSaveArm.Text = "Save";
 			this.btnSaveArm.Click += new System.EventHandler(this.btnSaveArm_Click);
 			// 
@@ -1414,7 +1556,7 @@ namespace brabefen
 			this.btnDeleteArm.Location = new System.Drawing.Point(444, 88);
 			this.btnDeleteArm.Name = "btnDeleteArm";
 			this.btnDeleteArm.Size = new System.Drawing.Size(64, 24);
-			this.btnDeleteArm.TabIndex = 107;
+			this.btnDeleteArm.TabIndex = 119;
 			this.btnDeleteArm.Text = "Delete";
 			this.btnDeleteArm.Click += new System.EventHandler(this.btnDeleteArm_Click);
 			// 
@@ -1423,7 +1565,7 @@ namespace brabefen
 			this.lblTotals.Location = new System.Drawing.Point(220, 368);
 			this.lblTotals.Name = "lblTotals";
 			this.lblTotals.Size = new System.Drawing.Size(600, 20);
-			this.lblTotals.TabIndex = 108;
+			this.lblTotals.TabIndex = 120;
 			this.lblTotals.Text = "";
 			// 
 			// tabReminders
@@ -1433,7 +1575,7 @@ namespace brabefen
 					this.btnSaveReminders});
 			this.tabReminders.Name = "tabReminders";
 			this.tabReminders.Size = new System.Drawing.Size(828, 522);
-			this.tabReminders.TabIndex = 109;
+			this.tabReminders.TabIndex = 121;
 			this.tabReminders.Text = "Reminders";
 			// 
 			// dgReminders
@@ -1441,7 +1583,7 @@ namespace brabefen
 			this.dgReminders.Location = new System.Drawing.Point(8, 8);
 			this.dgReminders.Name = "dgReminders";
 			this.dgReminders.Size = new System.Drawing.Size(812, 470);
-			this.dgReminders.TabIndex = 110;
+			this.dgReminders.TabIndex = 122;
 			this.dgReminders.AllowUserToAddRows = true;
 			this.dgReminders.AllowUserToDeleteRows = true;
 			this.dgReminders.RowHeadersVisible = true;
@@ -1456,7 +1598,7 @@ namespace brabefen
 			this.btnSaveReminders.Location = new System.Drawing.Point(8, 486);
 			this.btnSaveReminders.Name = "btnSaveReminders";
 			this.btnSaveReminders.Size = new System.Drawing.Size(80, 24);
-			this.btnSaveReminders.TabIndex = 111;
+			this.btnSaveReminders.TabIndex = 123;
 			this.btnSaveReminders.Text = "Save";
 			this.btnSaveReminders.Click += new System.EventHandler(this.btnSaveReminders_Click);
 			// 
@@ -1468,6 +1610,8 @@ namespace brabefen
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 					this.label1,
 					this.cboKits,
+					this.lblSync,
+					this.pbSync,
 					this.tabKit});
 			this.Name = "frmKitInfo";
 			this.Text = "Aircraft Summary";
@@ -1475,6 +1619,7 @@ namespace brabefen
 			this.Closed += new System.EventHandler(this.frmKitInfo_Closed);
 			this.tabKit.ResumeLayout(false);
 			this.tabSummary.ResumeLayout(false);
+			this.grpSync.ResumeLayout(false);
 			this.tabConLog.ResumeLayout(false);
 			this.tabExpenses.ResumeLayout(false);
 			this.grpExpense.ResumeLayout(false);
@@ -2407,6 +2552,53 @@ namespace brabefen
 				storeFailed(ex);
 			}
 			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
+		}
+
+		/// <summary>
+		/// Publishes one area of the kit, named by the WebSync table number in the button's Tag, to
+		/// the web log; WebSync moves the progress bar and a row the host refuses ends it.
+		/// </summary>
+		private void btnPublish_Click(object sender, System.EventArgs e)
+		{
+			if (project.plane_number_id < 0)
+				return;
+			this.Cursor = Cursors.WaitCursor;
+			try
+			{
+				WebSync sync = new WebSync(ref project, ref pbSync);
+				switch ((int)((Button)sender).Tag)
+				{
+					case WebSync.TBL_CONLOG: sync.xmitConlog(); break;
+					case WebSync.TBL_EXPENSE: sync.xmitExpenses(); break;
+					case WebSync.TBL_MAINTENANCE: sync.xmitMaintenance(); break;
+					case WebSync.TBL_TESTFLIGHT: sync.xmitTestFlight(); break;
+				}
+				MessageBox.Show("The records were published to the web log.", "Publish", MessageBoxButtons.OK);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "Web Sync Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			finally
+			{
+				this.Cursor = Cursors.Default;
+			}
+		}
+
+		/// <summary>
+		/// Sends every kit and log entry flagged as updated; the ones the host takes lose the flag.
+		/// </summary>
+		private void btnSync_Click(object sender, System.EventArgs e)
+		{
+			if (txtSyncUser.Text.Trim() == "")
+			{
+				MessageBox.Show("Enter your web log user name and password.", "Sync", MessageBoxButtons.OK);
+				return;
+			}
+			this.Cursor = Cursors.WaitCursor;
+			string reply = new BLL.Sync(txtSyncUser.Text.Trim(), txtSyncPassword.Text).sendMessage();
+			this.Cursor = Cursors.Default;
+			MessageBox.Show(reply == "" ? "The sync has finished." : "The sync has finished: " + reply, "Sync", MessageBoxButtons.OK);
 		}
 	}
 }

@@ -363,10 +363,6 @@ namespace brabefen.BLL
                 finally
                 {
 
-                    if (req != null)
-                    {
-                        req.GetRequestStream().Close();
-                    }
                     if (rsp != null)
                     {
                         rsp.GetResponseStream().Close();

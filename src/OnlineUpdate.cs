@@ -57,6 +57,7 @@ namespace brabefen
 				Stream stream = res.GetResponseStream();
 				StreamReader reader = new StreamReader(stream);
 				string response = reader.ReadToEnd();
+				reader.Close();
 
 				string response_lower;
 				response_lower = response.ToLower();
@@ -300,7 +301,7 @@ namespace brabefen
 
 			reqStr += uids;
 			WebRequest req = WebRequest.Create(reqStr);
-			req.GetResponse();
+			req.GetResponse().Close();
 
 			return true;
 		}

@@ -15,7 +15,7 @@ through http_proxy, so its own host names stay as they are:
                                           for the code, serves them and takes registrations.
 
 What it receives is kept in DATA/state.json and DATA/photos/, so a check can read it back.
-The https certificate is made at start and made trusted for Mono with cert-sync --user.
+The https certificate is made at the first start and made trusted for Mono with cert-sync --user.
 Usage: webhosts.py --port N --data DIR --updates DIR
 """
 import argparse
@@ -233,10 +233,15 @@ def main():
     ARGS = p.parse_args()
     os.makedirs(ARGS.data, exist_ok=True)
     os.makedirs(ARGS.updates, exist_ok=True)
-    cert, key = os.path.join(ARGS.data, "cert.pem"), os.path.join(ARGS.data, "key.pem")
-    subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "30", "-subj", "/CN=" + HTTPS_HOST,
-                    "-addext", "subjectAltName=DNS:" + HTTPS_HOST, "-keyout", key, "-out", cert],
-                   check=True, stdout=subprocess.DEVNULL, stderr=subprocess.DEVNULL)
+    # one certificate for the machine, made at the first start: Mono's store keeps the first
+    # certificate it is given for a name, so a new one at every start would not be trusted
+    certs = os.path.expanduser("~/.kitlog-webhosts")
+    os.makedirs(certs, exist_ok=True)
+    cert, key = os.path.join(certs, "cert.pem"), os.path.join(certs, "key.pem")
+    if not os.path.exists(cert):
+        subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650", "-subj", "/CN=" + HTTPS_HOST,
+                        "-addext", "subjectAltName=DNS:" + HTTPS_HOST, "-keyout", key, "-out", cert],
+                       check=True, stdout=subprocess.DEVNULL, stderr=subprocess.DEVNULL)
     subprocess.run(["cert-sync", "--quiet", "--user", cert], check=True, stdout=subprocess.DEVNULL)
     TLS = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     TLS.load_cert_chain(cert, key)

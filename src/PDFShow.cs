@@ -40,7 +40,9 @@ namespace brabefen
 			try
 			{
 				string progName = ConfigInfo.homeDir + "misc\\"+doc_file;
-				plog.StartInfo.FileName = progName;
+				// The document opens in the viewer registered for PDF files.
+				plog.StartInfo.FileName = acroPath;
+				plog.StartInfo.Arguments = "\"" + progName + "\"";
 				plog.StartInfo.CreateNoWindow = false;
 				plog.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
 				plog.Start();

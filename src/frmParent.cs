@@ -13,6 +13,7 @@ namespace brabefen
 	{
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MenuItem menuItem2;
 		private System.Windows.Forms.MenuItem menuItem3;
 		private System.Windows.Forms.MenuItem menuItem4;
 		private System.Windows.Forms.MenuItem menuItem9;
@@ -104,6 +105,7 @@ namespace brabefen
 			this.menuItem12 = new System.Windows.Forms.MenuItem();
 			this.menuItem13 = new System.Windows.Forms.MenuItem();
 			this.menuItem14 = new System.Windows.Forms.MenuItem();
+			this.menuItem2 = new System.Windows.Forms.MenuItem();
 			this.pageSetupDialog1 = new System.Windows.Forms.PageSetupDialog();
 			// 
 			// mainMenu1
@@ -291,7 +293,8 @@ namespace brabefen
 			this.menuItem12.Index = 3;
 			this.menuItem12.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					   this.menuItem13,
-																					   this.menuItem14});
+																					   this.menuItem14,
+																					   this.menuItem2});
 			this.menuItem12.Text = "Help";
 			// 
 			// menuItem13
@@ -305,6 +308,12 @@ namespace brabefen
 			this.menuItem14.Index = 1;
 			this.menuItem14.Text = "About";
 			this.menuItem14.Click += new System.EventHandler(this.menuItem14_Click);
+			// 
+			// menuItem2
+			// 
+			this.menuItem2.Index = 2;
+			this.menuItem2.Text = "Register";
+			this.menuItem2.Click += new System.EventHandler(this.showUnlockForm);
 			// 
 			// frmParent
 			// 
@@ -691,10 +700,7 @@ namespace brabefen
 				case 5:		//eligibility statement
 					faadoc = "Eligbility_Statement.pdf";
 					break;
-				case 6:
-					faadoc = "certification_operation.pdf";
-					break;
-				case 7:
+				case 6:		//airworthiness certification
 					faadoc = "airworthines_certification.pdf";
 					break;
 			}

@@ -7,7 +7,7 @@ set -e
 cd "$(dirname "$0")/.."
 dotnet build -nologo -v q brabefen.csproj -o build/app
 dotnet build -nologo -v q stubs/Installer/Installer.csproj -o build/installer
-mono build/installer/Installer.exe "${KITLOG_HOME:-$HOME/KitLog}" src
+mono build/installer/Installer.exe "${KITLOG_HOME:-$HOME/KitLog}" src stubs/pdfview.sh
 port=${WEBHOSTS_PORT:-8089}
 python3 stubs/webhosts/webhosts.py --port "$port" --data build/webhosts/data --updates build/webhosts/updates &
 server=$!

@@ -1,8 +1,9 @@
 // Stand-in for the setup program: leaves on the machine what the installer would have before the
 // first start. It writes the registry values ConfigInfo.startupConfig reads, creates an empty
-// database from src/schema.sql, and copies the home folder's files from src/home. A registry value,
+// database from src/schema.sql, copies the home folder's files from src/home (report templates,
+// blank placeholder art, help file and reference PDFs) and registers a PDF viewer. A registry value,
 // a database or a file that is already there is left alone, so what the program stored survives.
-// Usage: mono Installer.exe HOME_DIR SRC_DIR
+// Usage: mono Installer.exe HOME_DIR SRC_DIR PDF_VIEWER
 using System;
 using System.IO;
 using Microsoft.Win32;
@@ -48,6 +49,13 @@ class Installer
 		setValue("PhotoDir", "path", home + "photos/");
 		setValue("DistribType", "disttype", "download");
 		bool newDb = setValue("CurrentDB", "path", db);
+
+		// the PDF viewer's registration that PDFShow reads (stubs/pdfview.sh stands in for it)
+		using (RegistryKey k = Registry.ClassesRoot.CreateSubKey(@"AcroExch.Document\shell\Open\command"))
+		{
+			if (k.GetValue("") == null)
+				k.SetValue("", "\"" + Path.GetFullPath(args[2]) + "\" \"%1\"");
+		}
 
 		Directory.CreateDirectory(home + "photos");
 		if (Directory.Exists(Path.Combine(src, "home")))

@@ -1,13 +1,15 @@
 #!/usr/bin/env bash
 # Builds the program and its tests and runs them under Mono, in a virtual X display (the tests
-# create WinForms controls), beside a fresh stand-in of the web hosts (stubs/webhosts) reached
+# create WinForms controls), with a registry of their own, beside a fresh stand-in of the web hosts (stubs/webhosts) reached
 # through http_proxy. Prints "N passed, N failed" last.
 set -u
 cd "$(dirname "$0")/.."
 dotnet build -nologo -v q tests/brabefen.Tests.csproj -o build/tests || exit 1
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 export WEBHOSTS_DATA=$PWD/build/tests/webhosts/data WEBHOSTS_UPDATES=$PWD/build/tests/webhosts/updates
-rm -rf build/tests/webhosts
+# the tests' own registry, so the settings of the program installed on this machine stay as they are
+export MONO_REGISTRY_PATH=$PWD/build/tests/registry
+rm -rf build/tests/webhosts build/tests/registry
 port=${WEBHOSTS_PORT:-8090}
 python3 stubs/webhosts/webhosts.py --port "$port" --data "$WEBHOSTS_DATA" --updates "$WEBHOSTS_UPDATES" &
 server=$!

@@ -1908,19 +1908,22 @@ namespace brabefen
 		}
 
 		/// <summary>
-		/// Fills a drop-down from a reader of id and name, selecting the row whose id is select_id.
+		/// Fills a drop-down from a reader of id and name, after the item first if one is given,
+		/// selecting the row whose id is select_id.
 		/// </summary>
-		private void fillCombo(ComboBox cbo, OleDbDataReader reader, int select_id)
+		private void fillCombo(ComboBox cbo, OleDbDataReader reader, int select_id, ComboItems first = null)
 		{
 			cbo.Items.Clear();
+			if (first != null)
+				cbo.Items.Add(first);
 			while (reader.Read())
+				cbo.Items.Add(new ComboItems(dbcon.setReaderInt(ref reader, 0).ToString(), dbcon.setReaderString(ref reader, 1)));
+			reader.Close();
+			foreach (ComboItems ci in cbo.Items)
 			{
-				ComboItems ci = new ComboItems(dbcon.setReaderInt(ref reader, 0).ToString(), dbcon.setReaderString(ref reader, 1));
-				cbo.Items.Add(ci);
 				if (ci.Data == select_id.ToString())
 					cbo.SelectedItem = ci;
 			}
-			reader.Close();
 		}
 
 		private static int comboId(ComboBox cbo)
@@ -2440,19 +2443,8 @@ namespace brabefen
 			txtFuelUnits.Text = arm.fuel_units.ToString("F");
 			txtArmWeight.Text = arm.weight.ToString("F");
 			txtArm.Text = arm.arm.ToString("F");
-			cboFuelType.Items.Clear();
-			cboFuelType.Items.Add(new ComboItems("0", "(none)"));
-			cboFuelType.SelectedIndex = 0;
 			dbcon.set_non_qry("SELECT fuel_type_id, fuel_type_description FROM fuel_types ORDER BY fuel_type_description");
-			OleDbDataReader reader = dbcon.execute_reader();
-			while (reader.Read())
-			{
-				ComboItems ci = new ComboItems(dbcon.setReaderInt(ref reader, 0).ToString(), dbcon.setReaderString(ref reader, 1));
-				cboFuelType.Items.Add(ci);
-				if (ci.Data == arm.fuel_type_id.ToString())
-					cboFuelType.SelectedItem = ci;
-			}
-			reader.Close();
+			fillCombo(cboFuelType, dbcon.execute_reader(), arm.fuel_type_id, new ComboItems("0", "(none)"));
 		}
 
 		private void dgArms_SelectionChanged(object sender, System.EventArgs e)

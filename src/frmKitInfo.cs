@@ -1707,7 +1707,7 @@ namespace brabefen
 			loadMaint();
 			loadFlights();
 			loadScenarios(-1);
-			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
+			loadReminders();
 		}
 
 		private void newKit()
@@ -1814,7 +1814,7 @@ namespace brabefen
 			loadMaint();
 			loadFlights();
 			loadScenarios(-1);
-			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
+			loadReminders();
 		}
 
 		private void btnEditLog_Click(object sender, System.EventArgs e)
@@ -1830,7 +1830,7 @@ namespace brabefen
 			loadMaint();
 			loadFlights();
 			loadScenarios(-1);
-			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
+			loadReminders();
 		}
 
 		private void dgConLog_CellDoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -1853,7 +1853,7 @@ namespace brabefen
 			loadMaint();
 			loadFlights();
 			loadScenarios(-1);
-			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
+			loadReminders();
 		}
 
 		/// <summary>
@@ -2076,7 +2076,7 @@ namespace brabefen
 			loadMaint();
 			loadFlights();
 			loadScenarios(-1);
-			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
+			loadReminders();
 		}
 
 		private void btnVendors_Click(object sender, System.EventArgs e)
@@ -2519,6 +2519,12 @@ namespace brabefen
 			scenario.store();
 		}
 
+		private void loadReminders()
+		{
+			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? " +
+				"ORDER BY reminder_date", project.plane_number_id), "ids");
+		}
+
 		private void btnSaveReminders_Click(object sender, System.EventArgs e)
 		{
 			if (project.plane_number_id < 0 || !checkGrid(dgReminders, 1))
@@ -2543,7 +2549,7 @@ namespace brabefen
 			{
 				storeFailed(ex);
 			}
-			fillGrid(dgReminders, query("SELECT reminder_id, reminder_date, reminder_note FROM reminders WHERE plane_number_id = ? ORDER BY reminder_date", project.plane_number_id), "ids");
+			loadReminders();
 		}
 
 		/// <summary>

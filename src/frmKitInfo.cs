@@ -146,9 +146,10 @@ namespace brabefen
 		private Expenses expense;
 		private string expFilter = "";
 		/// <summary>
-		/// The ids (first column) of the rows deleted from each editable grid since its last save.
+		/// The ids (first column) each grid was last filled with; those no longer in it at Save
+		/// are the rows the user removed.
 		/// </summary>
-		private System.Collections.Hashtable removedRows = new System.Collections.Hashtable();
+		private System.Collections.Hashtable filledIds = new System.Collections.Hashtable();
 		private ScenarioArms scenario;
 		private int armId = -1;
 
@@ -1131,14 +1132,13 @@ namespace brabefen
 			this.dgLineItems.Name = "dgLineItems";
 			this.dgLineItems.Size = new System.Drawing.Size(484, 192);
 			this.dgLineItems.TabIndex = 81;
-			this.dgLineItems.RowHeadersVisible = false;
+			this.dgLineItems.RowHeadersVisible = true;
 			this.dgLineItems.Columns.Add("exp_line_item_id", "Id");
 			this.dgLineItems.Columns.Add("item_quantity", "Quantity");
 			this.dgLineItems.Columns.Add("item_name", "Item");
 			this.dgLineItems.Columns.Add("item_cost", "Cost");
 			this.dgLineItems.Columns.Add("item_tax", "Tax");
 			this.dgLineItems.Columns[0].Visible = false;
-			this.dgLineItems.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
 			// 
 			// btnNewExpense
 			// 
@@ -1189,7 +1189,6 @@ namespace brabefen
 			this.dgMaint.AllowUserToAddRows = true;
 			this.dgMaint.AllowUserToDeleteRows = true;
 			this.dgMaint.RowHeadersVisible = true;
-			this.dgMaint.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
 			this.dgMaint.Columns.Add("maintenance_id", "Id");
 			this.dgMaint.Columns.Add("maintenance_date", "Date");
 			this.dgMaint.Columns.Add("maintenance_description", "Description");
@@ -1305,7 +1304,6 @@ namespace brabefen
 			this.dgReadings.AllowUserToAddRows = true;
 			this.dgReadings.AllowUserToDeleteRows = true;
 			this.dgReadings.RowHeadersVisible = true;
-			this.dgReadings.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
 			this.dgReadings.Columns.Add("flight_data_id", "Id");
 			this.dgReadings.Columns.Add("altitude", "Altitude");
 			this.dgReadings.Columns.Add("climb_rate", "Climb Rate");
@@ -1587,7 +1585,6 @@ namespace brabefen
 			this.dgReminders.AllowUserToAddRows = true;
 			this.dgReminders.AllowUserToDeleteRows = true;
 			this.dgReminders.RowHeadersVisible = true;
-			this.dgReminders.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
 			this.dgReminders.Columns.Add("reminder_id", "Id");
 			this.dgReminders.Columns.Add("reminder_date", "Date");
 			this.dgReminders.Columns.Add("reminder_note", "Note");
@@ -2106,7 +2103,8 @@ namespace brabefen
 		private void fillGrid(DataGridView grid, OleDbDataReader reader, string kinds)
 		{
 			grid.Rows.Clear();
-			removed(grid).Clear();
+			System.Collections.ArrayList ids = new System.Collections.ArrayList();
+			filledIds[grid] = ids;
 			while (reader.Read())
 			{
 				object[] values = new object[kinds.Length];
@@ -2120,22 +2118,17 @@ namespace brabefen
 						default: values[c] = dbcon.setReaderString(ref reader, c); break;
 					}
 				}
-				grid.Rows.Add(values);
+				ids.Add(rowId(grid.Rows[grid.Rows.Add(values)]));
 			}
 			reader.Close();
 		}
 
 		private System.Collections.ArrayList removed(DataGridView grid)
 		{
-			if (!removedRows.ContainsKey(grid))
-				removedRows[grid] = new System.Collections.ArrayList();
-			return (System.Collections.ArrayList)removedRows[grid];
-		}
-
-		private void grid_UserDeletingRow(object sender, System.Windows.Forms.DataGridViewRowCancelEventArgs e)
-		{
-			if (e.Row.Cells[0].Value != null)
-				removed((DataGridView)sender).Add(Convert.ToInt32(e.Row.Cells[0].Value));
+			System.Collections.ArrayList ids = new System.Collections.ArrayList((System.Collections.ArrayList)filledIds[grid]);
+			foreach (DataGridViewRow row in grid.Rows)
+				ids.Remove(rowId(row));
+			return ids;
 		}
 
 		private static string cell(DataGridViewRow row, int c)

@@ -142,6 +142,7 @@ namespace brabefen
 		private void loadPartners()
 		{
 			loading = true;
+			lstPartners.BeginUpdate();
 			lstPartners.Items.Clear();
 			dbconnection dbcon = new dbconnection();
 			dbcon.set_non_qry("SELECT partner_id, partner_name, partner_active FROM partners ORDER BY partner_name");
@@ -152,6 +153,7 @@ namespace brabefen
 				lstPartners.Items.Add(ci, dbcon.setReaderInt(ref reader, 2) == 1);
 			}
 			reader.Close();
+			lstPartners.EndUpdate();
 			loading = false;
 		}
 

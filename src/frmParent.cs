@@ -337,7 +337,16 @@ namespace brabefen
 		[STAThread]
 		static void Main() 
 		{
-			Application.Run(new frmParent());
+			frmParent parent = new frmParent();
+			try
+			{
+				Application.Run(parent);
+			}
+			catch (NullReferenceException) when (parent.IsDisposed)
+			{
+				// Mono goes on showing the window after its Load has ended the program (an expired
+				// trial, a cancelled registration, a database upgrade); the program is over then.
+			}
 		}
 
 		private void frmParent_Load(object sender, System.EventArgs e)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -113,6 +114,37 @@ namespace brabefen.Tests
 			Assert.Equal(expected.ToArray(), File.ReadAllLines(log));
 			foreach (string doc in expected)
 				Assert.True(File.Exists("home/misc/" + Path.GetFileName(doc.Replace('\\', '/'))), doc);
+		}
+
+		/// <summary>
+		/// Runs the program's Main as the start does, with the upgrade flagged: the dialogs it shows
+		/// are answered by closing them, and the upgrade ends the program from the main window's Load.
+		/// </summary>
+		[Fact]
+		public void FlaggedUpgradeRunsAndEndsTheProgramFromItsStart()
+		{
+			dbconnection db = TestDb.Open();
+			TestDb.Kit(db, "N1");
+			TestDb.Scalar("UPDATE projects SET isUpdated = 0");
+			db.close_db();
+			installKeys(false);
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\CurrentDB").SetValue("path", ConfigInfo.getDB());
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\Upgrade").SetValue("upgradedb", "Y");
+
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+			answer.Interval = 200;
+			answer.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+					if (f.Modal)
+						f.Close();
+			};
+			answer.Start();
+			typeof(frmParent).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+			answer.Stop();
+			Assert.Equal("N", Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DorvoRio\Upgrade").GetValue("upgradedb"));
+			Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM projects WHERE isUpdated = 1"));
+			Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\DorvoRio\Upgrade");
 		}
 	}
 }

@@ -57,7 +57,7 @@ namespace brabefen
 			this.label1.Name = "label1";
 			this.label1.Size = new System.Drawing.Size(376, 48);
 			this.label1.TabIndex = 0;
-			this.label1.Text = "Data from a previous version of BrabeFen was found. Do you want to convert it to the new format?";
+			this.label1.Text = "Data from a previous version was found. Do you want to convert it to the new format?";
 			// 
 			// btnYes
 			// 

@@ -143,7 +143,7 @@ namespace brabefen
 					this.btnOk,
 					this.btnCancel});
 			this.Name = "frmRegistration";
-			this.Text = "Register BrabeFen";
+			this.Text = "Register " + ConfigInfo.AppName;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.MaximizeBox = false;

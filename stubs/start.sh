@@ -2,12 +2,12 @@
 # Starts the program as a user would: builds it, runs the installer stand-in (first start only
 # sets anything up), starts the stand-in of the maker's web servers (stubs/webhosts) and points
 # the program at it through http_proxy, then runs the program under Mono and stops the server
-# after. KITLOG_HOME picks the home folder; update files go in build/webhosts/updates.
+# after. KIT_HOME picks the home folder; update files go in build/webhosts/updates.
 set -e
 cd "$(dirname "$0")/.."
 dotnet build -nologo -v q brabefen.csproj -o build/app
 dotnet build -nologo -v q stubs/Installer/Installer.csproj -o build/installer
-mono build/installer/Installer.exe "${KITLOG_HOME:-$HOME/KitLog}" src stubs/pdfview.sh
+mono build/installer/Installer.exe "${KIT_HOME:-$HOME/kitbuild}" src stubs/pdfview.sh
 port=${WEBHOSTS_PORT:-8089}
 python3 stubs/webhosts/webhosts.py --port "$port" --data build/webhosts/data --updates build/webhosts/updates &
 server=$!

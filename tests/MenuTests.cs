@@ -20,7 +20,7 @@ namespace brabefen.Tests
 		{
 			dbconnection db = TestDb.Open();
 			TestDb.Kit(db, "N1");
-			string backup = Path.Combine(Path.GetTempPath(), "Kitlog_backup" + Guid.NewGuid().ToString("N") + ".mdb");
+			string backup = Path.Combine(Path.GetTempPath(), "kit-test-backup-" + Guid.NewGuid().ToString("N") + ".mdb");
 			// Backup Database: close, copy, connect again
 			db.close_db();
 			File.Copy(ConfigInfo.getDB(), backup, true);
@@ -43,8 +43,8 @@ namespace brabefen.Tests
 		private static void installKeys(bool upgrade)
 		{
 			string[][] values = {
-				new string[] { "InstallDir", "InstallDir", "/opt/kitlog/" }, new string[] { "HomeDir", "path", "/home/kit/" },
-				new string[] { "CurrentDB", "path", "/home/kit/kitlog.mdb" }, new string[] { "PhotoDir", "path", "/home/kit/photos/" } };
+				new string[] { "InstallDir", "InstallDir", "/opt/kit/" }, new string[] { "HomeDir", "path", "/home/kit/" },
+				new string[] { "CurrentDB", "path", "/home/kit/kits.mdb" }, new string[] { "PhotoDir", "path", "/home/kit/photos/" } };
 			foreach (string[] v in values)
 				Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\" + v[0]).SetValue(v[1], v[2]);
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\DistribType");
@@ -59,8 +59,8 @@ namespace brabefen.Tests
 		{
 			installKeys(false);
 			ConfigInfo.startupConfig();
-			Assert.Equal("/home/kit/kitlog.mdb", ConfigInfo.getDB());
-			Assert.Equal("/opt/kitlog/", ConfigInfo.installDir);
+			Assert.Equal("/home/kit/kits.mdb", ConfigInfo.getDB());
+			Assert.Equal("/opt/kit/", ConfigInfo.installDir);
 			Assert.Equal("download", ConfigInfo.getDistType());
 			Assert.False(ConfigInfo.is_upgrade);
 

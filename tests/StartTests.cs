@@ -64,7 +64,7 @@ namespace brabefen.Tests
 			dbconnection db = TestDb.Open();
 			new Registration(db).load();
 			db.close_db();
-			dbconnection missing = new dbconnection(Path.Combine(Path.GetTempPath(), "no-such-kitlog.mdb"));
+			dbconnection missing = new dbconnection(Path.Combine(Path.GetTempPath(), "kit-test-missing.mdb"));
 			Assert.False(missing.connect());
 		}
 	}

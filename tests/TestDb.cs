@@ -15,7 +15,7 @@ namespace brabefen.Tests
 	{
 		public static dbconnection Open()
 		{
-			string file = Path.Combine(Path.GetTempPath(), "kitlog-test-" + Guid.NewGuid().ToString("N") + ".mdb");
+			string file = Path.Combine(Path.GetTempPath(), "kit-test-" + Guid.NewGuid().ToString("N") + ".mdb");
 			using (SqliteConnection c = new SqliteConnection("Data Source=" + file + ";Version=3"))
 			{
 				c.Open();

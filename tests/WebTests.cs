@@ -92,7 +92,7 @@ namespace brabefen.Tests
 		public void UpdatesAreListedDownloadedInstalledAndRegistered()
 		{
 			dbconnection db = TestDb.Open();
-			string home = Path.Combine(Path.GetTempPath(), "kitlog-home-" + Guid.NewGuid().ToString("N")) + "/";
+			string home = Path.Combine(Path.GetTempPath(), "kit-test-home-" + Guid.NewGuid().ToString("N")) + "/";
 			Directory.CreateDirectory(home);
 			ConfigInfo.setHome(home);
 			byte[] content = new byte[3000];

@@ -42,7 +42,7 @@ class Installer
 	{
 		home = Path.GetFullPath(args[0]).TrimEnd('/') + "/";
 		string src = args[1];
-		string db = home + "kitlog.mdb";
+		string db = home + "kits.mdb";
 
 		setValue("InstallDir", "InstallDir", home);
 		setValue("HomeDir", "path", home);

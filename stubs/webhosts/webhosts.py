@@ -235,7 +235,7 @@ def main():
     os.makedirs(ARGS.updates, exist_ok=True)
     # one certificate for the machine, made at the first start: Mono's store keeps the first
     # certificate it is given for a name, so a new one at every start would not be trusted
-    certs = os.path.expanduser("~/.kitlog-webhosts")
+    certs = os.path.expanduser("~/.kit-webhosts")
     os.makedirs(certs, exist_ok=True)
     cert, key = os.path.join(certs, "cert.pem"), os.path.join(certs, "key.pem")
     if not os.path.exists(cert):

@@ -61,7 +61,7 @@ namespace brabefen
 
 				string response_lower;
 				response_lower = response.ToLower();
-				string[] responses = response_lower.Split(split, 20);
+				string[] responses = response_lower.Split(split);
 				string[] tokens;
 
 				int index;
@@ -150,7 +150,7 @@ namespace brabefen
 					Stream stream = res.GetResponseStream();
 					string fileName = upd.getUpdateFileName();
 				
-					Stream wrFile = File.OpenWrite(updatePath + fileName);
+					Stream wrFile = File.Create(updatePath + fileName);
 
 					bool finished = false;
 
@@ -171,6 +171,13 @@ namespace brabefen
 
 					wrFile.Close();
 					stream.Close();
+					// the file is installed only as the update list describes it
+					using (Stream check = File.OpenRead(updatePath + fileName))
+					{
+						string md5_sum = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(check)).Replace("-", "").ToLower();
+						if (md5_sum != upd.md5_sum)
+							throw new Exception("The download " + fileName + " does not match its checksum.");
+					}
 					msg_box.Text += "Finished download: "+upd.description + " filename: " + fileName + " size: " + upd.size + "\r\n";
 				}
 				catch (Exception e)

@@ -92,7 +92,7 @@ namespace brabefen {
                     xmitRow("partner_id");
                 }
             } catch (Exception ex) {
-                if (!r.IsClosed) r.Close();
+                if (r != null && !r.IsClosed) r.Close();
                 throw ex;
             }
             if (!r.IsClosed) r.Close();
@@ -126,7 +126,7 @@ namespace brabefen {
                 if (!r.IsClosed) r.Close();
             }
             catch(Exception ex) {
-                if (!r.IsClosed) r.Close();
+                if (r != null && !r.IsClosed) r.Close();
                 throw ex;
             }
             return true;
@@ -136,6 +136,7 @@ namespace brabefen {
             xmitProject();
             int rows = tableRowCount("maintenance");
             if (rows == 0) return true;
+            progBar.Maximum = rows;
             string sql = "SELECT maintenance_id, maintenance_description, " +
             "maintenance_notes, maintenance_date, time_in_service, " +
             "time_since_new, meter_time, tach_time " +
@@ -177,10 +178,10 @@ namespace brabefen {
                     xmitRow("maintenance_id");
                 }
             } catch (Exception ex) {
-                if (!r.IsClosed) {
+                if (r != null && !r.IsClosed) {
                     r.Close();
-                    throw ex;
                 }
+                throw ex;
             }
             if (!r.IsClosed) r.Close();
             syncStatus = "OK";
@@ -190,8 +191,8 @@ namespace brabefen {
         public bool xmitTestFlight() {
             int rows = tableRowCount("test_flights");
             if (rows == 0) return true;
-            progBar.Maximum = rows;
             xmitProject();
+            progBar.Maximum = rows;
             string sql = "SELECT test_flight_id, test_area, description, " +
             "plane_number_id, flight_number, flight_date, flight_time, " +
             " temperature " +
@@ -229,10 +230,10 @@ namespace brabefen {
                     xmitRow("test_flight_id");
                 }
             } catch (Exception ex) {
-                if (!r.IsClosed) {
+                if (r != null && !r.IsClosed) {
                     r.Close();
-                    throw ex;
                 }
+                throw ex;
             }
 
             if (!r.IsClosed) r.Close();
@@ -299,10 +300,10 @@ namespace brabefen {
                 }
 
             } catch (Exception ex) {
-                if (!r.IsClosed) {
+                if (r != null && !r.IsClosed) {
                     r.Close();
-                    throw ex;
                 }
+                throw ex;
             }
             if (!r.IsClosed) r.Close();
         }
@@ -362,10 +363,10 @@ namespace brabefen {
                     xmitRow("expense_id");
                 }
             } catch (Exception ex) {
-                if (!r.IsClosed) {
+                if (r != null && !r.IsClosed) {
                     r.Close();
-                    throw ex;
                 }
+                throw ex;
             }
 
             if (!r.IsClosed) r.Close();
@@ -432,7 +433,7 @@ namespace brabefen {
                     xmitRow("work_log_id");
                 }
             } catch (Exception ex) {
-                if (!r.IsClosed) r.Close();
+                if (r != null && !r.IsClosed) r.Close();
                 throw ex;
             }
             if (!r.IsClosed) r.Close();
@@ -505,6 +506,7 @@ namespace brabefen {
                     row_data.Clear();
                     row_data.Add("totalrows", rows);
                     row_data.Add("table", "expense_line_item");
+                    rcount++;
                     row_data.Add("currow", rcount);
                     row_data.Add("exp_line_item_id",
                                 dbcon.setReaderInt(ref r,0));
@@ -520,10 +522,10 @@ namespace brabefen {
                     xmitRow("exp_line_item_id");
                 }
             } catch (Exception ex) {
-                if (!r.IsClosed) {
+                if (r != null && !r.IsClosed) {
                     r.Close();
-                    throw ex;
                 }
+                throw ex;
             }
             if (!r.IsClosed) r.Close();
         }
@@ -560,25 +562,15 @@ namespace brabefen {
             if (transact_id != null)
                 row_data.Add("xact_id", transact_id);
 
-            string http_req = "http://sync.example/sync/sync.php?user_id=";
+            string http_req = "https://sync.example/sync/sync.php?user_id=";
             http_req = http_req + Registration.unlock_key + "&";
             string args = "";
             foreach (string k in row_data.Keys) {
                 string arg_name = k.ToString();
                 string arg_value = row_data[k].ToString();
-                StringBuilder arg_encoded = new StringBuilder();
-                for (int i = 0; i < arg_value.Length; i++) {
-                    char ch = arg_value[i];
-                    if (ch <= 32 || ch >= 127
-                    || "<>%\"{}&|\\^`".IndexOf(ch) != -1
-                    || ch == '#'
-                    || ch == '[' || ch == ']') {
-                        arg_encoded.Append(Uri.HexEscape(ch));
-                    } else {
-                        arg_encoded.Append(ch);
-                    }
-                }
-                args += arg_name + "=" + arg_encoded.ToString() + "&";
+                // reserved characters such as + and = are escaped too, wide ones as UTF-8
+                string arg_encoded = Uri.EscapeDataString(arg_value);
+                args += arg_name + "=" + arg_encoded + "&";
             }
             args += "key_fld=" + key_fld.ToString();
 
@@ -618,7 +610,7 @@ namespace brabefen {
         }
 
         public string UploadFileEx(System.IO.MemoryStream ms, string contenttype) {
-            string url = "http://sync.example/sync/fileup.php";
+            string url = "https://sync.example/sync/fileup.php";
             string fileFieldName = "uploadfile";
             if (contenttype == null || contenttype.Length == 0) {
                 contenttype = "application/octet-stream";

@@ -55,6 +55,38 @@ namespace brabefen.Tests
 				Assert.Equal(40, img.Width);
 		}
 
+		/// <summary>
+		/// Two rows each, so the progress bar has to reach past the project's one row; the host
+		/// reads the values as a PHP host does.
+		/// </summary>
+		[Fact]
+		public void MaintenanceAndTestFlightsArePublishedRowByRow()
+		{
+			dbconnection db = TestDb.Open();
+			ProjectInfo kit = TestDb.Kit(db, "N" + Guid.NewGuid().ToString("N").Substring(0, 6));
+			foreach (int year in new int[] { 1999, 2026 })
+			{
+				Maintenance m = new Maintenance(db);
+				m.plane_number_id = kit.plane_number_id;
+				m.maintenance_description = "Oil + filter = 5 \u20ac";
+				m.maintenance_notes = "";
+				m.maintenance_date = new DateTime(year, 12, 1);
+				m.storeRecord(0);
+				TestDb.Scalar("INSERT INTO test_flights (plane_number_id, flight_number, flight_date, test_area) VALUES (" +
+					kit.plane_number_id + ", " + year + ", '" + year + "-12-02 00:00:00', 'Stalls')");
+			}
+			ProgressBar bar = new ProgressBar();
+			WebSync sync = new WebSync(ref kit, ref bar);
+			sync.xmitMaintenance();
+			sync.xmitTestFlight();
+
+			string received = state();
+			Assert.Contains("\"maintenance_description\": \"Oil + filter = 5 \\u20ac\"", received);
+			Assert.Contains("\"maintenance_date\": \"1999-12-1\"", received);
+			Assert.Contains("\"flight_date\": \"1999-12-2\"", received);
+			Assert.Contains("\"flight_number\": \"2026\"", received);
+		}
+
 		[Fact]
 		public void RowWithoutStoredKeyIsRefused()
 		{
@@ -119,6 +151,15 @@ namespace brabefen.Tests
 			OnlineUpdate again = new OnlineUpdate(new dbconnection());
 			Assert.False(again.updates_available());
 			Assert.Equal("There are currently no updates available for download.", again.serverResponse);
+
+			// a file that changed on the host after it was listed is not taken
+			File.WriteAllBytes(Path.Combine(updates, "notes_v22.pdf"), content);
+			OnlineUpdate changed = new OnlineUpdate(db);
+			Assert.True(changed.updates_available());
+			File.WriteAllBytes(Path.Combine(updates, "notes_v22.pdf"), new byte[3000]);
+			ProgressBar second = new ProgressBar();
+			Exception e = Assert.ThrowsAny<Exception>(() => changed.download_updates(ref messages, ref second));
+			Assert.Equal("The download notes_v22.pdf does not match its checksum.", e.Message);
 		}
 	}
 }

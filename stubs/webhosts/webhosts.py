@@ -2,10 +2,10 @@
 """Stand-in for the maker's web servers, one small server on 127.0.0.1 that the program reaches
 through http_proxy, so its own host names stay as they are:
 
-  http://sync.example/sync/sync.php       web-log rows of WebSync.xmitRow: the first row of a
+  https://sync.example/sync/sync.php      web-log rows of WebSync.xmitRow: the first row of a
                                           transaction gets msg=xactid:N, the next ones status=ok,
                                           a row without a usable key error=...
-  http://sync.example/sync/fileup.php     photo uploads of WebSync.UploadFileEx (multipart)
+  https://sync.example/sync/fileup.php    photo uploads of WebSync.UploadFileEx (multipart)
   https://www.sync-host.example/sync/sync.php
                                           the XML message of BLL.Sync (through CONNECT); SUCCESS
                                           when it holds its authentication row and records
@@ -14,8 +14,9 @@ through http_proxy, so its own host names stay as they are:
                                           their real sizes and MD5 sums, less those registered
                                           for the code, serves them and takes registrations.
 
-What it receives is kept in DATA/state.json and DATA/photos/, so a check can read it back.
-The https certificate is made at the first start and made trusted for Mono with cert-sync --user.
+The https hosts (through CONNECT) answer nothing over plain http. What it receives is kept in
+DATA/state.json and DATA/photos/, so a check can read it back. The https certificate, one for
+both https hosts, is made at the first start and made trusted for Mono with cert-sync --user.
 Usage: webhosts.py --port N --data DIR --updates DIR
 """
 import argparse
@@ -28,9 +29,10 @@ import subprocess
 import threading
 import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import unquote, urlsplit
+from urllib.parse import unquote_plus, urlsplit
 
 HTTPS_HOST = "www.sync-host.example"
+TLS_HOSTS = (HTTPS_HOST, "sync.example")
 LOCK = threading.Lock()
 ARGS = None
 TLS = None
@@ -50,12 +52,12 @@ def save(state):
 
 
 def query(qs):
-    """Query string pairs, %-decoded; '+' stays as it is, since the client does not encode it."""
+    """Query string pairs, %-decoded and '+' read as a space, as a PHP host reads them."""
     pairs = {}
     for part in qs.split("&"):
         if part:
             k, _, v = part.partition("=")
-            pairs[unquote(k)] = unquote(v)
+            pairs[unquote_plus(k)] = unquote_plus(v)
     return pairs
 
 
@@ -87,9 +89,10 @@ class Handler(BaseHTTPRequestHandler):
 
     def do_CONNECT(self):
         host = self.path.split(":")[0]
-        if host != HTTPS_HOST:
+        if host not in TLS_HOSTS:
             self.reply("no such host", 502)
             return
+        self.tls_host = host
         self.send_response(200, "Connection established")
         self.end_headers()
         self.wfile.flush()
@@ -104,7 +107,9 @@ class Handler(BaseHTTPRequestHandler):
         url = urlsplit(self.path)
         host = (url.hostname or self.headers.get("Host", "")).split(":")[0]
         if isinstance(self.connection, ssl.SSLSocket):
-            host = HTTPS_HOST
+            host = self.tls_host
+        elif host in TLS_HOSTS:
+            host = "plain http to " + host
         length = int(self.headers.get("Content-Length") or 0)
         body = self.rfile.read(length) if length else b""
         return host, url.path, query(url.query), body
@@ -237,10 +242,10 @@ def main():
     # certificate it is given for a name, so a new one at every start would not be trusted
     certs = os.path.expanduser("~/.kit-webhosts")
     os.makedirs(certs, exist_ok=True)
-    cert, key = os.path.join(certs, "cert.pem"), os.path.join(certs, "key.pem")
+    cert, key = os.path.join(certs, "hosts-cert.pem"), os.path.join(certs, "hosts-key.pem")
     if not os.path.exists(cert):
-        subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650", "-subj", "/CN=" + HTTPS_HOST,
-                        "-addext", "subjectAltName=DNS:" + HTTPS_HOST, "-keyout", key, "-out", cert],
+        subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650", "-subj", "/CN=kit web hosts",
+                        "-addext", "subjectAltName=" + ",".join("DNS:" + h for h in TLS_HOSTS), "-keyout", key, "-out", cert],
                        check=True, stdout=subprocess.DEVNULL, stderr=subprocess.DEVNULL)
     subprocess.run(["cert-sync", "--quiet", "--user", cert], check=True, stdout=subprocess.DEVNULL)
     TLS = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)

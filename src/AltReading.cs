@@ -45,8 +45,7 @@ namespace brabefen
 			try
 				{
 				dr = con.execute_reader();
-				// When no row matches, the reader is left open and the method returns false with
-				// the fields unchanged.
+				// When no row matches, the method returns false with the fields unchanged.
 				if(dr.Read())
 					{
 					// Column indexes follow the SELECT list; reordering the query means
@@ -74,7 +73,7 @@ namespace brabefen
 					dr.Close();
 					return true;
 					}
-
+				dr.Close();
 				}
 			catch(Exception e)
 				{

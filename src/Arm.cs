@@ -120,12 +120,12 @@ namespace brabefen
 
 		/// <summary>
 		/// Weight is derived from fuel units times the conversion factor, e.g. 20 units at 6.0
-		/// gives 120; going through the moment makes a zero or negative arm give weight 0.
+		/// gives 120, whatever the arm.
 		/// </summary>
 		public void calcFuel(double conv_f)
 		{
 			moment = arm * fuel_units * conv_f;
-			weight = arm > 0 ?  moment / arm : 0;
+			weight = fuel_units * conv_f;
 		}
 
 		public static Hashtable cals_arms_total(ref dbconnection con,int s_id)

@@ -320,11 +320,11 @@ namespace brabefen
 					caption2 = con.setReaderString(ref reader, 11);
 					caption3 = con.setReaderString(ref reader, 12);
 		
-					// The reader is only closed on the found path; on no match it is left open.
 					reader.Close();
 					return true;
 				}
 				
+				reader.Close();
 				return false;
 			}
 			catch (Exception e)
@@ -450,7 +450,8 @@ namespace brabefen
 			}
 			catch (Exception e)
 			{
-				reader.Close();
+				if (reader != null)
+					reader.Close();
 				throw e;
 			}
 

@@ -70,9 +70,8 @@ namespace brabefen
 		public static bool startupConfig()
 
 			{
-			// Opening with write access under HKLM needs administrator rights; root is not used
-			// afterwards.
-			RegistryKey root = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DorvoRio",true);
+			// Opened read-only, as any user may; root is not used afterwards.
+			RegistryKey root = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DorvoRio");
 			RegistryKey istRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DorvoRio\\InstallDir");
 			// A missing key or value here throws out of startupConfig, because only the upgrade
 			// and disttype reads are guarded.
@@ -91,9 +90,9 @@ namespace brabefen
 				if (upgrade=="Y"){
 					is_upgrade= true;
 					try {
-						// Only the presence of "converted" is tested; if it exists, is_converted
-						// keeps its default of false.
+						// Only the presence of "converted" is tested.
 						upgrKey.GetValue("converted").ToString();
+						is_converted=true;
 					}
 						catch {
 						is_converted=false;}

@@ -25,8 +25,8 @@ namespace brabefen
 		}
 
 		/// <summary>
-		/// Returns false when no row matches. The reader is closed in finally, which assumes
-		/// execute_reader returned one.
+		/// Returns false when no row matches. The reader is closed in finally when execute_reader
+		/// returned one.
 		/// </summary>
 		public bool loadExpense(int exp_id)
 		{
@@ -62,7 +62,8 @@ namespace brabefen
 			}
 			finally
 			{
-				reader.Close();
+				if (reader != null)
+					reader.Close();
 			}
 
 			return(rv);
@@ -113,10 +114,8 @@ namespace brabefen
 			try
 			{
 				bool rv = con.execute_non_qry();
-				// Reads the new key only in mode 0. If mode 0 ran the update branch because
-				// expense_id was already set, this overwrites expense_id with the connection's
-				// last identity value.
-				if (call_mode == 0)
+				// Reads the new key only when the insert branch ran.
+				if (call_mode == 0 && expense_id < 0)
 				{
 					q = "SELECT @@IDENTITY as eid";
 					con.set_non_qry(q);

@@ -60,9 +60,9 @@ namespace brabefen
 			}
 			finally 
 			{
-				// If execute_reader throws, reader is still null here and Close throws a
-				// NullReferenceException that replaces the original error.
-				reader.Close();
+				// If execute_reader throws, reader is still null here.
+				if (reader != null)
+					reader.Close();
 			}
 			return true;
 		}

@@ -70,7 +70,7 @@ namespace brabefen
 		public static string DateToMysqlDate(DateTime dt)
 		{
 			int year = dt.Year;
-			year += (year < 2000) ? 2000 : 0;
+			year += (year < 100) ? 2000 : 0;
 			int month = dt.Month;
 			int day = dt.Day;
 			

@@ -45,7 +45,7 @@ namespace brabefen
 			}
 			catch(Exception e)
 			{
-				if(!dr.IsClosed)
+				if(dr != null && !dr.IsClosed)
 					dr.Close();
 				dbcon.close_db();
 				throw e;

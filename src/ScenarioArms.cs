@@ -75,8 +75,8 @@ namespace brabefen
  					total_arm_weight = dbcon.setReaderDouble(ref dr, 3);
  					total_arm_arm = dbcon.setReaderDouble(ref dr, 4);
 					total_arm_moment = dbcon.setReaderDouble(ref dr, 5);
-					dr.Close();
 				}
+				dr.Close();
 			}
 			catch(Exception e)
 			{

@@ -60,7 +60,8 @@ namespace brabefen
 			}
 			finally
 			{
-				dr.Close();
+				if(dr != null)
+					dr.Close();
 			}
 			return true;
 		}
@@ -70,13 +71,14 @@ namespace brabefen
 			// storeVendor() updates the vendor record identified by vendor_id,
 			// usually one created with newVendor()
 
-			string s = "UPDATE vendors SET vendor_name = ?, vendor_addr1 = ?, " + 
+			string s = "UPDATE vendors SET vendor_name = ?, vendor_addr1 = ?, vendor_addr2 = ?, " + 
 				" vendor_city = ?,  vendor_state = ?, vendor_zip=?, vendor_url = ?, " +
 				"vendor_country=? WHERE vendor_id = ?";
 
 			con.set_non_qry(s);
 			con.add_param("@vendor_name", OleDbType.VarChar, 50, vendor_name);
 			con.add_param("@vendor_addr1", OleDbType.VarChar, 50, vendor_addr1);
+			con.add_param("@vendor_addr2", OleDbType.VarChar, 50, vendor_addr2);
 			con.add_param("@vendor_city", OleDbType.VarChar, 50, vendor_city);
 			con.add_param("@vendor_state", OleDbType.VarChar, 50, vendor_state);
 			con.add_param("@vendor_zip", OleDbType.VarChar, 20, vendor_zip);
@@ -140,7 +142,8 @@ namespace brabefen
 			}
 			finally
 			{
-				dr.Close();
+				if(dr != null)
+					dr.Close();
 			}
 			return true;
 		}

@@ -102,6 +102,7 @@ namespace brabefen
 			catch (Exception e)
 			{
 				con.Close();
+				connected = false;
 				cmd.Parameters.Clear();
 				throw e;
 			}
@@ -120,6 +121,7 @@ namespace brabefen
 			catch (Exception e)
 			{
 				con.Close();
+				connected = false;
 				throw e;
 			}
 		}
@@ -134,6 +136,7 @@ namespace brabefen
 			catch (Exception e)
 			{
 				con.Close();
+				connected = false;
 				cmd.Parameters.Clear();
 				throw e;
 			}
@@ -167,7 +170,7 @@ namespace brabefen
 		{
 			if (connected == true)
 			{
-				cmd.Connection.Close();
+				con.Close();
 				connected = false;
 			}
 

@@ -99,6 +99,13 @@ namespace brabefen.Tests
 			tank.arm = 80;
 			tank.calcFuel(fuel.getFactor(avgas));
 			Assert.Equal(120, tank.weight);
+			// a tank ahead of the datum weighs the same
+			Arm header = new Arm(db, s.getScenarioId());
+			header.fuel_units = 5;
+			header.arm = -10;
+			header.calcFuel(fuel.getFactor(avgas));
+			Assert.Equal(30, header.weight);
+			Assert.Equal(-300, header.moment);
 			tank.storeArm(0);
 			Arm pilot = new Arm(db, s.getScenarioId());
 			pilot.arm_desc = "Pilot";
@@ -134,6 +141,10 @@ namespace brabefen.Tests
 			Reminder loaded = new Reminder(db, kit.plane_number_id);
 			loaded.load(Convert.ToInt32(TestDb.Scalar("SELECT reminder_id FROM reminders")));
 			Assert.Equal("Annual", loaded.reminder_note);
+			// with the database closed, its own error reaches the caller
+			db.close_db();
+			Assert.Throws<InvalidOperationException>(() => loaded.load(loaded.reminder_id));
+			db.connect();
 			loaded.reminder_date = DateTime.Today.AddDays(6);
 			loaded.store();
 			Assert.Equal(0, DisplayReminder.countReminders());

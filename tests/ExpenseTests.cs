@@ -65,6 +65,10 @@ namespace brabefen.Tests
 			Expenses a = expense(db, kit, DateTime.Today, 1, -1, 0);
 			Expenses b = expense(db, kit, DateTime.Today, 1, 0, 0);
 			Assert.Equal(a.expense_id + 1, b.expense_id);
+			// stored again in mode 0, the expense keeps its own id
+			int first = a.expense_id;
+			a.storeExpense(0);
+			Assert.Equal(first, a.expense_id);
 			Assert.Equal(2L, TestDb.Scalar("SELECT COUNT(*) FROM expenses WHERE vendor_id IS NULL"));
 			Expenses loaded = new Expenses(db);
 			loaded.loadExpense(b.expense_id);

@@ -38,6 +38,24 @@ namespace brabefen.Tests
 			Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM projects"));
 		}
 
+		/// <summary>
+		/// A statement that fails closes the shared connection; connect opens it again, as the
+		/// kit form does after a failed save.
+		/// </summary>
+		[Fact]
+		public void FailedStatementLeavesTheConnectionToBeOpenedAgain()
+		{
+			dbconnection db = TestDb.Open();
+			foreach (Func<bool> run in new Func<bool>[] { db.execute_non_qry, db.execute_transaction, () => db.execute_reader() != null })
+			{
+				db.set_non_qry("UPDATE projects SET no_such_column = 1");
+				Assert.ThrowsAny<System.Data.Common.DbException>(() => run());
+				Assert.True(db.connect());
+				TestDb.Kit(db, "N1");
+			}
+			Assert.Equal(3L, TestDb.Scalar("SELECT COUNT(*) FROM projects"));
+		}
+
 		[Fact]
 		public void VendorsWithContactsAndItems()
 		{
@@ -46,6 +64,7 @@ namespace brabefen.Tests
 			Vendor v = new Vendor(db);
 			v.newVendor(kit.plane_number_id);
 			v.vendor_name = "Aircraft Spruce";
+			v.vendor_addr2 = "Suite 4";
 			v.vendor_city = "Corona";
 			v.storeVendor();
 			Vendor second = new Vendor(db);
@@ -58,6 +77,7 @@ namespace brabefen.Tests
 			loaded.setVendorID(v.getVendorID());
 			loaded.loadVendor();
 			Assert.Equal("Aircraft Spruce", loaded.vendor_name);
+			Assert.Equal("Suite 4", loaded.vendor_addr2);
 			Assert.Equal("Corona", loaded.vendor_city);
 			Assert.Equal(kit.plane_number_id, loaded.plane_number_id);
 

@@ -49,7 +49,10 @@ namespace brabefen.Tests
 				Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\" + v[0]).SetValue(v[1], v[2]);
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\DistribType");
 			if (upgrade)
+			{
 				Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\Upgrade").SetValue("upgrade", "Y");
+				Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\Upgrade").SetValue("converted", "Y");
+			}
 			else
 				Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\DorvoRio\Upgrade", false);
 		}
@@ -75,6 +78,7 @@ namespace brabefen.Tests
 			Assert.Equal("/home/kit/second.mdb", ConfigInfo.getDB());
 			Assert.Equal("/home/kit/photos/", ConfigInfo.getPhotoPath());
 			Assert.True(ConfigInfo.is_upgrade);
+			Assert.True(ConfigInfo.is_converted);
 			ConfigInfo.is_upgrade = false;
 		}
 

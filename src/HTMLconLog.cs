@@ -76,6 +76,7 @@ namespace brabefen
 				// the next starts at 4.
 				count ++;
 			}
+			reader.Close();
 			this.dump_footer(ref writer);
 			writer.Close();
 		}
@@ -86,7 +87,9 @@ namespace brabefen
 			fs.WriteLine("<html><head><title>");
 			DateTime dt = DateTime.Now;
 			fs.WriteLine("Construction log for plane "+projInfo.kit_serial_number+" - generated on "+dt.ToShortDateString()+" by BrabeFen");
-			fs.WriteLine("</title></head>");
+			fs.WriteLine("</title>");
+			fs.WriteLine("<script type=\"text/javascript\">function show_large(image_name) { window.open(\"images/large/\" + image_name, \"large\", \"width=680,height=440,resizable=yes\"); return false; }</script>");
+			fs.WriteLine("</head>");
 			fs.WriteLine("<body bgcolor=\"white\"><center>\n");
 			// No space is written between "plane" and the serial number.
 			fs.WriteLine("<b>Construction log for plane" +projInfo.kit_serial_number+"</b><br>");
@@ -138,8 +141,7 @@ namespace brabefen
 					fs_large.Close();
 	
 	
-					// show_large is expected to be defined by the page template; the header
-					// written by dump_header does not define it.
+					// show_large is defined by the page template, or by dump_header.
 					string jsImage = "onClick=\"return show_large('"+image_name+"');\"";
 					content = "<a href=# "+jsImage+" ><img src=images/"+image_name+" border=0></a><br>";
 				} catch (Exception e ){
@@ -199,9 +201,12 @@ namespace brabefen
 					} else if (mc[0].Value == "{{options_dropdown}}"){
 						this.options_dropdown(ref writer) ;
 					} else {
-						string val = project_field(ref writer,mc[0].Value);
-						// Every marker on the line is replaced with the value of the first one.
-						fullline = lineregex.Replace(fullline,val);
+						// Every marker on the line is replaced with its own value.
+						foreach (Match m in mc)
+						{
+							string val = project_field(ref writer,m.Value);
+							fullline = fullline.Replace(m.Value,val);
+						}
 						writer.WriteLine(fullline);
 					}
 				}

@@ -11,8 +11,8 @@ namespace brabefen
 		{
 		}
 		/// <summary>
-		/// Shrinks to fit inside max_w by max_h keeping the aspect ratio and never enlarges; only
-		/// the longer side is checked against its own limit.
+		/// Shrinks to fit inside max_w by max_h keeping the aspect ratio and never enlarges; the
+		/// side furthest over its limit is brought to it.
 		/// </summary>
 		public static System.Drawing.Bitmap imageResize(MemoryStream ms, int max_w, int max_h ) 
 		{
@@ -24,7 +24,7 @@ namespace brabefen
 			int newH = ib.Height;
 			if (ib.Width > max_w || ib.Height > max_h) 
 			{
-				if (ib.Width > ib.Height) 
+				if (ib.Width * max_h > ib.Height * max_w) 
 				{
 					newW = max_w;
 					// Integer arithmetic truncates, for example 1000x600 into 128 wide gives
@@ -38,6 +38,7 @@ namespace brabefen
 				}
 			}
 			System.Drawing.Bitmap newBitmap= new System.Drawing.Bitmap( ib,newW,newH );
+			ib.Dispose();
 			return newBitmap;
 		}
 		public static System.Drawing.Bitmap imageResize_Report(MemoryStream ms, int max_w, int max_h ) 
@@ -50,7 +51,7 @@ namespace brabefen
 			int newH = ib.Height;
 			if (ib.Width > max_w || ib.Height > max_h) 
 			{
-				if (ib.Width > ib.Height) 
+				if (ib.Width * max_h > ib.Height * max_w) 
 				{
 					newW = max_w;
 					newH = ib.Height *max_w / ib.Width;				
@@ -62,15 +63,17 @@ namespace brabefen
 				}
 			}
 			System.Drawing.Bitmap newBitmap= new System.Drawing.Bitmap( ib,newW,newH );
+			ib.Dispose();
 
 			// Always returns a fixed 236x178 canvas filled with red, with the scaled image drawn
-			// into the rectangle given below.
+			// at its top left.
 			System.Drawing.Bitmap newBitmap31 = new System.Drawing.Bitmap(236,178);
 			System.Drawing.Graphics a = System.Drawing.Graphics.FromImage(newBitmap31);
 			a.Clear(System.Drawing.Color.Red);
 			System.Drawing.Bitmap b = newBitmap;
-			a.DrawImage (b,new System.Drawing.Rectangle(0,10,10,236)
+			a.DrawImage (b,new System.Drawing.Rectangle(0,0,b.Width,b.Height)
 				,0,0,b.Width,b.Height,System.Drawing.GraphicsUnit.Pixel);
+			b.Dispose();
 			newBitmap = newBitmap31;
 								
 			a.Dispose();
@@ -125,6 +128,7 @@ namespace brabefen
 				new System.Drawing.Rectangle(lLeft,lTop,(int)(iWidth ),iHeight),System.Drawing.GraphicsUnit.Pixel);
 
 			g.Dispose();
+			ib.Dispose();
 			return newBitmap31;
 		}
 	}

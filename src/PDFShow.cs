@@ -13,6 +13,7 @@ namespace brabefen
 		{
 			RegistryKey key = Registry.ClassesRoot.OpenSubKey(@"AcroExch.Document\shell\Open\command");
             string fullCommand = key.GetValue("").ToString();
+            key.Close();
             int pos = fullCommand.LastIndexOf("%")-4;
             string acroPath = fullCommand.Substring(1, pos);
             acroPath = acroPath.Replace("\"", "");
@@ -47,7 +48,10 @@ namespace brabefen
 				plog.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
 				plog.Start();
 			}
-			catch (Exception){}
+			catch (Exception e)
+			{
+				MessageBox.Show("Unable to open " + doc_file + ": " + e.Message, "Application Error", MessageBoxButtons.OK);
+			}
 		}
 	}
 }

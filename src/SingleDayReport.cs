@@ -64,17 +64,20 @@ namespace brabefen
 					if(mc.Count > 0)
 					{
 						// there is a match in the line
-						// look this name up in the project info fields
-						string s = project_field(mc[0].Value);
-						if(s != String.Empty)
+						// look each name up in the project info fields
+						foreach(Match m in mc)
 						{
-							strLine = strRegEx.Replace(strLine, s);
-						}
-						else
-						{
-							s = worklog_fld(mc[0].Value);
+							string s = project_field(m.Value);
 							if(s != String.Empty)
-								strLine = strRegEx.Replace(strLine, s);
+							{
+								strLine = strLine.Replace(m.Value, s);
+							}
+							else
+							{
+								s = worklog_fld(m.Value);
+								if(s != String.Empty)
+									strLine = strLine.Replace(m.Value, s);
+							}
 						}
 						sw.WriteLine(strLine);
 					}
@@ -84,8 +87,11 @@ namespace brabefen
 					}
 				}
 			}
-			catch(Exception)
+			catch(Exception e)
 			{
+				sr.Close();
+				sw.Close();
+				throw e;
 			}
 			sr.Close();
 			sw.Close();
@@ -123,7 +129,7 @@ namespace brabefen
 					ms = new System.IO.MemoryStream(bData);
 					Bitmap bmp = ImageTools.imageResize(ms, 320, 200);
 					Stream OutStream = File.Open(outDir + "\\photos\\" + fileName, 
-						FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+						FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
 					bmp.Save(OutStream, ImageFormat.Jpeg);
 					bmp.Dispose();
 					OutStream.Close();

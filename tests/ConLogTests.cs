@@ -138,6 +138,56 @@ namespace brabefen.Tests
 				Assert.True(File.Exists(dir + "/images/" + img), img);
 		}
 
+		/// <summary>
+		/// Templates of a home folder of the test's own, with several markers on a line and a
+		/// value holding a dollar sign.
+		/// </summary>
+		[Fact]
+		public void TemplateLinesWithSeveralMarkersGetEachValue()
+		{
+			useHome();
+			string home = Path.Combine(Path.GetTempPath(), "kit-test-home-" + Guid.NewGuid().ToString("N")) + "/";
+			Directory.CreateDirectory(home);
+			File.WriteAllText(home + "conheader.html", "<p>{{owner_city}}, {{owner_state}}</p>\n");
+			File.WriteAllText(home + "rptoneday.html", "<p>{{owner_city}}, {{owner_state}}: {{comments}}</p>\n{{photo_1}}\n");
+			ConfigInfo.setHome(home);
+			dbconnection db = TestDb.Open();
+			ProjectInfo kit = kitWithCategory(db);
+			kit.owner_city = "Oshkosh";
+			kit.owner_state = "WI";
+			kit.storePlane();
+			ConLogEntry log = entry(db, kit, new DateTime(2026, 12, 1), 3.5);
+			log.comments = "Rivets at $0.50 each";
+			PictureBox p1 = box(Color.Blue), none = box(Color.Empty);
+			log.storeRecord(1, ref p1, ref none, ref none, ref none, ref none, ref none);
+
+			new HtmlConLog(ref db, ConfigInfo.HTML_RPT_DIR, kit.plane_number_id).report2();
+			Assert.Contains("<p>Oshkosh, WI</p>", File.ReadAllText(ConfigInfo.HTML_RPT_DIR.Replace('\\', '/') + "/detail.html"));
+			new SingleDayReport(ref db, ref kit).dumpReport(log.work_log_id);
+			Assert.Contains("<p>Oshkosh, WI: Rivets at $0.50 each</p>", File.ReadAllText("/Quavifen Internet Files/single.html"));
+
+			// a photo that cannot be read stops the report with its error
+			TestDb.Scalar("UPDATE work_logs SET photo_1 = X'00'");
+			Assert.ThrowsAny<ArgumentException>(() => new SingleDayReport(ref db, ref kit).dumpReport(log.work_log_id));
+		}
+
+		[Fact]
+		public void PhotosAreShrunkToFitTheirBoxes()
+		{
+			MemoryStream tall = new MemoryStream();
+			new Bitmap(300, 310).Save(tall, System.Drawing.Imaging.ImageFormat.Png);
+			Assert.Equal(new Size(264, 272), ImageTools.imageResize(tall, 264, 400).Size);
+
+			Bitmap blue = new Bitmap(472, 356);
+			using (Graphics g = Graphics.FromImage(blue))
+				g.Clear(Color.Blue);
+			MemoryStream photo = new MemoryStream();
+			blue.Save(photo, System.Drawing.Imaging.ImageFormat.Png);
+			Bitmap report = ImageTools.imageResize_Report(photo, 236, 178);
+			Assert.Equal(new Size(236, 178), report.Size);
+			Assert.Equal(Color.Blue.ToArgb(), report.GetPixel(200, 150).ToArgb());
+		}
+
 		[Fact]
 		public void DayReportIsWrittenFromItsTemplate()
 		{

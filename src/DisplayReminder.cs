@@ -74,6 +74,7 @@ namespace brabefen
 					rem.reminder_note = dbcon.setReaderString(ref reader, 2);
 					arrRem.Add(rem);
 				}
+				reader.Close();
 				return arrRem;
 			}
 			catch (Exception e)

@@ -111,6 +111,7 @@ namespace brabefen
 					string s = "The conversion process could not finish: " + e.Message;
 					MessageBox.Show(s , "Unable to Convert",
 							MessageBoxButtons.OK, MessageBoxIcon.Error);
+					new dbconnection().connect();  // reconnect the database
 				}
 			}
 			return true;
@@ -133,7 +134,9 @@ namespace brabefen
 			Process proc = new Process();
 			proc.StartInfo.CreateNoWindow = true;
 			proc.StartInfo.FileName = ConfigInfo.installDir  + "klconvert.exe";
-			proc.StartInfo.Arguments = OldQuavifenPath;
+			// quoted, as the folder name may hold spaces; the trailing backslash is doubled so
+			// that it does not escape the closing quote
+			proc.StartInfo.Arguments = "\"" + OldQuavifenPath + "\\\"";
 			proc.StartInfo.WorkingDirectory = ConfigInfo.installDir;
 			proc.Start();
 			proc.WaitForExit();

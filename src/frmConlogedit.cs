@@ -1178,8 +1178,8 @@ namespace brabefen
             {
                 // Databases without the report columns get them on first view. The steps are: add
                 // three OLE object columns, copy each original photo into them, then re-read the
-                // row so dt holds the new columns. Any error in this block is swallowed and the
-                // method carries on with whatever dt holds.
+                // row so dt holds the new columns. An error in this block goes to the caller, as
+                // Save would otherwise store the empty boxes over the photos.
                 if (!dt.Columns.Contains("photo_1Report"))
                 {
 
@@ -1232,6 +1232,7 @@ namespace brabefen
             }
             catch
             {
+                throw;
             }
 
             if (dt.Rows.Count > 0)
@@ -1398,6 +1399,7 @@ namespace brabefen
                         theImage = Image.FromFile(fileName);
                         mem = new MemoryStream();
                         theImage.Save(mem, ImageFormat.Jpeg);
+                        theImage.Dispose();
                         // 264x198 keeps a 4:3 ratio, the same as 700x525 for the web copy.
                         picbox1.Image = ImageTools.imageResize(mem, 264, 198);
                         picbox1Web.Image = ImageTools.imageResize(mem, 700, 525);
@@ -1407,6 +1409,7 @@ namespace brabefen
                         theImage = Image.FromFile(fileName);
                         mem = new MemoryStream();
                         theImage.Save(mem, ImageFormat.Jpeg);
+                        theImage.Dispose();
                         picbox2.Image = ImageTools.imageResize(mem, 264, 198);
                         picbox2Web.Image = ImageTools.imageResize(mem, 700, 525);
                         picbox2Report.Image = ImageTools.imageResize_Reports(mem, 472 / 2, 356 / 2);
@@ -1415,6 +1418,7 @@ namespace brabefen
                         theImage = Image.FromFile(fileName);
                         mem = new MemoryStream();
                         theImage.Save(mem, ImageFormat.Jpeg);
+                        theImage.Dispose();
                         picbox3.Image = ImageTools.imageResize(mem, 264, 198);
                         picbox3Web.Image = ImageTools.imageResize(mem, 700, 525);
                         picbox3Report.Image = ImageTools.imageResize_Reports(mem, 472 / 2, 356 / 2);

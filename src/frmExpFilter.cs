@@ -647,10 +647,11 @@ namespace brabefen
 		/// Builds exp_filter as a chain of " and (...)" clauses for the caller to append to its own
 		/// WHERE text. Each clause is added only when its input is filled in or selected, so an
 		/// empty dialog leaves exp_filter unchanged. The field is never reset here, so clauses from
-		/// a second OK click pile onto the first.
+		/// a second OK click pile onto the first; an input error takes back the clauses of its click.
 		/// </summary>
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
+			string filter_before = exp_filter;
 			try
 			{
 				
@@ -725,6 +726,7 @@ namespace brabefen
 			}
 			catch(Exception er)
 			{
+				exp_filter = filter_before;
 				MessageBox.Show(er.Message, "Input Error", MessageBoxButtons.OK);
 				return;
 			}			

@@ -366,14 +366,12 @@ namespace brabefen
 	
 			//open database...if it doesnt exist prompt user to open an existing database
 			dbconnection con1 = new dbconnection(ConfigInfo.getDB());
-			// When the stored database cannot be opened, the open dialog runs on a separate
-			// frmParent instance. The chosen path reaches this form only through ConfigInfo, which
-			// is why the title below reads getDB again.
+			// When the stored database cannot be opened, the open dialog runs from this form. The
+			// chosen path is stored in ConfigInfo, which is why the title below reads getDB again.
 			bool rt1 = con1.connect();
 			if (!rt1)		//database doesnt exist, prompt user to open an existing database
 			{ 
-				frmParent fmm = new frmParent();
-				fmm.openDb(sender, e);
+				openDb(sender, e);
 			}
 
 			this.Text = ConfigInfo.AppName + " - " + ConfigInfo.getDB();
@@ -567,11 +565,10 @@ namespace brabefen
 
 		private void menuItem10_Click(object sender, System.EventArgs e)
 		{
-			// A new kit form is built on every click, but it is shown only when the static
-			// isShowing flag is false.
-			f_kitmain = new frmKitInfo();
+			// A new kit form is built and shown only when the static isShowing flag is false.
 			if (!frmKitInfo.isShowing)
 			{
+				f_kitmain = new frmKitInfo();
 				f_kitmain.MdiParent = this;
 				f_kitmain.Show();
 			}
@@ -756,11 +753,18 @@ namespace brabefen
 				}
 
 				// The connection is closed before the file is copied, and connect runs afterwards
-				// even when no folder was picked.
+				// even when no folder was picked or the copy failed.
 				con1.close_db();
 
 				//Copy the current database to the backup file
-				System.IO.File.Copy(ConfigInfo.getDB(), suggestion, true);  
+				try
+				{
+					System.IO.File.Copy(ConfigInfo.getDB(), suggestion, true);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show("Unable to back up the database: " + ex.Message, "Backup Database", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 			
 			con1.connect();

@@ -121,6 +121,43 @@ namespace brabefen.Tests
 		}
 
 		/// <summary>
+		/// Aircraft Summary clicked while the kit form shows, in the program started by its Main;
+		/// the form Open Database then refreshes is the one on the screen.
+		/// </summary>
+		[Fact]
+		public void AircraftSummaryWhileTheKitFormShowsKeepsThatForm()
+		{
+			TestDb.Open().close_db();
+			installKeys(false);
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\CurrentDB").SetValue("path", ConfigInfo.getDB());
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			object shown = null, after = null;
+			System.Windows.Forms.Timer click = new System.Windows.Forms.Timer();
+			click.Interval = 200;
+			click.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+				{
+					if (f.Modal)
+						f.Close();
+					else if (f is frmParent && frmKitInfo.isShowing && shown == null)
+					{
+						FieldInfo kitForm = typeof(frmParent).GetField("f_kitmain", flags);
+						shown = kitForm.GetValue(f);
+						typeof(frmParent).GetMethod("menuItem10_Click", flags).Invoke(f, new object[] { null, EventArgs.Empty });
+						after = kitForm.GetValue(f);
+						f.Close();
+					}
+				}
+			};
+			click.Start();
+			typeof(frmParent).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+			click.Stop();
+			Assert.NotNull(shown);
+			Assert.Same(shown, after);
+		}
+
+		/// <summary>
 		/// Runs the program's Main as the start does, with the upgrade flagged: the dialogs it shows
 		/// are answered by closing them, and the upgrade ends the program from the main window's Load.
 		/// </summary>

@@ -102,8 +102,12 @@ namespace brabefen.Upgrade
 					sqlString = "UPDATE work_logs SET work_logs.photo_1Report = [work_logs]![photo_1], work_logs.photo_2Report = [work_logs]![photo_2], work_logs.photo_3Report = [work_logs]![photo_3]";
 					OleDBHelper.ExecuteNonQuery(ConnectionString.ToString(), CommandType.Text, sqlString);
 				}
-				catch
-				{}
+				catch (Exception e)
+				{
+					// The setting stays "Y", so the next start tries the upgrade again.
+					MessageBox.Show(null, "Your database could not be updated: " + e.Message, "KitLog Pro Update");
+					return;
+				}
 
 				//UPDATE CURRENT WORKLOGS TO HAVE FLAG
 				try

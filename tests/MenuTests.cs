@@ -121,8 +121,31 @@ namespace brabefen.Tests
 		}
 
 		/// <summary>
-		/// Aircraft Summary clicked while the kit form shows, in the program started by its Main;
-		/// the form Open Database then refreshes is the one on the screen.
+		/// Runs the program's Main as the start does: the dialogs it shows are answered by closing
+		/// them, and each other open form is handed to act.
+		/// </summary>
+		private static void runMain(Action<Form> act)
+		{
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+			answer.Interval = 200;
+			answer.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+				{
+					if (f.Modal)
+						f.Close();
+					else
+						act(f);
+				}
+			};
+			answer.Start();
+			typeof(frmParent).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+			answer.Stop();
+		}
+
+		/// <summary>
+		/// Aircraft Summary clicked while the kit form shows; the form Open Database then refreshes
+		/// is the one on the screen.
 		/// </summary>
 		[Fact]
 		public void AircraftSummaryWhileTheKitFormShowsKeepsThatForm()
@@ -132,34 +155,23 @@ namespace brabefen.Tests
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\CurrentDB").SetValue("path", ConfigInfo.getDB());
 			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
 			object shown = null, after = null;
-			System.Windows.Forms.Timer click = new System.Windows.Forms.Timer();
-			click.Interval = 200;
-			click.Tick += delegate
+			runMain(delegate(Form f)
 			{
-				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+				if (f is frmParent && frmKitInfo.isShowing && shown == null)
 				{
-					if (f.Modal)
-						f.Close();
-					else if (f is frmParent && frmKitInfo.isShowing && shown == null)
-					{
-						FieldInfo kitForm = typeof(frmParent).GetField("f_kitmain", flags);
-						shown = kitForm.GetValue(f);
-						typeof(frmParent).GetMethod("menuItem10_Click", flags).Invoke(f, new object[] { null, EventArgs.Empty });
-						after = kitForm.GetValue(f);
-						f.Close();
-					}
+					FieldInfo kitForm = typeof(frmParent).GetField("f_kitmain", flags);
+					shown = kitForm.GetValue(f);
+					typeof(frmParent).GetMethod("menuItem10_Click", flags).Invoke(f, new object[] { null, EventArgs.Empty });
+					after = kitForm.GetValue(f);
+					f.Close();
 				}
-			};
-			click.Start();
-			typeof(frmParent).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-			click.Stop();
+			});
 			Assert.NotNull(shown);
 			Assert.Same(shown, after);
 		}
 
 		/// <summary>
-		/// Runs the program's Main as the start does, with the upgrade flagged: the dialogs it shows
-		/// are answered by closing them, and the upgrade ends the program from the main window's Load.
+		/// With the upgrade flagged, the upgrade ends the program from the main window's Load.
 		/// </summary>
 		[Fact]
 		public void FlaggedUpgradeRunsAndEndsTheProgramFromItsStart()
@@ -171,18 +183,7 @@ namespace brabefen.Tests
 			installKeys(false);
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\CurrentDB").SetValue("path", ConfigInfo.getDB());
 			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DorvoRio\Upgrade").SetValue("upgradedb", "Y");
-
-			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
-			answer.Interval = 200;
-			answer.Tick += delegate
-			{
-				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
-					if (f.Modal)
-						f.Close();
-			};
-			answer.Start();
-			typeof(frmParent).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-			answer.Stop();
+			runMain(delegate(Form f) { });
 			Assert.Equal("N", Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DorvoRio\Upgrade").GetValue("upgradedb"));
 			Assert.Equal(1L, TestDb.Scalar("SELECT COUNT(*) FROM projects WHERE isUpdated = 1"));
 			Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\DorvoRio\Upgrade");

@@ -398,6 +398,7 @@ namespace brabefen
 			catch (Exception e)
 			{
 				con.close_db();
+				v = -1;
 
 				string msg = "Unable to store image: " +e.Message;
 				MessageBox.Show(msg, "Application Error", MessageBoxButtons.OK);

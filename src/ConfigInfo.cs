@@ -70,7 +70,7 @@ namespace brabefen
 		public static bool startupConfig()
 
 			{
-			// Opened read-only, as any user may; root is not used afterwards.
+			// Opened read-only, as any user may; root is not read afterwards.
 			RegistryKey root = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DorvoRio");
 			RegistryKey istRegKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\DorvoRio\\InstallDir");
 			// A missing key or value here throws out of startupConfig, because only the upgrade
@@ -98,6 +98,7 @@ namespace brabefen
 						is_converted=false;}
 					
 				}
+				upgrKey.Close();
 			}
 				catch
 				{
@@ -107,9 +108,15 @@ namespace brabefen
 			setDB(dbRegKey.GetValue("path").ToString());
 			
 			setPhotoPath(ptRegKey.GetValue("path").ToString());
+			root.Close();
+			istRegKey.Close();
+			hmRegKey.Close();
+			dbRegKey.Close();
+			ptRegKey.Close();
 			try
 			{
 				setDistType(tpRegKey.GetValue("disttype").ToString());
+				tpRegKey.Close();
 			}
 			catch(Exception )
 			{

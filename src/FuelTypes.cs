@@ -34,11 +34,14 @@ namespace brabefen
 			catch (Exception e) 
 			{ 
 				this.dbcon.close_db();
+				throw e;
 			}
 		}
 		public double getFactor(int ftype)
 		{
 			double rc;
+			if (!fuel_types.ContainsKey(ftype))
+				throw new Exception("Unknown fuel type " + ftype);
 			rc = Convert.ToDouble(fuel_types[ftype]);
 			return rc;
 		}

@@ -142,15 +142,17 @@ namespace brabefen
 			int i;
 			for (i=0;i<updateList.Count;i++)
 			{
+				WebResponse res = null;
+				Stream wrFile = null;
 				try
 				{
 					UpdateEntry upd = (UpdateEntry) updateList[i];
 					WebRequest req = WebRequest.Create(upd.url);
-					WebResponse res = req.GetResponse();
+					res = req.GetResponse();
 					Stream stream = res.GetResponseStream();
 					string fileName = upd.getUpdateFileName();
 				
-					Stream wrFile = File.Create(updatePath + fileName);
+					wrFile = File.Create(updatePath + fileName);
 
 					bool finished = false;
 
@@ -182,6 +184,8 @@ namespace brabefen
 				}
 				catch (Exception e)
 				{
+					if (wrFile != null) wrFile.Close();
+					if (res != null) res.Close();
 					throw e;
 				}
 			}

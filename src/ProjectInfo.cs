@@ -35,7 +35,7 @@ namespace brabefen
         /// Gets all plane information given the registration number of the plane.
         /// </summary>
         /// <param name="kit_reg">Registration number of plane.</param>
-        /// <returns>Whether the operation succeeded</returns>
+        /// <returns>Whether the plane was found and loaded</returns>
         public bool LoadPlane(string kit_reg)
         {
 
@@ -47,10 +47,12 @@ namespace brabefen
             this.dcon.set_non_qry(query);
             this.dcon.add_param("@kit_reg_num", OleDbType.VarChar, kit_reg);
             OleDbDataReader reader = null;
+            bool loaded = false;
             try
             {
                 reader = this.dcon.execute_reader();
-                if (reader.Read())
+                loaded = reader.Read();
+                if (loaded)
                 {
                     this.kit_reg_num = dcon.setReaderString(ref reader, 0);
                     this.kit_manufacturer =  dcon.setReaderString(ref reader, 1);                    
@@ -81,7 +83,7 @@ namespace brabefen
                 throw e;
             }
 
-            return true;
+            return loaded;
         }
 
         public bool getPlane(int plane_number_id)
@@ -97,12 +99,14 @@ namespace brabefen
             this.dcon.add_param("@plane_number_id", OleDbType.VarChar, plane_number_id);
 
             OleDbDataReader reader = null;
+            bool loaded = false;
 
             try
             {
                 reader = this.dcon.execute_reader();
 
-                if (reader.Read())
+                loaded = reader.Read();
+                if (loaded)
                 {
 
                     this.kit_reg_num = dcon.setReaderString(ref reader, 0);
@@ -131,7 +135,7 @@ namespace brabefen
             {
                 throw e;
             }
-            return true;
+            return loaded;
         }
 
         /// <summary>

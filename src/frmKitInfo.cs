@@ -2476,14 +2476,14 @@ namespace brabefen
 			arm.fuel_units = MiscUtils.StringToDouble(txtFuelUnits.Text.Trim());
 			arm.weight = MiscUtils.StringToDouble(txtArmWeight.Text.Trim());
 			arm.arm = MiscUtils.StringToDouble(txtArm.Text.Trim());
-			if (arm.fuel_type_id > 0)
-			{
-				FuelTypes fuel = new FuelTypes(dbcon);
-				fuel.loadTypes();
-				arm.calcFuel(fuel.getFactor(arm.fuel_type_id));
-			}
 			try
 			{
+				if (arm.fuel_type_id > 0)
+				{
+					FuelTypes fuel = new FuelTypes(dbcon);
+					fuel.loadTypes();
+					arm.calcFuel(fuel.getFactor(arm.fuel_type_id));
+				}
 				arm.storeArm(armId > 0 ? 1 : 0);
 				updateTotals();
 			}

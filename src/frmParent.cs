@@ -793,7 +793,13 @@ namespace brabefen
 				// path so later getDB calls and the saved config use the new database.
 				con_curdb.close_db();
 				dbconnection con1 = new dbconnection(local_db);
-				con1.connect();
+				if (!con1.connect())
+				{
+					// the earlier database is opened again and stays the current one
+					MessageBox.Show("Unable to open the database " + local_db, "Application Error", MessageBoxButtons.OK);
+					new dbconnection(fn).connect();
+					return;
+				}
 				ConfigInfo.setDB(local_db);
 				//reopen the main kit form with new data
 				if (!frmKitInfo.isShowing)

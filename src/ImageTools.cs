@@ -17,9 +17,6 @@ namespace brabefen
 		public static System.Drawing.Bitmap imageResize(MemoryStream ms, int max_w, int max_h ) 
 		{
 			System.Drawing.Image ib = System.Drawing.Image.FromStream(ms);
-			int w = ib.Width;
-			int h = ib.Height;
-			int max = Math.Max(max_w,max_h);
 			int newW = ib.Width;
 			int newH = ib.Height;
 			if (ib.Width > max_w || ib.Height > max_h) 
@@ -44,9 +41,6 @@ namespace brabefen
 		public static System.Drawing.Bitmap imageResize_Report(MemoryStream ms, int max_w, int max_h ) 
 		{
 			System.Drawing.Image ib = System.Drawing.Image.FromStream(ms);
-			int w = ib.Width;
-			int h = ib.Height;
-			int max = Math.Max(max_w,max_h);
 			int newW = ib.Width;
 			int newH = ib.Height;
 			if (ib.Width > max_w || ib.Height > max_h) 
@@ -67,17 +61,14 @@ namespace brabefen
 
 			// Always returns a fixed 236x178 canvas filled with red, with the scaled image drawn
 			// at its top left.
-			System.Drawing.Bitmap newBitmap31 = new System.Drawing.Bitmap(236,178);
-			System.Drawing.Graphics a = System.Drawing.Graphics.FromImage(newBitmap31);
-			a.Clear(System.Drawing.Color.Red);
-			System.Drawing.Bitmap b = newBitmap;
-			a.DrawImage (b,new System.Drawing.Rectangle(0,0,b.Width,b.Height)
-				,0,0,b.Width,b.Height,System.Drawing.GraphicsUnit.Pixel);
-			b.Dispose();
-			newBitmap = newBitmap31;
-								
-			a.Dispose();
-			return newBitmap;
+			System.Drawing.Bitmap canvas = new System.Drawing.Bitmap(236,178);
+			System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(canvas);
+			g.Clear(System.Drawing.Color.Red);
+			g.DrawImage (newBitmap,new System.Drawing.Rectangle(0,0,newBitmap.Width,newBitmap.Height)
+				,0,0,newBitmap.Width,newBitmap.Height,System.Drawing.GraphicsUnit.Pixel);
+			newBitmap.Dispose();
+			g.Dispose();
+			return canvas;
 		}
 		/// <summary>
 		/// Fits the image inside Width by Height keeping the aspect ratio, centred on a white
@@ -91,45 +82,45 @@ namespace brabefen
 			int iHeight = ib.Height;
 			int lTop = 0;
 			int lLeft = 0;
-			int hWidth = 0;
-			int vHeight = 0;
+			int leftOffset = 0;
+			int topOffset = 0;
 			float ratio =0;
-			float stretch =0;
-			float increcement = 0;
+			float widthRatio =0;
+			float heightRatio = 0;
 
-			stretch = (float)Width/iWidth;
-			increcement = (float) Height/iHeight;
-			if(increcement < stretch)
+			widthRatio = (float)Width/iWidth;
+			heightRatio = (float) Height/iHeight;
+			if(heightRatio < widthRatio)
 			{
-				ratio = increcement;
+				ratio = heightRatio;
 				// Half of the unused width is the left offset, for example a 100x100 image in
 				// 200x100 has ratio 1 and offset 50.
-				hWidth = System.Convert.ToInt16((Width-(iWidth*ratio))/2);
+				leftOffset = System.Convert.ToInt16((Width-(iWidth*ratio))/2);
 			}
 			else
 			{
-				ratio = stretch;
-				vHeight = System.Convert.ToInt16((Height-(iHeight*ratio))/2);
+				ratio = widthRatio;
+				topOffset = System.Convert.ToInt16((Height-(iHeight*ratio))/2);
 			}
 			
 			int destWidth = (int)(iWidth * ratio);			 
 			int destHeight = (int)(iHeight * ratio);
 
-			System.Drawing.Bitmap newBitmap31 = new System.Drawing.Bitmap(Width,Height,System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+			System.Drawing.Bitmap canvas = new System.Drawing.Bitmap(Width,Height,System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 			// Copying the source resolution keeps the printed size consistent with the source; a
 			// source that records none (0 dpi, which SetResolution refuses) keeps the default.
 			if (ib.HorizontalResolution > 0 && ib.VerticalResolution > 0)
-				newBitmap31.SetResolution(ib.HorizontalResolution,ib.VerticalResolution);
+				canvas.SetResolution(ib.HorizontalResolution,ib.VerticalResolution);
 
-			System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(newBitmap31);
+			System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(canvas);
 			g.Clear(System.Drawing.Color.White);
 			g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic ;
-			g.DrawImage (ib,new System.Drawing.Rectangle((int)(hWidth),(vHeight),destWidth,destHeight),
-				new System.Drawing.Rectangle(lLeft,lTop,(int)(iWidth ),iHeight),System.Drawing.GraphicsUnit.Pixel);
+			g.DrawImage (ib,new System.Drawing.Rectangle(leftOffset,topOffset,destWidth,destHeight),
+				new System.Drawing.Rectangle(lLeft,lTop,iWidth,iHeight),System.Drawing.GraphicsUnit.Pixel);
 
 			g.Dispose();
 			ib.Dispose();
-			return newBitmap31;
+			return canvas;
 		}
 	}
 }

@@ -79,25 +79,25 @@ namespace brabefen.BLL
                 OleDbDataReader drProject = OLEDBHelper.OleDBHelper.ExecuteReader(ConnectionString.ToString(), CommandType.Text, sqlString.ToString(), IdParameter("@P1", projectid));
                 while (drProject.Read())
                 {
-                    sm.addProject(projectid.ToString());
-                    sm.ProjectValue(projectid.ToString(), "country", drProject["country"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "ownername", drProject["owner_name"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "owneraddress", drProject["owner_address"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "ownercity", drProject["owner_city"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "ownerstate", drProject["owner_state"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "ownerzip", drProject["owner_zip"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "kitmanufacturer", drProject["kit_manufacturer"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "kitmodel", drProject["kit_model"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "kitserialnumber", drProject["kit_serial_number"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "enginetype", drProject["engine_type"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "enginemodel", drProject["engine_model"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "horsepower", drProject["horse_power"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "engineserialnumber", drProject["engine_serial_number"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "propmanufacturer", drProject["prop_manufacturer"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "propmodelnumber", drProject["prop_model_number"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "propserialnumber", drProject["prop_serial_number"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "proptype", drProject["prop_type"].ToString());
-                    sm.ProjectValue(projectid.ToString(), "kitregistrationnumber", drProject["kit_reg_num"].ToString());
+                    sm.addProject(projectid);
+                    sm.ProjectValue(projectid, "country", drProject["country"].ToString());
+                    sm.ProjectValue(projectid, "ownername", drProject["owner_name"].ToString());
+                    sm.ProjectValue(projectid, "owneraddress", drProject["owner_address"].ToString());
+                    sm.ProjectValue(projectid, "ownercity", drProject["owner_city"].ToString());
+                    sm.ProjectValue(projectid, "ownerstate", drProject["owner_state"].ToString());
+                    sm.ProjectValue(projectid, "ownerzip", drProject["owner_zip"].ToString());
+                    sm.ProjectValue(projectid, "kitmanufacturer", drProject["kit_manufacturer"].ToString());
+                    sm.ProjectValue(projectid, "kitmodel", drProject["kit_model"].ToString());
+                    sm.ProjectValue(projectid, "kitserialnumber", drProject["kit_serial_number"].ToString());
+                    sm.ProjectValue(projectid, "enginetype", drProject["engine_type"].ToString());
+                    sm.ProjectValue(projectid, "enginemodel", drProject["engine_model"].ToString());
+                    sm.ProjectValue(projectid, "horsepower", drProject["horse_power"].ToString());
+                    sm.ProjectValue(projectid, "engineserialnumber", drProject["engine_serial_number"].ToString());
+                    sm.ProjectValue(projectid, "propmanufacturer", drProject["prop_manufacturer"].ToString());
+                    sm.ProjectValue(projectid, "propmodelnumber", drProject["prop_model_number"].ToString());
+                    sm.ProjectValue(projectid, "propserialnumber", drProject["prop_serial_number"].ToString());
+                    sm.ProjectValue(projectid, "proptype", drProject["prop_type"].ToString());
+                    sm.ProjectValue(projectid, "kitregistrationnumber", drProject["kit_reg_num"].ToString());
 
                     // Commits the row, so the message holds it as an unchanged row rather than a
                     // pending edit.
@@ -138,26 +138,26 @@ namespace brabefen.BLL
                 while(drWorklog.Read())
                 {
                     string projectid = drWorklog["plane_number_id"].ToString();
-                    sm.addWorklog(projectid, worklogid.ToString()); 
-                    sm.WorklogValue(worklogid.ToString(), "comments", drWorklog["comments"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "manualrefnumber", drWorklog["manual_ref_number"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "expensecategoyname", drWorklog["EXPENSE_CATEGORY_NAME"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "expcatid", drWorklog["EXPENSE_CATEGORY_ID"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "dateofwork", drWorklog["date_of_work"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "numberofhours", drWorklog["number_of_hours"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "shortdescription", drWorklog["short_description"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "caption1", drWorklog["caption_1"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "caption2", drWorklog["caption_2"].ToString());
-                    sm.WorklogValue(worklogid.ToString(), "caption3", drWorklog["caption_3"].ToString());
+                    sm.addWorklog(projectid, worklogid); 
+                    sm.WorklogValue(worklogid, "comments", drWorklog["comments"].ToString());
+                    sm.WorklogValue(worklogid, "manualrefnumber", drWorklog["manual_ref_number"].ToString());
+                    sm.WorklogValue(worklogid, "expensecategoyname", drWorklog["EXPENSE_CATEGORY_NAME"].ToString());
+                    sm.WorklogValue(worklogid, "expcatid", drWorklog["EXPENSE_CATEGORY_ID"].ToString());
+                    sm.WorklogValue(worklogid, "dateofwork", drWorklog["date_of_work"].ToString());
+                    sm.WorklogValue(worklogid, "numberofhours", drWorklog["number_of_hours"].ToString());
+                    sm.WorklogValue(worklogid, "shortdescription", drWorklog["short_description"].ToString());
+                    sm.WorklogValue(worklogid, "caption1", drWorklog["caption_1"].ToString());
+                    sm.WorklogValue(worklogid, "caption2", drWorklog["caption_2"].ToString());
+                    sm.WorklogValue(worklogid, "caption3", drWorklog["caption_3"].ToString());
                     // The file names always follow the project and work log ids, whether or not a
                     // photo is stored. For example, project 7 and work log 42 give
                     // wlPic1-7-42.jpg, wlPic2-7-42.jpg and wlPic3-7-42.jpg.
-                    sm.WorklogValue(worklogid.ToString(), "filename1", ("wlPic1-" + projectid.ToString() + "-" + worklogid.ToString() + ".jpg"));
-                    sm.WorklogValue(worklogid.ToString(), "filename2", ("wlPic2-" + projectid.ToString() + "-" + worklogid.ToString() + ".jpg"));
-                    sm.WorklogValue(worklogid.ToString(), "filename3", ("wlPic3-" + projectid.ToString() + "-" + worklogid.ToString() + ".jpg"));
+                    sm.WorklogValue(worklogid, "filename1", ("wlPic1-" + projectid + "-" + worklogid + ".jpg"));
+                    sm.WorklogValue(worklogid, "filename2", ("wlPic2-" + projectid + "-" + worklogid + ".jpg"));
+                    sm.WorklogValue(worklogid, "filename3", ("wlPic3-" + projectid + "-" + worklogid + ".jpg"));
                     // This has to come after addWorklog, because addPhoto finds the work log row
                     // by its id.
-                    AddWorklogPhotos(worklogid.ToString());
+                    AddWorklogPhotos(worklogid);
 
                     sm.save();
                 }//end while
@@ -387,14 +387,14 @@ namespace brabefen.BLL
         public SyncMessageBuilder(string username, string password)
         {
 
-            DataRow foo = mySyncMessage.authentication.NewauthenticationRow();
-            foo["username"] = username;
-            foo["password"] = encryptPW(password);            
+            SyncMessage.authenticationRow authRow = mySyncMessage.authentication.NewauthenticationRow();
+            authRow["username"] = username;
+            authRow["password"] = encryptPW(password);            
             pkProjectID[0] = mySyncMessage.Project.projectidColumn;
             pkWorklogID[0] = mySyncMessage.worklog.worklogidColumn;
             mySyncMessage.Project.PrimaryKey = pkProjectID;
             mySyncMessage.worklog.PrimaryKey = pkWorklogID;
-            mySyncMessage.authentication.AddauthenticationRow((SyncMessage.authenticationRow)(foo));
+            mySyncMessage.authentication.AddauthenticationRow(authRow);
         }
 
         /// <summary>
@@ -405,16 +405,16 @@ namespace brabefen.BLL
         {
             if (mySyncMessage.authentication.Count > 0)
             {
-                mySyncMessage.Clear(); ;
+                mySyncMessage.Clear();
             }
-            DataRow foo = mySyncMessage.authentication.NewauthenticationRow();
-            foo["username"] = username;
-            foo["password"] = encryptPW(password);
+            SyncMessage.authenticationRow authRow = mySyncMessage.authentication.NewauthenticationRow();
+            authRow["username"] = username;
+            authRow["password"] = encryptPW(password);
             pkProjectID[0] = mySyncMessage.Project.projectidColumn;
             pkWorklogID[0] = mySyncMessage.worklog.worklogidColumn;
             mySyncMessage.Project.PrimaryKey = pkProjectID;
             mySyncMessage.worklog.PrimaryKey = pkWorklogID;
-            mySyncMessage.authentication.AddauthenticationRow((SyncMessage.authenticationRow)(foo));
+            mySyncMessage.authentication.AddauthenticationRow(authRow);
         }
 
         /// <summary>
@@ -450,9 +450,9 @@ namespace brabefen.BLL
         public void addProject(string projectid)
         {
             
-            DataRow foo = mySyncMessage.Project.NewProjectRow();
-            foo["projectid"] = projectid;
-            mySyncMessage.Project.Rows.Add(foo);
+            DataRow projectRow = mySyncMessage.Project.NewProjectRow();
+            projectRow["projectid"] = projectid;
+            mySyncMessage.Project.Rows.Add(projectRow);
         }
 
         /// <summary>
@@ -474,10 +474,10 @@ namespace brabefen.BLL
         public void addWorklog(string projectid, string worklogid)
         {
 
-            DataRow foo = mySyncMessage.worklog.NewworklogRow();
-            foo["projectid"] = projectid;
-            foo["worklogid"] = worklogid;
-            mySyncMessage.worklog.Rows.Add(foo);
+            DataRow worklogRow = mySyncMessage.worklog.NewworklogRow();
+            worklogRow["projectid"] = projectid;
+            worklogRow["worklogid"] = worklogid;
+            mySyncMessage.worklog.Rows.Add(worklogRow);
         }
 
         public void WorklogValue(string worklogid, string columnname, string columnvalue)

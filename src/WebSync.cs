@@ -461,7 +461,7 @@ namespace brabefen {
                     System.Threading.Thread.Sleep(2000);
                 }
 
-                if (dt.Rows[i]["photo_2"] != System.DBNull. Value) {
+                if (dt.Rows[i]["photo_2"] != System.DBNull.Value) {
                     row_data.Clear();
                     ms = new System.IO.MemoryStream((byte[])dt.Rows[i]["photo_2"]);
                     row_data.Add("field", "photo_2");
@@ -566,13 +566,13 @@ namespace brabefen {
             http_req = http_req + Registration.unlock_key + "&";
             string args = "";
             foreach (string k in row_data.Keys) {
-                string arg_name = k.ToString();
+                string arg_name = k;
                 string arg_value = row_data[k].ToString();
                 // reserved characters such as + and = are escaped too, wide ones as UTF-8
                 string arg_encoded = Uri.EscapeDataString(arg_value);
                 args += arg_name + "=" + arg_encoded + "&";
             }
-            args += "key_fld=" + key_fld.ToString();
+            args += "key_fld=" + key_fld;
 
             http_req += args;
             Stream istrm = null;
@@ -589,7 +589,7 @@ namespace brabefen {
             string resp = sr.ReadToEnd();
             sr.Close();
             string ires = resp.ToLower();
-            string[] stat = new string[2];
+            string[] stat;
             char[] split_chars = new char[1];
             char[] split_chars1 = new char[1];
             split_chars[0] = '=';
@@ -679,8 +679,8 @@ namespace brabefen {
 
                 // Write out the file contents
                 byte[] buffer =
-                    new Byte[checked((uint)Math.Min(4096,
-                        (int)ms.Length))];
+                    new Byte[Math.Min(4096,
+                        (int)ms.Length)];
                 int bytesRead = 0;
                 while ((bytesRead = ms.Read(buffer, 0, buffer.Length)) != 0) {
                     requestStream.Write(buffer, 0, bytesRead);
@@ -690,8 +690,8 @@ namespace brabefen {
                 // Write out the trailing boundary
                 requestStream.Write(boundaryBytes, 0, boundaryBytes.Length);
                 progBar.Value += boundaryBytes.Length;
-                System.Net.WebResponse responce = webrequest.GetResponse();
-                Stream s = responce.GetResponseStream();
+                System.Net.WebResponse response = webrequest.GetResponse();
+                Stream s = response.GetResponseStream();
                 StreamReader sr = new StreamReader(s);
                 string upstatus = sr.ReadToEnd();
                 sr.Close();

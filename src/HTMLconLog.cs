@@ -16,7 +16,6 @@ namespace brabefen
 
 		public HtmlConLog(ref dbconnection con, string output_dir, int project_id)
 		{
-			string s = ConfigInfo.getHome();
 			this.dbcon = con;
 			// The output folder is a fixed path relative to the current drive root, so output_dir
 			// and the home directory are not used here.

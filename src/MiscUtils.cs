@@ -149,13 +149,13 @@ namespace brabefen
 		}
 
 
-		public static string getExpenseCatName(ref dbconnection c, int exp_id)
+		public static string getExpenseCatName(ref dbconnection c, int exp_cat_id)
 		{
 			
 			string query = "SELECT expense_category_name FROM expense_categories WHERE expense_category_id = ?";
 
 			c.set_non_qry(query);
-			c.add_param("@expense_category_id", OleDbType.Integer, exp_id);
+			c.add_param("@expense_category_id", OleDbType.Integer, exp_cat_id);
 
 			try
 			{

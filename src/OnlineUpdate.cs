@@ -34,7 +34,7 @@ namespace brabefen
         /// <summary>
         /// /Installation results.  Indictates that the update had to exit because it is performing an update to the core quavifen system.
         /// </summary>
-        public const int INTALL_TERMINATE = 4;
+        public const int INSTALL_TERMINATE = 4;
 
         private dbconnection dbcon;
 
@@ -95,7 +95,7 @@ namespace brabefen
 						{
 							string[] updateTok = tokens[1].Split(split_amp, 5);
 							UpdateEntry updEntry = new UpdateEntry();
-							updEntry.update_id = Convert.ToInt32(updateTok[0].ToString());
+							updEntry.update_id = Convert.ToInt32(updateTok[0]);
 							updEntry.url = updateTok[1];
 							updEntry.description = updateTok[2];
 							char firstChar = updEntry.description[0];
@@ -241,7 +241,7 @@ namespace brabefen
 							p.StartInfo.UseShellExecute = true;
 							MessageBox.Show("QuaviFen Pro must exit for setup to continue.", "Install Updates", MessageBoxButtons.OK);
 							p.Start();
-							ret_val = OnlineUpdate.INTALL_TERMINATE;
+							ret_val = OnlineUpdate.INSTALL_TERMINATE;
 							return ret_val;
 						}
 						

@@ -24,7 +24,7 @@ namespace brabefen
 				OleDbDataReader dr = dbcon.execute_reader();
 				if(dr.Read())
 				{
-					int txncount = dbcon.setReaderInt(ref dr, 0);
+					int stored_plane_id = dbcon.setReaderInt(ref dr, 0);
 					dr.Close();
 					q = "UPDATE report_control set plane_number_id=?, " +
 						"aux_id=? WHERE plane_number_id=?";
@@ -33,7 +33,7 @@ namespace brabefen
 						plane_number_id);
 					dbcon.add_param("@aux_id", OleDbType.Integer, aux_id);
 					dbcon.add_param("@plane_number_id", OleDbType.Integer, 
-						txncount);
+						stored_plane_id);
 					dbcon.execute_transaction();
 				}
                 else

@@ -100,9 +100,9 @@ namespace brabefen
 		private string writePhoto(string photo_fld)
 		{
 			OleDbDataReader dr = null;
-			string mystring;
-			mystring = "SELECT " + photo_fld + " FROM work_logs WHERE work_log_id = ?";
-			dbcon.set_non_qry(mystring);
+			string qry;
+			qry = "SELECT " + photo_fld + " FROM work_logs WHERE work_log_id = ?";
+			dbcon.set_non_qry(qry);
 			dbcon.add_param("@work_log_id", OleDbType.Integer, worklog.work_log_id);
 			try
 			{
@@ -231,9 +231,9 @@ namespace brabefen
 				case "{{photo_2}}":
 				case "{{photo_3}}":
 					string field = Regex.Replace(match, @"{|}", "");
-					string filenome = writePhoto(field);
-					if(filenome != string.Empty)
-						retval = string.Concat("<img src=photos/", filenome, " width=320 height=200>");
+					string fileName = writePhoto(field);
+					if(fileName != string.Empty)
+						retval = string.Concat("<img src=photos/", fileName, " width=320 height=200>");
 					break;
 				case "{{caption_1}}":
 					retval = worklog.caption1;

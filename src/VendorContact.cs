@@ -41,12 +41,12 @@ namespace brabefen
 				// OLE DB binds "?" markers by position, not by name, so the add_param calls must
 				// follow the column order in the SQL.
 				this.con.set_non_qry(sql);
-				this.con.add_param("@vendor_contact_name", OleDbType.VarChar, 50, (object)vendor_contact_name);
-				this.con.add_param("@vendor_contact_email", OleDbType.VarChar, 128, (object)vendor_contact_email);
-				this.con.add_param("@vendor_description", OleDbType.VarChar, 1, (object)phone_description);
-				this.con.add_param("@phone_number", OleDbType.VarChar, 50, (object)phone_number);
-				this.con.add_param("@phone_extension", OleDbType.VarChar, 50, (object)phone_extension);
-				this.con.add_param("@vendor_phone_id", OleDbType.Integer, (object)vendor_phone_id);
+				this.con.add_param("@vendor_contact_name", OleDbType.VarChar, 50, vendor_contact_name);
+				this.con.add_param("@vendor_contact_email", OleDbType.VarChar, 128, vendor_contact_email);
+				this.con.add_param("@vendor_description", OleDbType.VarChar, 1, phone_description);
+				this.con.add_param("@phone_number", OleDbType.VarChar, 50, phone_number);
+				this.con.add_param("@phone_extension", OleDbType.VarChar, 50, phone_extension);
+				this.con.add_param("@vendor_phone_id", OleDbType.Integer, vendor_phone_id);
 			
 			} else {
 
@@ -54,13 +54,13 @@ namespace brabefen
 				sql = "INSERT INTO vendor_phones (vendor_contact_name, vendor_contact_email, phone_description, phone_number, phone_extension, vendor_id) VALUES (?,?,?,?,?,?)";
 				
 				this.con.set_non_qry(sql);
-				this.con.add_param("@vendor_contact_name", OleDbType.VarChar, 50, (object)vendor_contact_name);
-				this.con.add_param("@vendor_contact_email", OleDbType.VarChar, 128, (object)vendor_contact_email);
-				this.con.add_param("@phone_description", OleDbType.VarChar, 1, (object)phone_description);
-				this.con.add_param("@phone_number", OleDbType.VarChar, 50, (object)phone_number);
-				this.con.add_param("@phone_extension", OleDbType.VarChar, 50, (object)phone_extension);
+				this.con.add_param("@vendor_contact_name", OleDbType.VarChar, 50, vendor_contact_name);
+				this.con.add_param("@vendor_contact_email", OleDbType.VarChar, 128, vendor_contact_email);
+				this.con.add_param("@phone_description", OleDbType.VarChar, 1, phone_description);
+				this.con.add_param("@phone_number", OleDbType.VarChar, 50, phone_number);
+				this.con.add_param("@phone_extension", OleDbType.VarChar, 50, phone_extension);
 				// vendor_id is set only on insert. An update leaves the owning vendor unchanged.
-				this.con.add_param("@vendor_id", OleDbType.Integer, (object)vendor_id);	
+				this.con.add_param("@vendor_id", OleDbType.Integer, vendor_id);	
 			}
 
 			try {
@@ -87,7 +87,7 @@ namespace brabefen
 			string sql = "SELECT vendor_contact_name, vendor_contact_email, phone_description, phone_number, phone_extension, vendor_id, vendor_phone_id FROM vendor_phones  WHERE vendor_phone_id = ?";
 				
 			this.con.set_non_qry(sql);
-			this.con.add_param("@vendor_phone_id", OleDbType.Integer, (object)vendor_phone_id);
+			this.con.add_param("@vendor_phone_id", OleDbType.Integer, vendor_phone_id);
 
 			OleDbDataReader dr = null;
 				
@@ -132,7 +132,7 @@ namespace brabefen
 				sql = "DELETE FROM vendor_phones WHERE vendor_phone_id = ?";
 				
 				this.con.set_non_qry(sql);
-				this.con.add_param("@vendor_phone_id", OleDbType.Integer, (object)vendor_phone_id);
+				this.con.add_param("@vendor_phone_id", OleDbType.Integer, vendor_phone_id);
 			
 			try 
 			{

@@ -31,7 +31,7 @@ namespace brabefen
 		         sql = sql + " FROM vendor_items WHERE vendor_item_id = ?";
 
 			con.set_non_qry(sql);
-			con.add_param("@vendor_item_id", OleDbType.VarChar, (object)vendor_item_id);
+			con.add_param("@vendor_item_id", OleDbType.VarChar, vendor_item_id);
 
 			OleDbDataReader dr = null;
 
@@ -75,22 +75,22 @@ namespace brabefen
 				
 				// Parameters are bound by position, so this order must match the "?" markers.
 				con.set_non_qry(sql);
-				con.add_param("@item_number", OleDbType.VarChar, 50, (object)item_number);
-				con.add_param("@item_description", OleDbType.VarChar, 50, (object)item_description);
-				con.add_param("@vendor_item_notes", OleDbType.VarChar, 1024, (object)vendor_item_notes);
+				con.add_param("@item_number", OleDbType.VarChar, 50, item_number);
+				con.add_param("@item_description", OleDbType.VarChar, 50, item_description);
+				con.add_param("@vendor_item_notes", OleDbType.VarChar, 1024, vendor_item_notes);
 				// vendor_id is not part of the update, so an item cannot move to another vendor
 				// here.
-				con.add_param("@vendor_item_id", OleDbType.Integer, (object)vendor_item_id);
+				con.add_param("@vendor_item_id", OleDbType.Integer, vendor_item_id);
 			
 			} else {
 
 				sql = "INSERT INTO vendor_items (vendor_id, item_number, item_description, vendor_item_notes) ";
 				sql = sql + " VALUES (?,?,?,?)";
 				con.set_non_qry(sql);
-				con.add_param("@vendor_id", OleDbType.Integer, (object)vendor_id);
-				con.add_param("@item_number", OleDbType.VarChar, 50, (object)item_number);
-				con.add_param("@item_description", OleDbType.VarChar, 50, (object)item_description);
-				con.add_param("@vendor_item_notes", OleDbType.VarChar, 1024, (object)vendor_item_notes);
+				con.add_param("@vendor_id", OleDbType.Integer, vendor_id);
+				con.add_param("@item_number", OleDbType.VarChar, 50, item_number);
+				con.add_param("@item_description", OleDbType.VarChar, 50, item_description);
+				con.add_param("@vendor_item_notes", OleDbType.VarChar, 1024, vendor_item_notes);
 				
 			}
 
@@ -113,7 +113,7 @@ namespace brabefen
 
 			sql = "DELETE FROM vendor_items WHERE vendor_item_id = ?";
 			con.set_non_qry(sql);
-			con.add_param("@vendor_item_id", OleDbType.VarChar, (object)vendor_item_id);
+			con.add_param("@vendor_item_id", OleDbType.VarChar, vendor_item_id);
 
 			try 
 			{

@@ -512,7 +512,7 @@ namespace brabefen
 		{
 			this.call_mode = mode;
 			this.projectInfo = project;
-			dbconnection dbc = new dbconnection();;			
+			dbconnection dbc = new dbconnection();			
 			expense = new Expenses(dbc);
 			expense.plane_number_id = project.plane_number_id;
 
@@ -655,14 +655,14 @@ namespace brabefen
 			try
 			{
 				
-				if (txtDate.Text.ToString() != "")
+				if (txtDate.Text != "")
 				{
 					// The date is reformatted as MM/dd/yyyy with the invariant culture because it
 					// goes between # marks as a Jet/Access date literal, which reads month first
 					// whatever the user's locale. For example, "25/12/2023" typed on a day-first
 					// system becomes #12/25/2023#. DateTime.Parse uses the current culture, so a
 					// string that does not parse throws and ends up in the catch below.
-					string startDate = DateTime.Parse(txtDate.Text.ToString()).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+					string startDate = DateTime.Parse(txtDate.Text).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 					if (exp_filter == "")
 					{
 						// Both branches add the same clause; the leading " and" means the caller's
@@ -676,9 +676,9 @@ namespace brabefen
 							
 				}
 				
-				if (txtEndDate.Text.ToString() != "")
+				if (txtEndDate.Text != "")
 				{
-					string endDate = DateTime.Parse(txtEndDate.Text.ToString()).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+					string endDate = DateTime.Parse(txtEndDate.Text).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 					if (exp_filter == "")
 					{
 						// With both dates given the range is inclusive at each end: >= start and

@@ -351,9 +351,6 @@ namespace brabefen
 
 		private void frmParent_Load(object sender, System.EventArgs e)
 		{
-			string executing_file = Application.ExecutablePath;
-			string executing_path = Application.StartupPath;
-
 			// ConfigInfo must be loaded before getDB is read below.
 			ConfigInfo.startupConfig();
 
@@ -781,8 +778,8 @@ namespace brabefen
 			// The directory is every part before the last backslash, and the file name is the last
 			// part. For example, C:\kits\log.mdb gives C:\kits and log.mdb.
 			string[] strArr = fn.Split(ds);
-			string abc = String.Join("\\" ,strArr, 0, strArr.Length -1);
-			ofd.InitialDirectory=abc;
+			string db_dir = String.Join("\\" ,strArr, 0, strArr.Length -1);
+			ofd.InitialDirectory=db_dir;
 			ofd.FileName = strArr[strArr.Length -1];
 
 			if (ofd.ShowDialog() == DialogResult.OK)

@@ -183,7 +183,7 @@ namespace brabefen
 						"Online Updates", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					Application.Exit();
 					break;
-				case OnlineUpdate.INTALL_TERMINATE:
+				case OnlineUpdate.INSTALL_TERMINATE:
 					Application.Exit();
 					break;
 				default:

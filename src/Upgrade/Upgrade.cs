@@ -42,7 +42,7 @@ namespace brabefen.Upgrade
 			{
 				// A missing key, missing value or any value other than "Y" leaves the upgrade off,
 				// since the null dereference is caught as well.
-				UpgradeNeeded = (rk.GetValue("upgradedb").ToString() == "Y" ? true : false);
+				UpgradeNeeded = rk.GetValue("upgradedb").ToString() == "Y";
 			}
 			catch
 			{

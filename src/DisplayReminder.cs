@@ -34,8 +34,7 @@ namespace brabefen
 				reader = dbcon.execute_reader();
 				if (reader.Read())
 				{
-					int n = dbcon.setReaderInt(ref reader, 0);
-					rv = n;
+					rv = dbcon.setReaderInt(ref reader, 0);
 				}
 				if (reader.IsClosed == false)
 					reader.Close();

@@ -120,12 +120,12 @@ namespace brabefen
 				try
 				{
 					String fileName = photo_fld + ".jpg";
-					System.Int64 len, retBytes;
+					System.Int64 len;
 					byte[] bData;
 					MemoryStream ms;
 					len = dr.GetBytes(0, 0, null, 0, int.MaxValue);
 					bData = new Byte[len];
-					retBytes = dr.GetBytes(0, 0, bData, 0, System.Convert.ToInt32(len));
+					dr.GetBytes(0, 0, bData, 0, System.Convert.ToInt32(len));
 					ms = new System.IO.MemoryStream(bData);
 					Bitmap bmp = ImageTools.imageResize(ms, 320, 200);
 					Stream OutStream = File.Open(outDir + "\\photos\\" + fileName, 
